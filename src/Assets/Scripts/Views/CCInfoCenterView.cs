@@ -1,0 +1,42 @@
+using UnityEngine;
+using strange.extensions.mediation.impl;
+using UnityEngine.UI;
+
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Info popup: hidden at start, shown with the latest message, closed by its button.
+    /// </summary>
+    public class CCInfoCenterView : View
+    {
+        public Text contents;
+        public CCInfoCenterView() { }
+
+        /// <summary>
+        /// Assumes one Button in the children; the first found is wired to close.
+        /// </summary>
+        internal void Init()
+        {
+            this.gameObject.SetActive(false);
+
+            Button btn = GetComponentInChildren<Button>();
+
+            btn.onClick.AddListener(DoClose);
+        }
+
+        internal void DoInfo(string obj)
+        {
+            this.gameObject.SetActive(true);
+
+            contents.text = obj;
+        }
+
+        public void DoClose()
+        {
+            this.gameObject.SetActive(false);
+        }
+
+
+    }
+}

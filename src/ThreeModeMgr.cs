@@ -1,0 +1,42 @@
+using UnityEngine;
+using Assets.Scripts.Comm;
+using DG.Tweening;
+using DestMath;
+using DestMath.Dbg;
+using DestMath.Smpl;
+using DestMath.SWrap;
+
+// 挂载到模型组根节点上
+public class ThreeModeMgr : MonoBehaviour {
+
+    private Camera cameraTarget;
+    private float t1;
+
+    private float t2;
+    // Use this for initialization
+    void Start () {
+        this.cameraTarget = VirtualCCHelper.TDCameraObject.GetComponent<Camera>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(VirtualCCHelper.MCCShowMode == ShowMode.ThreeDMode)
+        {
+            if (Input.GetMouseButtonDown(0))
+            {
+                this.t2 = Time.realtimeSinceStartup;
+                if (t2 - t1 < 0.2f)
+                {
+                    var ray = this.cameraTarget.ScreenPointToRay(Input.mousePosition);
+                    RaycastHit hit;
+                    bool cast= Physics.Raycast(ray, out hit);
+                    if (cast)
+                    {
+                        this.transform.DOMove(hit.point, 0.5f);
+                    }
+                }
+                t1 = t2;
+            }
+        }
+	}
+}
