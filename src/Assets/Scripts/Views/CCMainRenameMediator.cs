@@ -1,0 +1,17 @@
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Mediator of CCMainRenameView.
+    /// </summary>
+    public class CCMainRenameMediator : Mediator
+    {
+        [Inject]
+        public CCMainRenameView cCMainRenameView { get; set; }
+
+        public override void OnRegister()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Forwards the requests of CCOpeEleView to the command signal.
+    /// </summary>
+    public class CCOpeEleMediator : Mediator
+    {
+        [Inject] public CCOpeEleView cCOpeEleView { get; set; }
+        [Inject] public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCOpeEleView.ClickSignal.AddListener(DoClick);
+        }
+
+        private void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

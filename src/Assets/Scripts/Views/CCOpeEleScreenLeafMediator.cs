@@ -1,0 +1,25 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Forwards the requests of CCOpeEleScreenLeafView to the command signal.
+    /// </summary>
+    public class CCOpeEleScreenLeafMediator : Mediator
+    {
+        [Inject] public CCOpeEleScreenLeafView cCOpeEleScreenLeafView { get; set; }
+        [Inject] public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCOpeEleScreenLeafView.ClickSignal.AddListener(DoClick);
+        }
+
+        private void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Forwards the requests of CCOpeEleUniformGlassView to the command signal.
+    /// </summary>
+    public class CCOpeEleUniformGlassMediator : Mediator
+    {
+        [Inject] public CCOpeEleUniformGlassView cCOpeEleUniformGlassView { get; set; }
+        [Inject] public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCOpeEleUniformGlassView.ClickSignal.AddListener(DoClick);
+        }
+
+        private void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Forwards the requests of CCOpeEleUniformView to the command signal.
+    /// </summary>
+    public class CCOpeEleUniformMediator : Mediator
+    {
+        [Inject] public CCOpeEleUniformView cCOpeEleUniformView { get; set; }
+        [Inject] public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCOpeEleUniformView.ClickSignal.AddListener(DoClick);
+        }
+
+        private void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Sends the edit of CCUIBarView as a command.
+    /// </summary>
+    public class CCUIBarMediator : Mediator
+    {
+        [Inject]
+        public CCUIBarView cCUIBarView { get; set; }
+
+        [Inject]
+        public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCUIBarView.ClickSignal.AddListener(DoClick);
+        }
+
+        void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Sends the edit of CCUIFoldLeafView as a command.
+    /// </summary>
+    public class CCUIFoldLeafMediator : Mediator
+    {
+        [Inject]
+        public CCUIFoldLeafView cCUIFoldLeafView { get; set; }
+
+        [Inject]
+        public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCUIFoldLeafView.ClickSignal.AddListener(DoClick);
+        }
+
+        void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

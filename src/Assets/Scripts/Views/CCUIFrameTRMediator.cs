@@ -1,0 +1,28 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Signals;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Sends the edit of CCUIFrameTRView as a command.
+    /// </summary>
+    public class CCUIFrameTRMediator : Mediator
+    {
+        [Inject]
+        public CCUIFrameTRView cCUIFrameTRView { get; set; }
+
+        [Inject]
+        public MS_CommandCtr ms_Create { get; set; }
+
+        public override void OnRegister()
+        {
+            cCUIFrameTRView.ClickSignal.AddListener(DoClick);
+        }
+
+        void DoClick(BaseParameter parameter)
+        {
+            ms_Create.Dispatch(parameter);
+        }
+    }
+}

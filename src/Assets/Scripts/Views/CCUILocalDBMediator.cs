@@ -1,0 +1,17 @@
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Mediator of CCUILocalDBView.
+    /// </summary>
+    public class CCUILocalDBMediator : Mediator
+    {
+        [Inject]
+        public CCUILocalDBView cCUILocalDBView { get; set; }
+
+        public override void OnRegister()
+        {
+        }
+    }
+}

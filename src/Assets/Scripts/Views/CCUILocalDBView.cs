@@ -1,0 +1,11 @@
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Local design list of the draw scene.
+    /// </summary>
+    public class CCUILocalDBView : View
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Mediator of CCUITotalOrderView.
+    /// </summary>
+    public class CCUITotalOrderMediator : Mediator
+    {
+        [Inject]
+        public CCUITotalOrderView cCUITotalOrderView { get; set; }
+
+        public override void OnRegister()
+        {
+        }
+    }
+}

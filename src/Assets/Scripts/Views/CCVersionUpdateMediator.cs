@@ -1,0 +1,17 @@
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// Mediator of CCVersionUpdateView.
+    /// </summary>
+    public class CCVersionUpdateMediator : Mediator
+    {
+        [Inject]
+        public CCVersionUpdateView cCVersionUpdateView { get; set; }
+
+        public override void OnRegister()
+        {
+        }
+    }
+}
