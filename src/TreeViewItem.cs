@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,6 +10,6 @@ public class TreeViewItem : MonoBehaviour
 
     public List<int> GetCurrentIds()
     {
-        throw new NotImplementedException();
+        return TreeViewModel.GetInstance().GetIds(CcID);
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BestHTTP.WebSocket;
+using BestHTTP.WebSockets;
 
 /// <summary>
 /// State of the web socket sample (WebSocketSimple): the address, the message to send, and the
