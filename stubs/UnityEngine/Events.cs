@@ -17,11 +17,6 @@ namespace UnityEngine.Events
             listeners.Clear();
         }
 
-        public int GetListenerCount()
-        {
-            return listeners.Count;
-        }
-
         protected void Each(Action<Delegate> call)
         {
             foreach (Delegate d in listeners.ToArray())
