@@ -1,0 +1,56 @@
+namespace Assets.Scripts.Comm
+{
+    /// <summary>
+    /// 命令类型；命令日志按数字保存，新值只加在末尾
+    /// </summary>
+    public enum CommandType
+    {
+        None,
+        Null,
+        Create_Frame,
+        Create_HBar,
+        Create_VBar,
+        Create_Glass,
+        Create_FlyScreen,
+        Create_GlassLeaf,
+        Create_ScreenLeaf,
+        Create_DoubleGlassLeaf,
+        Create_DoubleScreenLeaf,
+        Create_GlassSashs,
+        Create_ScreenSashs,
+        Create_FoldLeaf,
+        Create_LeafInLeaf,
+        Create_JoinBar,
+        Create_CornerBar,
+        Create_Wall,
+        Create_SecurityFrame,
+        Update_Frame,
+        Update_FrameA,
+        Update_FrameBEW,
+        Update_FrameTR,
+        Update_FrameSA,
+        Update_FrameCA,
+        Update_FrameCAS,
+        Update_FrameTF,
+        Update_FrameUC,
+        Update_Bar,
+        Update_HBar,
+        Update_VBar,
+        Update_Glass,
+        Update_Leaf,
+        Update_GlassLeaf,
+        Update_ScreenLeaf,
+        Update_GlassLeafInLeaf,
+        Update_DoubleLeaf,
+        Update_Sash,
+        Update_FoldLeaf,
+        Update_JoinBar,
+        Update_CornerBarGroup,
+        Update_Offset,
+        Update_SecurityFrame,
+        Update_Wall,
+        Delete,
+        Undo,
+        Redo
+    }
+}

@@ -1,0 +1,13 @@
+namespace Assets.Scripts.Comm
+{
+    /// <summary>
+    /// 转角框位置
+    /// </summary>
+    public enum CornerBarPosition
+    {
+        Left,
+        Right,
+        Up,
+        Down
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Comm
+{
+    /// <summary>
+    /// 门窗类型
+    /// </summary>
+    public enum DoorWindowType
+    {
+        Null
+    }
+}

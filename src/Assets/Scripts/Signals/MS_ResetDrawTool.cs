@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Signals
+{
+    public class MS_ResetDrawTool : Signal
+    {
+    }
+}

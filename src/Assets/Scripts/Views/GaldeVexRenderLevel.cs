@@ -1,0 +1,14 @@
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// 渲染质量
+    /// </summary>
+    public enum GaldeVexRenderLevel
+    {
+        XLow,
+        Low,
+        Middle,
+        Hight,
+        XHight
+    }
+}

@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Views
+{
+    /// <summary>
+    /// 渲染方式
+    /// </summary>
+    public enum RenderMode
+    {
+        DoubleRender,
+        SignalRernder
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Assets.Scripts.Comm;
+
+// 普通矩形框
+[System.Serializable]
+public class JsonFrame : BaseJsonFrame
+{
+    public JsonFrame(string _guid, Vector2 _p1, Vector2 _p2, FrameType frameType, int productID, BarJoinType barJoinType,
+        List<JsonLeaves> jsonLeaveList,
+        List<JsonBar> jsonBarList,
+        List<JsonGlass> jsonGlassList,
+        List<JsonFlyScreen> jsonFlyScreenList,
+        List<JsonScreenLeave> jsonScreenLeaveList,
+        List<JsonDoubleLeaves> jsonDoubleLeavesList,
+        List<JsonDoubleScreenLeaves> jsonDoubleScreenLeavesList,
+        List<JsonGlassSashs> jsonGlassSashsList,
+        List<JsonScreenSashs> jsonScreenSashsList,
+        List<JsonFoldLeaf> jsonFoldLeafList,
+        List<JsonSecurityFrame> jsonSecurityFramesList)
+        : base(_guid, _p1, _p2, frameType, productID, barJoinType, jsonLeaveList, jsonBarList, jsonGlassList, jsonFlyScreenList, jsonScreenLeaveList, jsonDoubleLeavesList, jsonDoubleScreenLeavesList, jsonGlassSashsList, jsonScreenSashsList, jsonFoldLeafList, jsonSecurityFramesList)
+    {
+    }
+}

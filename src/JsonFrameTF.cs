@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Assets.Scripts.Comm;
+
+// 三角框
+[System.Serializable]
+public class JsonFrameTF : BaseJsonFrame
+{
+    public int DivideCount;
+    public float Width1MM;
+
+    public JsonFrameTF(string _guid, Vector2 _p1, Vector2 _p2, BarJoinType barJoinType, int productID, int divideCount, float width1MM, FrameType frameType,
+        List<JsonLeaves> jsonLeaveList,
+        List<JsonBar> jsonBarList,
+        List<JsonGlass> jsonGlassList,
+        List<JsonFlyScreen> jsonFlyScreenList,
+        List<JsonScreenLeave> jsonScreenLeaveList,
+        List<JsonDoubleLeaves> jsonDoubleLeavesList,
+        List<JsonDoubleScreenLeaves> jsonDoubleScreenLeavesList,
+        List<JsonGlassSashs> jsonGlassSashsList,
+        List<JsonScreenSashs> jsonScreenSashsList,
+        List<JsonFoldLeaf> jsonFoldLeafList,
+        List<JsonSecurityFrame> jsonSecurityFramesList)
+        : base(_guid, _p1, _p2, frameType, productID, barJoinType, jsonLeaveList, jsonBarList, jsonGlassList, jsonFlyScreenList, jsonScreenLeaveList, jsonDoubleLeavesList, jsonDoubleScreenLeavesList, jsonGlassSashsList, jsonScreenSashsList, jsonFoldLeafList, jsonSecurityFramesList)
+    {
+        DivideCount = divideCount;
+        Width1MM = width1MM;
+    }
+}
