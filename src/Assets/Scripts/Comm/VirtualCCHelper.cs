@@ -465,6 +465,9 @@ namespace Assets.Scripts.Comm
 
         public static string FacotryName = "FactoryMaps";
 
+        // 扫码时查找图纸的默认分类，即厂家图库
+        public static string DefaultProductName = FacotryName;
+
         public static bool IsSend = false;
 
         public static bool KJLData = false;
