@@ -4,7 +4,7 @@ using Assets.Scripts.Interface;
 
 /// <summary>
 /// FrameBEW update (510) in the pattern of UpdateCmd_Frame: Execute applies CurrentData, Undo restores
-/// PreData, the Pre values being written first so that ReCal and the neighbour update can compare.
+/// PreData, the frame's points before the edit kept as its Pre values so that the neighbour update can compare.
 /// </summary>
 class UpdateCmd_FrameBEW : ICmd
 {
@@ -37,16 +37,16 @@ class UpdateCmd_FrameBEW : ICmd
             param.FrameBEW = VirtualCCHelper.ReleationMap[param.TargetID] as FrameBEW;
         }
         param.FrameBEW.WallHeightMMPre = pre.WallHeightMM;
-        param.FrameBEW.P1MMPre = pre.P1MM;
-        param.FrameBEW.P2MMPre = pre.P2MM;
+        param.FrameBEW.P1MMPre = param.FrameBEW.P1MM;
+        param.FrameBEW.P2MMPre = param.FrameBEW.P2MM;
         param.FrameBEW.WallHeightMM = cur.WallHeightMM;
-        param.FrameBEW.P1MM = cur.P1MM;
-        param.FrameBEW.P2MM = cur.P2MM;
         param.FrameBEW.FrameBarJoinType = cur.BarJonType;
         param.FrameBEW.BEWWidthMM = cur.BEWWidthMM;
         param.FrameBEW.LeftHeightMM = cur.LeftHeightMM;
         param.FrameBEW.RightHeightMM = cur.RightHeightMM;
         param.FrameBEW.QuaDrangleBarJoinType = cur.QuaDrangleBarJoinType;
+        param.FrameBEW.HBarInfoMode = cur.hBarInfoModeEnum;
+        param.FrameBEW.VBarInfoMode = cur.vBarInfoModeEnum;
         param.FrameBEW.ReCal();
     }
     public virtual string SaveToString()

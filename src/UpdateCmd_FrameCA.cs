@@ -4,7 +4,7 @@ using Assets.Scripts.Interface;
 
 /// <summary>
 /// FrameCA update (513) in the pattern of UpdateCmd_Frame: Execute applies CurrentData, Undo restores
-/// PreData, the Pre values being written first so that ReCal and the neighbour update can compare.
+/// PreData, the frame's points before the edit kept as its Pre values so that the neighbour update can compare.
 /// </summary>
 class UpdateCmd_FrameCA : ICmd
 {
@@ -37,13 +37,13 @@ class UpdateCmd_FrameCA : ICmd
             param.FrameCA = VirtualCCHelper.ReleationMap[param.TargetID] as FrameCA;
         }
         param.FrameCA.WallHeightMMPre = pre.WallHeightMM;
-        param.FrameCA.P1MMPre = pre.P1MM;
-        param.FrameCA.P2MMPre = pre.P2MM;
+        param.FrameCA.P1MMPre = param.FrameCA.P1MM;
+        param.FrameCA.P2MMPre = param.FrameCA.P2MM;
         param.FrameCA.WallHeightMM = cur.WallHeightMM;
-        param.FrameCA.P1MM = cur.P1MM;
-        param.FrameCA.P2MM = cur.P2MM;
         param.FrameCA.FrameBarJoinType = cur.BarJonType;
         param.FrameCA.ArcHeightMM = cur.ArcHeightMM;
+        param.FrameCA.HBarInfoMode = cur.hBarInfoModeEnum;
+        param.FrameCA.VBarInfoMode = cur.vBarInfoModeEnum;
         param.FrameCA.ReCal();
     }
     public virtual string SaveToString()

@@ -4,7 +4,7 @@ using Assets.Scripts.Interface;
 
 /// <summary>
 /// FrameCAS update (514) in the pattern of UpdateCmd_Frame: Execute applies CurrentData, Undo restores
-/// PreData, the Pre values being written first so that ReCal and the neighbour update can compare.
+/// PreData, the frame's points before the edit kept as its Pre values so that the neighbour update can compare.
 /// </summary>
 class UpdateCmd_FrameCAS : ICmd
 {
@@ -37,16 +37,16 @@ class UpdateCmd_FrameCAS : ICmd
             param.FrameCAS = VirtualCCHelper.ReleationMap[param.TargetID] as FrameCAS;
         }
         param.FrameCAS.WallHeightMMPre = pre.WallHeightMM;
-        param.FrameCAS.P1MMPre = pre.P1MM;
-        param.FrameCAS.P2MMPre = pre.P2MM;
+        param.FrameCAS.P1MMPre = param.FrameCAS.P1MM;
+        param.FrameCAS.P2MMPre = param.FrameCAS.P2MM;
         param.FrameCAS.WallHeightMM = cur.WallHeightMM;
-        param.FrameCAS.P1MM = cur.P1MM;
-        param.FrameCAS.P2MM = cur.P2MM;
         param.FrameCAS.FrameBarJoinType = cur.BarJonType;
         param.FrameCAS.ArcHeightMM = cur.ArcHeightMM;
         param.FrameCAS.UniformCount = cur.UniformCount;
         param.FrameCAS.ArcInSDisMM = cur.ArcInSDisMM;
         param.FrameCAS.ArcInSFrameDisMM = cur.ArcInSFrameDisMM;
+        param.FrameCAS.HBarInfoMode = cur.hBarInfoModeEnum;
+        param.FrameCAS.VBarInfoMode = cur.vBarInfoModeEnum;
         param.FrameCAS.ReCal();
     }
     public virtual string SaveToString()

@@ -4,7 +4,7 @@ using Assets.Scripts.Interface;
 
 /// <summary>
 /// FrameSA update (512) in the pattern of UpdateCmd_Frame: Execute applies CurrentData, Undo restores
-/// PreData, the Pre values being written first so that ReCal and the neighbour update can compare.
+/// PreData, the frame's points before the edit kept as its Pre values so that the neighbour update can compare.
 /// </summary>
 class UpdateCmd_FrameSA : ICmd
 {
@@ -37,13 +37,13 @@ class UpdateCmd_FrameSA : ICmd
             param.FrameSA = VirtualCCHelper.ReleationMap[param.TargetID] as FrameSA;
         }
         param.FrameSA.WallHeightMMPre = pre.WallHeightMM;
-        param.FrameSA.P1MMPre = pre.P1MM;
-        param.FrameSA.P2MMPre = pre.P2MM;
+        param.FrameSA.P1MMPre = param.FrameSA.P1MM;
+        param.FrameSA.P2MMPre = param.FrameSA.P2MM;
         param.FrameSA.WallHeightMM = cur.WallHeightMM;
-        param.FrameSA.P1MM = cur.P1MM;
-        param.FrameSA.P2MM = cur.P2MM;
         param.FrameSA.FrameBarJoinType = cur.BarJonType;
         param.FrameSA.ArcHeightMM = cur.ArcHeightMM;
+        param.FrameSA.HBarInfoMode = cur.hBarInfoModeEnum;
+        param.FrameSA.VBarInfoMode = cur.vBarInfoModeEnum;
         param.FrameSA.ReCal();
     }
     public virtual string SaveToString()

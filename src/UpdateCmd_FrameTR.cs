@@ -4,7 +4,7 @@ using Assets.Scripts.Interface;
 
 /// <summary>
 /// FrameTR update (511) in the pattern of UpdateCmd_Frame: Execute applies CurrentData, Undo restores
-/// PreData, the Pre values being written first so that ReCal and the neighbour update can compare.
+/// PreData, the frame's points before the edit kept as its Pre values so that the neighbour update can compare.
 /// </summary>
 class UpdateCmd_FrameTR : ICmd
 {
@@ -37,13 +37,13 @@ class UpdateCmd_FrameTR : ICmd
             param.FrameTR = VirtualCCHelper.ReleationMap[param.TargetID] as FrameTR;
         }
         param.FrameTR.WallHeightMMPre = pre.WallHeightMM;
-        param.FrameTR.P1MMPre = pre.P1MM;
-        param.FrameTR.P2MMPre = pre.P2MM;
+        param.FrameTR.P1MMPre = param.FrameTR.P1MM;
+        param.FrameTR.P2MMPre = param.FrameTR.P2MM;
         param.FrameTR.WallHeightMM = cur.WallHeightMM;
-        param.FrameTR.P1MM = cur.P1MM;
-        param.FrameTR.P2MM = cur.P2MM;
         param.FrameTR.FrameBarJoinType = cur.BarJonType;
         param.FrameTR.TriagnelHeightMM = cur.TriagnelHeightMM;
+        param.FrameTR.HBarInfoMode = cur.hBarInfoModeEnum;
+        param.FrameTR.VBarInfoMode = cur.vBarInfoModeEnum;
         param.FrameTR.ReCal();
     }
     public virtual string SaveToString()

@@ -18,7 +18,7 @@ namespace Assets.Scripts.Comm
         protected Vector2[] _uvs;
 
         protected float _barWidthM = 0.06f;
-        protected BarPosition _barPosition;
+        public BarPosition _barPosition;
         protected BarCutType _barCutType;
         protected QuaDrangleBarJoinType _quaDrangleBarJoinType = QuaDrangleBarJoinType.StraightInclined;
         protected BarType _barType;
@@ -29,7 +29,7 @@ namespace Assets.Scripts.Comm
         protected float _p1Cut;
         protected float _p2Cut;
 
-        public BarAlign _barAlign;
+        public BarAlignType _barAlign;
 
         public Bar()
         {

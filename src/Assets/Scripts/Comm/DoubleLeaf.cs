@@ -11,7 +11,7 @@ namespace Assets.Scripts.Comm
     public class DoubleLeaf : CCBase
     {
         public LeafOpenMethod _OpenMethod;
-        public float _angle;
+        public int _angle;
         public BarJoinType BarJoinType = BarJoinType.Straight45;
         public Leaf _leftLeaf;
         public Leaf _rightLeaf;

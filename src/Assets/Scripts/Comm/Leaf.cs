@@ -11,7 +11,7 @@ namespace Assets.Scripts.Comm
     public class Leaf : CCBase
     {
         public LeafOpenWay LeafOpenWay;
-        public float Angle;
+        public int Angle;
         public BarJoinType BarJoinType = BarJoinType.Straight45;
         public Frame _frame;
 

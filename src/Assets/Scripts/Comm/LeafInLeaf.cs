@@ -10,9 +10,9 @@ namespace Assets.Scripts.Comm
     /// </summary>
     public class LeafInLeaf : CCBase
     {
-        public LeafInLeafOpenMethod LeafInLeafOpenMethod;
+        public LeafOpenMethod LeafInLeafOpenMethod;
         public LeafOpenWay LeafOpenWay;
-        public float Angle;
+        public int Angle;
         public BarJoinType _frameJoinType = BarJoinType.Straight45;
         public Frame _frame;
         public Frame _childFrame;
