@@ -282,7 +282,6 @@ namespace Assets.Scripts.Comm
         /// </summary>
         public override void ReCal()
         {
-            InitAttactBar();
             CalVertices();
             if (AttachObject == null)
             {
