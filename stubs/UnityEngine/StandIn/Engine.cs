@@ -47,6 +47,8 @@ namespace StandIn
         static Engine()
         {
             Settings.Load();
+            Http.HostsSetting = () => Settings.Hosts;
+            Http.OfflineSetting = () => Settings.Offline;
         }
 
         public static float RealTime
@@ -97,6 +99,7 @@ namespace StandIn
             Settings.Load();
             PlayerPrefs.Unload();
             Resources.Forget();
+            Http.Reset();
             Resetting?.Invoke();
         }
 
@@ -105,6 +108,35 @@ namespace StandIn
         {
             PendingScene = index;
             LoadPending();
+        }
+
+        // A scene's root object with its components: a placeholder, as the scene's objects are (DESIGN.md rules 1-2).
+        public static GameObject Root(string name, params Type[] components)
+        {
+            GameObject go = new GameObject(name);
+            go.placeholder = true;
+            foreach (Type t in components)
+            {
+                go.AddComponent(t);
+            }
+            return go;
+        }
+
+        // The root objects of the scene, in the order they were made.
+        public static GameObject[] Roots()
+        {
+            return Objects.FindAll(go => go.transform.parent == null).ToArray();
+        }
+
+        // The active objects whose path of names ends with the given one.
+        public static List<GameObject> Find(string path)
+        {
+            return Objects.FindAll(go => go.activeInHierarchy && go.transform.PathEndsWith(path, false));
+        }
+
+        public static string PathOf(GameObject go)
+        {
+            return go.transform.Path;
         }
 
         // Runs frames until the simulated time has advanced by the given seconds.
@@ -151,6 +183,7 @@ namespace StandIn
             {
                 Guard(action);
             }
+            Guard(Http.Pump);
             for (int pass = 0; pass < 10; pass++)
             {
                 bool any = false;

@@ -1,0 +1,15 @@
+// Scene 1 (main) of the player's scene table: the root objects that nothing in the code reaches by a field or a lookup.
+using StandIn;
+
+namespace Player
+{
+    public static class Scene1
+    {
+        public static void Fill()
+        {
+            Engine.Scenes[1] = () =>
+            {
+            };
+        }
+    }
+}

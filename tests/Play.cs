@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using StandIn;
+using Xunit;
+
+// One engine a process: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    // Starts the player in-process at a scene with a fresh data folder and PlayerPrefs file, and runs its actions.
+    public static class Play
+    {
+        // Answers the data folder. `hosts` is CC_HOSTS; `seed` runs before the first scene (PlayerPrefs, files).
+        public static string Start(int scene, string hosts = null, bool offline = false, Action seed = null)
+        {
+            Engine.Reset();
+            string folder = Path.Combine(Path.GetTempPath(), "cc-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Settings.DataPath = folder;
+            Settings.PrefsPath = Path.Combine(folder, "PlayerPrefs.json");
+            Settings.Hosts = hosts;
+            Settings.Offline = offline;
+            Settings.Webcam = null;
+            seed?.Invoke();
+            Player.Program.Start(scene);
+            return folder;
+        }
+
+        public static string Do(string action)
+        {
+            return Player.Actions.Run(action);
+        }
+
+        public static bool Until(Func<bool> condition, float seconds = 5)
+        {
+            return Engine.RunUntil(condition, seconds);
+        }
+    }
+}
