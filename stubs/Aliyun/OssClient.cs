@@ -1,5 +1,4 @@
-// Stand-in for the Aliyun OSS client: buckets and objects kept by the stand-in object store (stubs/Server), reached
-// path style (/{bucket}/{key}) at the endpoint's host through StandIn.Http; presigned URLs point at it. Calls block.
+// Stand-in for the Aliyun OSS client: blocking calls to the stand-in server's object store (path style /{bucket}/{key}) through StandIn.Http.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,4 @@
-// Stand-in for BestHTTP's HTTPRequest: a real request through the shared StandIn.Http helper; the callback runs
-// on the player's frame, and a coroutine may wait for it. With no answer (unreachable, timeout) Response stays null.
+// Stand-in for BestHTTP's HTTPRequest: a real request through StandIn.Http, callback on the player's frame, Response null when no answer came.
 using System;
 using System.Collections;
 using System.Collections.Generic;

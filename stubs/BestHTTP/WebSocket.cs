@@ -1,5 +1,4 @@
-// Stand-in for BestHTTP's WebSocket: a real client (System.Net.WebSockets) whose host goes through the CC_HOSTS map
-// of StandIn.Http; its events run on the player's frames.
+// Stand-in for BestHTTP's WebSocket: a real client (System.Net.WebSockets) through the CC_HOSTS map, events on the player's frames.
 using System;
 using System.Net.WebSockets;
 using System.Text;

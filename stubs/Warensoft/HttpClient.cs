@@ -1,5 +1,4 @@
-// Stand-in for Warensoft's Unity communication HttpClient: real requests through the shared StandIn.Http helper;
-// the callback gets the body text on the player's frame when the server answers with success.
+// Stand-in for Warensoft's Unity HttpClient: real requests through StandIn.Http, the body text handed to the callback on success.
 using System;
 using UnityEngine;
 
