@@ -1,5 +1,6 @@
 // Stand-in machinery: the one shared HTTP helper of the stubs (WWW, UnityWebRequest, BestHTTP, Warensoft, ObservableWWW).
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
@@ -22,9 +23,9 @@ namespace StandIn
         public bool Ok { get { return Error == null && StatusCode >= 200 && StatusCode < 300; } }
     }
 
-    /// <summary>Real requests through HttpClient. CC_HOSTS (Settings.Hosts) maps a host to a loopback address
-    /// while the request keeps its original Host header; file:// URLs are read from disk; with Settings.Offline
-    /// no host answers. Send hands the result back on the player's frame, SendSync blocks.</summary>
+    /// <summary>Real requests through HttpClient. CC_HOSTS maps a host to a loopback address while the
+    /// request keeps its original Host header; file:// URLs are read from disk. Send hands the result
+    /// back on the player's frame (Pump), SendSync blocks.</summary>
     public static class Http
     {
         static readonly HttpClient client = new HttpClient(new SocketsHttpHandler
@@ -33,12 +34,13 @@ namespace StandIn
             UseCookies = false,
             AllowAutoRedirect = false,
         }) { Timeout = Timeout.InfiniteTimeSpan };
+        static readonly ConcurrentQueue<KeyValuePair<int, Action>> done = new ConcurrentQueue<KeyValuePair<int, Action>>();
         static int generation;
 
-        static Http()
-        {
-            Engine.Resetting += () => Interlocked.Increment(ref generation);
-        }
+        /// <summary>The host map, CC_HOSTS (the engine points it at Settings.Hosts).</summary>
+        public static Func<string> HostsSetting = () => Environment.GetEnvironmentVariable("CC_HOSTS");
+        /// <summary>No network on the device, CC_OFFLINE (the engine points it at Settings.Offline).</summary>
+        public static Func<bool> OfflineSetting = () => Environment.GetEnvironmentVariable("CC_OFFLINE") == "1";
 
         public static void Send(string method, string url, IDictionary<string, string> headers, byte[] body,
             Action<HttpResult> onDone, double timeoutSeconds = 60)
@@ -60,7 +62,7 @@ namespace StandIn
             return SendAsync(method, url, headers, body, timeoutSeconds).GetAwaiter().GetResult();
         }
 
-        /// <summary>Runs an action on the player's next frame, unless the engine resets first.</summary>
+        /// <summary>Runs an action on the player's next frame.</summary>
         public static void Post(Action action)
         {
             Post(action, generation);
@@ -68,13 +70,27 @@ namespace StandIn
 
         static void Post(Action action, int gen)
         {
-            Engine.Post(() =>
+            done.Enqueue(new KeyValuePair<int, Action>(gen, action));
+        }
+
+        /// <summary>Called by the engine each frame: runs the finished requests' callbacks.</summary>
+        public static void Pump()
+        {
+            int n = done.Count;
+            KeyValuePair<int, Action> item;
+            while (n-- > 0 && done.TryDequeue(out item))
             {
-                if (gen == generation)
+                if (item.Key == generation)
                 {
-                    action();
+                    item.Value();
                 }
-            });
+            }
+        }
+
+        /// <summary>Called when the engine resets: callbacks of earlier requests are dropped.</summary>
+        public static void Reset()
+        {
+            Interlocked.Increment(ref generation);
         }
 
         public static async Task<HttpResult> SendAsync(string method, string url, IDictionary<string, string> headers,
@@ -90,7 +106,7 @@ namespace StandIn
                     result.StatusCode = 200;
                     return result;
                 }
-                if (Settings.Offline)
+                if (OfflineSetting())
                 {
                     throw new HttpRequestException("Cannot connect to destination host (no network)");
                 }
@@ -159,7 +175,7 @@ namespace StandIn
         /// for a non-loopback host; a loopback host unmapped is itself; null when unreachable.</summary>
         public static string MapHost(Uri uri)
         {
-            string hosts = Settings.Hosts ?? "";
+            string hosts = HostsSetting() ?? "";
             string star = null;
             string byName = null;
             foreach (string pair in hosts.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
