@@ -10,7 +10,6 @@ namespace DG.Tweening
     public class Tween
     {
         private static readonly List<Tween> running = new List<Tween>();
-        private static TweenRunner runner;
 
         private readonly UnityEngine.Object target;
         private readonly float duration;
@@ -24,12 +23,6 @@ namespace DG.Tweening
             this.duration = duration;
             this.apply = apply;
             startTime = Time.time;
-            if (runner == null)
-            {
-                GameObject go = new GameObject("DOTween");
-                UnityEngine.Object.DontDestroyOnLoad(go);
-                runner = go.AddComponent<TweenRunner>();
-            }
             running.Add(this);
         }
 
@@ -59,7 +52,14 @@ namespace DG.Tweening
             return true;
         }
 
-        internal static void StepAll()
+        // Stepped once a frame by the stand-in engine; a reset drops the running tweens.
+        static Tween()
+        {
+            StandIn.Engine.Updating += StepAll;
+            StandIn.Engine.Resetting += running.Clear;
+        }
+
+        private static void StepAll()
         {
             foreach (Tween tween in running.ToArray())
             {
@@ -70,7 +70,7 @@ namespace DG.Tweening
                 }
                 catch (Exception e)
                 {
-                    Debug.LogError(e.ToString());
+                    Debug.LogException(e);
                 }
                 if (done)
                 {
@@ -84,14 +84,6 @@ namespace DG.Tweening
     {
         internal Tweener(UnityEngine.Object target, float duration, Action<float> apply) : base(target, duration, apply)
         {
-        }
-    }
-
-    public class TweenRunner : MonoBehaviour
-    {
-        private void Update()
-        {
-            Tween.StepAll();
         }
     }
 

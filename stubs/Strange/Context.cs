@@ -61,7 +61,7 @@ namespace strange.extensions.context.impl
             View.all.RemoveAll(v => v == null);
             foreach (View v in View.all.ToArray())
             {
-                if (!v.registeredWithContext && v.gameObject.activeInHierarchy && ContextOf(v) == this)
+                if (!v.registeredWithContext && v.gameObject != null && v.gameObject.activeInHierarchy && ContextOf(v) == this)
                 {
                     AddView(v);
                 }
@@ -107,7 +107,7 @@ namespace strange.extensions.context.impl
             ContextView.all.RemoveAll(c => c == null);
             for (Transform t = view.transform; t != null; t = t.parent)
             {
-                ContextView above = ContextView.all.Find(c => c.transform == t);
+                ContextView above = ContextView.all.Find(c => c.gameObject != null && c.transform == t);
                 if (above != null)
                 {
                     return live.FindLast(c => c.contextView == above);

@@ -277,7 +277,6 @@ namespace UniRx
         {
             return Create<T>(o =>
             {
-                MainThreadDispatcher.EnsureTicker();
                 return source.Subscribe(new AnonymousObserver<T>(
                     x => MainThreadDispatcher.Post(() => o.OnNext(x)),
                     e => MainThreadDispatcher.Post(() => o.OnError(e)),

@@ -34,17 +34,19 @@ namespace UniRx
         private static readonly object gate = new object();
         private static readonly List<Item> items = new List<Item>();
         private static readonly List<Action> everyFrame = new List<Action>();
-        private static Triggers.MainThreadTrigger ticker;
 
-        // Called from the main thread: the first user creates the hidden object whose Update ticks the queue.
-        public static void EnsureTicker()
+        // Ticked once a frame by the stand-in engine; a reset drops what was queued.
+        static MainThreadDispatcher()
         {
-            if (ticker == null)
+            StandIn.Engine.Updating += Tick;
+            StandIn.Engine.Resetting += () =>
             {
-                GameObject go = new GameObject("UniRx.MainThread");
-                UnityEngine.Object.DontDestroyOnLoad(go);
-                ticker = go.AddComponent<Triggers.MainThreadTrigger>();
-            }
+                lock (gate)
+                {
+                    items.Clear();
+                }
+                everyFrame.Clear();
+            };
         }
 
         // Any thread may post; the action runs on the next frame.
@@ -58,7 +60,6 @@ namespace UniRx
 
         public static IDisposable Schedule(float seconds, Action action)
         {
-            EnsureTicker();
             Item item = new Item { due = Time.time + seconds, action = action };
             lock (gate)
             {
@@ -75,7 +76,6 @@ namespace UniRx
 
         public static IDisposable EveryFrame(Action action)
         {
-            EnsureTicker();
             everyFrame.Add(action);
             return new Disposable(() => everyFrame.Remove(action));
         }
@@ -106,7 +106,7 @@ namespace UniRx
             }
             catch (Exception e)
             {
-                Debug.LogError(e.ToString());
+                Debug.LogException(e);
             }
         }
     }
@@ -114,11 +114,8 @@ namespace UniRx
 
 namespace UniRx.Triggers
 {
-    public class MainThreadTrigger : MonoBehaviour
+    // src imports this namespace and uses nothing from it.
+    internal static class Placeholder
     {
-        private void Update()
-        {
-            MainThreadDispatcher.Tick();
-        }
     }
 }
