@@ -63,7 +63,15 @@ namespace strange.extensions.context.impl
             {
                 if (!v.registeredWithContext && v.gameObject != null && v.gameObject.activeInHierarchy && ContextOf(v) == this)
                 {
-                    AddView(v);
+                    // One view's failure is logged as its own Awake's would be; the others and Launch go on.
+                    try
+                    {
+                        AddView(v);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
             }
             Launch();
