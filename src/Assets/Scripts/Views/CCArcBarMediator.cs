@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCArcBarMediator : Mediator
     {
         [Inject]
-        public CCArcBarView cCArcBarView { get; set; }
+        public CCArcBarView ccArcBarView { get; set; }
 
         public override void OnRegister()
         {

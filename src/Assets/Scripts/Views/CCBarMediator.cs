@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCBarMediator : Mediator
     {
         [Inject]
-        public CCBarView cCBarView { get; set; }
+        public CCBarView ccBarView { get; set; }
 
         public override void OnRegister()
         {

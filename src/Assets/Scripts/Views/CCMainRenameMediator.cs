@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCMainRenameMediator : Mediator
     {
         [Inject]
-        public CCMainRenameView cCMainRenameView { get; set; }
+        public CCMainRenameView ccMainRenameView { get; set; }
 
         public override void OnRegister()
         {

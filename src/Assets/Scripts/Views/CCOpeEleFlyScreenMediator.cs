@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleFlyScreenMediator : Mediator
     {
-        [Inject] public CCOpeEleFlyScreenView cCOpeEleFlyScreenView { get; set; }
+        [Inject] public CCOpeEleFlyScreenView ccOpeEleFlyScreenView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleFlyScreenView.ClickSignal.AddListener(DoClick);
+            ccOpeEleFlyScreenView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

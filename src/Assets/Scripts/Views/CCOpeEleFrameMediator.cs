@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleFrameMediator : Mediator
     {
-        [Inject] public CCOpeEleFrameView cCOpeEleFrameView { get; set; }
+        [Inject] public CCOpeEleFrameView ccOpeEleFrameView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleFrameView.ClickSignal.AddListener(DoClick);
+            ccOpeEleFrameView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleGlassFoldLeafMediator : Mediator
     {
-        [Inject] public CCOpeEleGlassFoldLeafView cCOpeEleGlassFoldLeafView { get; set; }
+        [Inject] public CCOpeEleGlassFoldLeafView ccOpeEleGlassFoldLeafView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleGlassFoldLeafView.ClickSignal.AddListener(DoClick);
+            ccOpeEleGlassFoldLeafView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleGlassLeafMediator : Mediator
     {
-        [Inject] public CCOpeEleGlassLeafView cCOpeEleGlassLeafView { get; set; }
+        [Inject] public CCOpeEleGlassLeafView ccOpeEleGlassLeafView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleGlassLeafView.ClickSignal.AddListener(DoClick);
+            ccOpeEleGlassLeafView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

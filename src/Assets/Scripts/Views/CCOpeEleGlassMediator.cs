@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleGlassMediator : Mediator
     {
-        [Inject] public CCOpeEleGlassView cCOpeEleGlassView { get; set; }
+        [Inject] public CCOpeEleGlassView ccOpeEleGlassView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleGlassView.ClickSignal.AddListener(DoClick);
+            ccOpeEleGlassView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

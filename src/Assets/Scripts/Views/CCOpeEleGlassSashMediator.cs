@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleGlassSashMediator : Mediator
     {
-        [Inject] public CCOpeEleGlassSashView cCOpeEleGlassSashView { get; set; }
+        [Inject] public CCOpeEleGlassSashView ccOpeEleGlassSashView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleGlassSashView.ClickSignal.AddListener(DoClick);
+            ccOpeEleGlassSashView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleLeafInLeafMediator : Mediator
     {
-        [Inject] public CCOpeEleLeafInLeafView cCOpeEleLeafInLeafView { get; set; }
+        [Inject] public CCOpeEleLeafInLeafView ccOpeEleLeafInLeafView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleLeafInLeafView.ClickSignal.AddListener(DoClick);
+            ccOpeEleLeafInLeafView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleMediator : Mediator
     {
-        [Inject] public CCOpeEleView cCOpeEleView { get; set; }
+        [Inject] public CCOpeEleView ccOpeEleView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleView.ClickSignal.AddListener(DoClick);
+            ccOpeEleView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

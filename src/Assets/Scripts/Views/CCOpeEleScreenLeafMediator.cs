@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleScreenLeafMediator : Mediator
     {
-        [Inject] public CCOpeEleScreenLeafView cCOpeEleScreenLeafView { get; set; }
+        [Inject] public CCOpeEleScreenLeafView ccOpeEleScreenLeafView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleScreenLeafView.ClickSignal.AddListener(DoClick);
+            ccOpeEleScreenLeafView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleScreenSashMediator : Mediator
     {
-        [Inject] public CCOpeEleScreenSashView cCOpeEleScreenSashView { get; set; }
+        [Inject] public CCOpeEleScreenSashView ccOpeEleScreenSashView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleScreenSashView.ClickSignal.AddListener(DoClick);
+            ccOpeEleScreenSashView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleSecurityFrameMediator : Mediator
     {
-        [Inject] public CCOpeEleSecurityFrameView cCOpeEleSecurityFrameView { get; set; }
+        [Inject] public CCOpeEleSecurityFrameView ccOpeEleSecurityFrameView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleSecurityFrameView.ClickSignal.AddListener(DoClick);
+            ccOpeEleSecurityFrameView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleUniformGlassMediator : Mediator
     {
-        [Inject] public CCOpeEleUniformGlassView cCOpeEleUniformGlassView { get; set; }
+        [Inject] public CCOpeEleUniformGlassView ccOpeEleUniformGlassView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleUniformGlassView.ClickSignal.AddListener(DoClick);
+            ccOpeEleUniformGlassView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

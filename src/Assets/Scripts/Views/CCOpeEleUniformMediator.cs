@@ -9,12 +9,12 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOpeEleUniformMediator : Mediator
     {
-        [Inject] public CCOpeEleUniformView cCOpeEleUniformView { get; set; }
+        [Inject] public CCOpeEleUniformView ccOpeEleUniformView { get; set; }
         [Inject] public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCOpeEleUniformView.ClickSignal.AddListener(DoClick);
+            ccOpeEleUniformView.ClickSignal.AddListener(DoClick);
         }
 
         private void DoClick(BaseParameter parameter)

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCOrderPriceMediator : Mediator
     {
         [Inject]
-        public CCOrderPriceView cCOrderPriceView { get; set; }
+        public CCOrderPriceView ccOrderPriceView { get; set; }
 
         public override void OnRegister()
         {

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIBarMediator : Mediator
     {
         [Inject]
-        public CCUIBarView cCUIBarView { get; set; }
+        public CCUIBarView ccUIBarView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIBarView.ClickSignal.AddListener(DoClick);
+            ccUIBarView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

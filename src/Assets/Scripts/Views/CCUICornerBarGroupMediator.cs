@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUICornerBarGroupMediator : Mediator
     {
         [Inject]
-        public CCUICornerBarGroupView cCUICornerBarGroupView { get; set; }
+        public CCUICornerBarGroupView ccUICornerBarGroupView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUICornerBarGroupView.ClickSignal.AddListener(DoClick);
+            ccUICornerBarGroupView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIDoubleLeafMediator : Mediator
     {
         [Inject]
-        public CCUIDoubleLeafView cCUIDoubleLeafView { get; set; }
+        public CCUIDoubleLeafView ccUIDoubleLeafView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIDoubleLeafView.ClickSignal.AddListener(DoClick);
+            ccUIDoubleLeafView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFoldLeafMediator : Mediator
     {
         [Inject]
-        public CCUIFoldLeafView cCUIFoldLeafView { get; set; }
+        public CCUIFoldLeafView ccUIFoldLeafView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFoldLeafView.ClickSignal.AddListener(DoClick);
+            ccUIFoldLeafView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameAMediator : Mediator
     {
         [Inject]
-        public CCUIFrameAView cCUIFrameAView { get; set; }
+        public CCUIFrameAView ccUIFrameAView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameAView.ClickSignal.AddListener(DoClick);
+            ccUIFrameAView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameAncillaryMediator : Mediator
     {
         [Inject]
-        public CCUIFrameAncillaryView cCUIFrameAncillaryView { get; set; }
+        public CCUIFrameAncillaryView ccUIFrameAncillaryView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameAncillaryView.ClickSignal.AddListener(DoClick);
+            ccUIFrameAncillaryView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

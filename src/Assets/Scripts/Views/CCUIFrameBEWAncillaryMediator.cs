@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameBEWAncillaryMediator : Mediator
     {
         [Inject]
-        public CCUIFrameBEWAncillaryView cCUIFrameBEWAncillaryView { get; set; }
+        public CCUIFrameBEWAncillaryView ccUIFrameBEWAncillaryView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameBEWAncillaryView.ClickSignal.AddListener(DoClick);
+            ccUIFrameBEWAncillaryView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

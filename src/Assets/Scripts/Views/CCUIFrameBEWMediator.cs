@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameBEWMediator : Mediator
     {
         [Inject]
-        public CCUIFrameBEWView cCUIFrameBEWView { get; set; }
+        public CCUIFrameBEWView ccUIFrameBEWView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameBEWView.ClickSignal.AddListener(DoClick);
+            ccUIFrameBEWView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

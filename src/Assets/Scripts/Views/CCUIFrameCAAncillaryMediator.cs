@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameCAAncillaryMediator : Mediator
     {
         [Inject]
-        public CCUIFrameCAAncillaryView cCUIFrameCAAncillaryView { get; set; }
+        public CCUIFrameCAAncillaryView ccUIFrameCAAncillaryView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameCAAncillaryView.ClickSignal.AddListener(DoClick);
+            ccUIFrameCAAncillaryView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

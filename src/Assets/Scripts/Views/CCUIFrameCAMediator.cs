@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameCAMediator : Mediator
     {
         [Inject]
-        public CCUIFrameCAView cCUIFrameCAView { get; set; }
+        public CCUIFrameCAView ccUIFrameCAView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameCAView.ClickSignal.AddListener(DoClick);
+            ccUIFrameCAView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

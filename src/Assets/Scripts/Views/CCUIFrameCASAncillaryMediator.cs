@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameCASAncillaryMediator : Mediator
     {
         [Inject]
-        public CCUIFrameCASAncillaryView cCUIFrameCASAncillaryView { get; set; }
+        public CCUIFrameCASAncillaryView ccUIFrameCASAncillaryView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameCASAncillaryView.ClickSignal.AddListener(DoClick);
+            ccUIFrameCASAncillaryView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

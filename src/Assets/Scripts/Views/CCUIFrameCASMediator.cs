@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameCASMediator : Mediator
     {
         [Inject]
-        public CCUIFrameCASView cCUIFrameCASView { get; set; }
+        public CCUIFrameCASView ccUIFrameCASView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameCASView.ClickSignal.AddListener(DoClick);
+            ccUIFrameCASView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameMediator : Mediator
     {
         [Inject]
-        public CCUIFrameView cCUIFrameView { get; set; }
+        public CCUIFrameView ccUIFrameView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameView.ClickSignal.AddListener(DoClick);
+            ccUIFrameView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

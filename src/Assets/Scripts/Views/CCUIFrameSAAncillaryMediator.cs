@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameSAAncillaryMediator : Mediator
     {
         [Inject]
-        public CCUIFrameSAAncillaryView cCUIFrameSAAncillaryView { get; set; }
+        public CCUIFrameSAAncillaryView ccUIFrameSAAncillaryView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameSAAncillaryView.ClickSignal.AddListener(DoClick);
+            ccUIFrameSAAncillaryView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

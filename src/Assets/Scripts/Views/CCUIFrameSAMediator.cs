@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameSAMediator : Mediator
     {
         [Inject]
-        public CCUIFrameSAView cCUIFrameSAView { get; set; }
+        public CCUIFrameSAView ccUIFrameSAView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameSAView.ClickSignal.AddListener(DoClick);
+            ccUIFrameSAView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

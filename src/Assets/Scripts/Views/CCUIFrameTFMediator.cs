@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameTFMediator : Mediator
     {
         [Inject]
-        public CCUIFrameTFView cCUIFrameTFView { get; set; }
+        public CCUIFrameTFView ccUIFrameTFView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameTFView.ClickSignal.AddListener(DoClick);
+            ccUIFrameTFView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameTRAncillaryMediator : Mediator
     {
         [Inject]
-        public CCUIFrameTRAncillaryView cCUIFrameTRAncillaryView { get; set; }
+        public CCUIFrameTRAncillaryView ccUIFrameTRAncillaryView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameTRAncillaryView.ClickSignal.AddListener(DoClick);
+            ccUIFrameTRAncillaryView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

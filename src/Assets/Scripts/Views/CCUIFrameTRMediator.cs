@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameTRMediator : Mediator
     {
         [Inject]
-        public CCUIFrameTRView cCUIFrameTRView { get; set; }
+        public CCUIFrameTRView ccUIFrameTRView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameTRView.ClickSignal.AddListener(DoClick);
+            ccUIFrameTRView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

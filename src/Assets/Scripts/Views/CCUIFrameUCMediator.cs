@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIFrameUCMediator : Mediator
     {
         [Inject]
-        public CCUIFrameUCView cCUIFrameUCView { get; set; }
+        public CCUIFrameUCView ccUIFrameUCView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIFrameUCView.ClickSignal.AddListener(DoClick);
+            ccUIFrameUCView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIGlassMediator : Mediator
     {
         [Inject]
-        public CCUIGlassView cCUIGlassView { get; set; }
+        public CCUIGlassView ccUIGlassView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIGlassView.ClickSignal.AddListener(DoClick);
+            ccUIGlassView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

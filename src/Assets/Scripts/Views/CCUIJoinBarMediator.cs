@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIJoinBarMediator : Mediator
     {
         [Inject]
-        public CCUIJoinBarView cCUIJoinBarView { get; set; }
+        public CCUIJoinBarView ccUIJoinBarView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIJoinBarView.ClickSignal.AddListener(DoClick);
+            ccUIJoinBarView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUILeafInLeafMediator : Mediator
     {
         [Inject]
-        public CCUILeafInLeafView cCUILeafInLeafView { get; set; }
+        public CCUILeafInLeafView ccUILeafInLeafView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUILeafInLeafView.ClickSignal.AddListener(DoClick);
+            ccUILeafInLeafView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUILeafMediator : Mediator
     {
         [Inject]
-        public CCUILeafView cCUILeafView { get; set; }
+        public CCUILeafView ccUILeafView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUILeafView.ClickSignal.AddListener(DoClick);
+            ccUILeafView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCUILocalDBMediator : Mediator
     {
         [Inject]
-        public CCUILocalDBView cCUILocalDBView { get; set; }
+        public CCUILocalDBView ccUILocalDBView { get; set; }
 
         public override void OnRegister()
         {

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUISecurityFrameMediator : Mediator
     {
         [Inject]
-        public CCUISecurityFrameView cCUISecurityFrameView { get; set; }
+        public CCUISecurityFrameView ccUISecurityFrameView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUISecurityFrameView.ClickSignal.AddListener(DoClick);
+            ccUISecurityFrameView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

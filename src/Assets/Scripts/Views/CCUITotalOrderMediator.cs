@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCUITotalOrderMediator : Mediator
     {
         [Inject]
-        public CCUITotalOrderView cCUITotalOrderView { get; set; }
+        public CCUITotalOrderView ccUITotalOrderView { get; set; }
 
         public override void OnRegister()
         {

@@ -10,14 +10,14 @@ namespace Assets.Scripts.Views
     public class CCUIWallMediator : Mediator
     {
         [Inject]
-        public CCUIWallView cCUIWallView { get; set; }
+        public CCUIWallView ccUIWallView { get; set; }
 
         [Inject]
         public MS_CommandCtr ms_Create { get; set; }
 
         public override void OnRegister()
         {
-            cCUIWallView.ClickSignal.AddListener(DoClick);
+            ccUIWallView.ClickSignal.AddListener(DoClick);
         }
 
         void DoClick(BaseParameter parameter)

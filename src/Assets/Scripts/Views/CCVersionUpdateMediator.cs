@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     public class CCVersionUpdateMediator : Mediator
     {
         [Inject]
-        public CCVersionUpdateView cCVersionUpdateView { get; set; }
+        public CCVersionUpdateView ccVersionUpdateView { get; set; }
 
         public override void OnRegister()
         {
