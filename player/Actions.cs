@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Text;
 using StandIn;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -27,6 +29,18 @@ namespace Player
                     return Tree(rest);
                 case "call":
                     return Call(rest);
+                case "click":
+                    return Click(rest);
+                case "type":
+                    return Type(rest);
+                case "toggle":
+                    return Toggle(rest);
+                case "slide":
+                    return Slide(rest);
+                case "mouse":
+                    return Mouse(rest);
+                case "key":
+                    return Key(rest);
                 case "wait":
                     Engine.Run(Number(rest));
                     return "";
@@ -64,7 +78,181 @@ namespace Player
 
         private static string State(GameObject go)
         {
+            var sb = new StringBuilder();
+            Text text = go.GetComponent<Text>();
+            if (text != null)
+            {
+                sb.Append(" text=\"").Append(text.text).Append('"');
+            }
+            InputField input = go.GetComponent<InputField>();
+            if (input != null)
+            {
+                sb.Append(" input=\"").Append(input.text).Append('"');
+            }
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle != null)
+            {
+                sb.Append(" toggle=").Append(toggle.isOn ? "on" : "off");
+            }
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null)
+            {
+                sb.Append(" slider=").Append(slider.value.ToString(CultureInfo.InvariantCulture));
+            }
+            Button button = go.GetComponent<Button>();
+            if (button != null)
+            {
+                sb.Append(button.IsInteractable() ? " button" : " button(not interactable)");
+            }
+            return sb.ToString();
+        }
+
+        // A click goes to the nearest object up from the path that has a button, a toggle or a click handler.
+        private static string Click(string path)
+        {
+            for (Transform t = Find(path).transform; t != null; t = t.parent)
+            {
+                Component[] handlers = t.GetComponents<Component>().Where(c => c is Button || c is Toggle || c is IPointerClickHandler).ToArray();
+                if (handlers.Length == 0)
+                {
+                    continue;
+                }
+                foreach (Component c in handlers)
+                {
+                    if (c is Selectable s && !s.IsInteractable())
+                    {
+                        return Engine.PathOf(t.gameObject) + " is not interactable";
+                    }
+                    Guard(() =>
+                    {
+                        if (c is Button b)
+                        {
+                            b.onClick.Invoke();
+                        }
+                        else if (c is Toggle toggle)
+                        {
+                            toggle.isOn = !toggle.isOn;
+                        }
+                        else
+                        {
+                            ((IPointerClickHandler)c).OnPointerClick(new PointerEventData(EventSystem.current) { position = Input.mousePosition });
+                        }
+                    });
+                }
+                return "";
+            }
+            throw new ArgumentException("nothing to click at " + path);
+        }
+
+        // The text is typed (onValueChanged), then the edit ends (onEndEdit).
+        private static string Type(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            InputField input = Control<InputField>(words.Length > 0 ? words[0] : "");
+            if (!input.IsInteractable())
+            {
+                return words[0] + " is not interactable";
+            }
+            Guard(() =>
+            {
+                input.text = words.Length > 1 ? words[1] : "";
+                input.onEndEdit.Invoke(input.text);
+            });
             return "";
+        }
+
+        private static string Toggle(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 2 || (words[1] != "on" && words[1] != "off"))
+            {
+                throw new ArgumentException("toggle <path> on|off");
+            }
+            Toggle toggle = Control<Toggle>(words[0]);
+            if (!toggle.IsInteractable())
+            {
+                return words[0] + " is not interactable";
+            }
+            Guard(() => toggle.isOn = words[1] == "on");
+            return "";
+        }
+
+        private static string Slide(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 2)
+            {
+                throw new ArgumentException("slide <path> <value>");
+            }
+            Slider slider = Control<Slider>(words[0]);
+            float value = Number(words[1]);
+            if (!slider.IsInteractable())
+            {
+                return words[0] + " is not interactable";
+            }
+            Guard(() => slider.value = value);
+            return "";
+        }
+
+        // The mouse moves to x y (pixels from the bottom left), its left button goes down or up (click: both)
+        // for one frame each.
+        private static string Mouse(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 3 || !new[] { "down", "up", "click" }.Contains(words[2]))
+            {
+                throw new ArgumentException("mouse <x> <y> down|up|click");
+            }
+            Input.mousePosition = new Vector3(Number(words[0]), Number(words[1]), 0);
+            if (words[2] != "up")
+            {
+                Input.Press(KeyCode.Mouse0);
+                Engine.Frame();
+            }
+            if (words[2] != "down")
+            {
+                Input.Release(KeyCode.Mouse0);
+                Engine.Frame();
+            }
+            return "";
+        }
+
+        // A key goes down for one frame and comes up on the next.
+        private static string Key(string rest)
+        {
+            KeyCode key;
+            if (!Enum.TryParse(rest.Trim(), true, out key))
+            {
+                throw new ArgumentException("unknown KeyCode: " + rest);
+            }
+            Input.Press(key);
+            Engine.Frame();
+            Input.Release(key);
+            Engine.Frame();
+            return "";
+        }
+
+        private static T Control<T>(string path) where T : Component
+        {
+            T control = Find(path).GetComponent<T>();
+            if (control == null)
+            {
+                throw new ArgumentException(path + " has no " + typeof(T).Name);
+            }
+            return control;
+        }
+
+        // A listener's exception is logged, as Unity's event system does.
+        private static void Guard(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
 
         // A button that the scene would wire to a public method of a component.
