@@ -160,7 +160,11 @@ namespace AsyncTcpFramework
             }
             catch (SocketException)
             {
-                Disconnected(session, Session.ExitType.ExceptionExit);
+                // 本端Close后挂起的接收也以SocketException结束，此时不再通知
+                if (_isConnected)
+                {
+                    Disconnected(session, Session.ExitType.ExceptionExit);
+                }
             }
             catch (ObjectDisposedException)
             {

@@ -1,0 +1,98 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class NetworkClientsTest
+    {
+        // Job 29: SocketRoot's TCP client and SocketChild's UDP client reach the peer that the shipped
+        // NetworkConfig.xml names (here the test's loopback sockets on one port).
+        [Fact]
+        public void TcpAndUdpClientsTalkToThePeerOfNetworkConfig()
+        {
+            Engine.Reset();
+            string data = Path.Combine(Path.GetTempPath(), "cc-net-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            Settings.DataPath = data;
+            using (UdpClient udpPeer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                int port = ((IPEndPoint)udpPeer.Client.LocalEndPoint).Port;
+                TcpListener tcpPeer = new TcpListener(IPAddress.Loopback, port);
+                tcpPeer.Start();
+                string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "NetworkConfig.xml"));
+                Directory.CreateDirectory(Application.dataPath);
+                File.WriteAllText(Application.dataPath + "\\NetworkConfig.xml", config.Replace("15730", port.ToString()));
+                try
+                {
+                    // TCP: a typed receive event from the peer's frame, and a frame sent to it.
+                    new GameObject("SocketRoot").AddComponent<SocketRoot>();
+                    Engine.Frame();
+                    TcpClient peer = tcpPeer.AcceptTcpClientAsync().Result;
+                    string login = null;
+                    TCPClient.instance.LoginEvent += message => login = message;
+                    NetworkStream stream = peer.GetStream();
+                    byte[] frame = Encoding.UTF8.GetBytes("U#004#ok\r\n");
+                    stream.Write(frame, 0, frame.Length);
+                    Assert.True(Wait(() => login != null));
+                    Assert.Equal("ok", login);
+                    TCPClient.instance.SendMessage("PlayItem(3)");
+                    stream.ReadTimeout = 5000;
+                    string sent = string.Empty;
+                    byte[] buffer = new byte[256];
+                    while (!sent.Contains("\r\n"))
+                    {
+                        sent += Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+                    }
+                    Assert.Equal("UPlayItem(3)\r\n", sent);
+
+                    // UDP: the play text and the rotation packet (the int 10, then x, y, z, w).
+                    UDPClient udp = UDPClient.GetInstance();
+                    Assert.True(Wait(() => udp.strInfo != null && udp.strInfo.Contains("Connect Success")));
+                    SocketChild child = new GameObject("SocketChild").AddComponent<SocketChild>();
+                    child._playItemEnable = true;
+                    child._playItem = 3;
+                    Engine.Frame();
+                    udpPeer.Client.ReceiveTimeout = 5000;
+                    IPEndPoint from = null;
+                    byte[] rotation = udpPeer.Receive(ref from);
+                    Assert.Equal(20, rotation.Length);
+                    Assert.Equal(10, BitConverter.ToInt32(rotation, 0));
+                    Quaternion q = Quaternion.AngleAxis(90, new Vector3(1, 0, 0));
+                    Assert.Equal(q.x, BitConverter.ToSingle(rotation, 4), 4);
+                    Assert.Equal(q.w, BitConverter.ToSingle(rotation, 16), 4);
+                    Assert.Equal("PlayItem(3)", Encoding.ASCII.GetString(udpPeer.Receive(ref from)));
+                }
+                finally
+                {
+                    if (TCPClient.instance != null)
+                    {
+                        TCPClient.instance.Close();
+                    }
+                    if (UDPClient.instance != null)
+                    {
+                        UDPClient.instance.CloseTime();
+                    }
+                    tcpPeer.Stop();
+                    Engine.Reset();
+                }
+            }
+        }
+
+        private static bool Wait(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 5000)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+            return condition();
+        }
+    }
+}
