@@ -140,7 +140,7 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime
         {
-            get { return Engine.DeltaTime / (Engine.TimeScale == 0 ? 1 : Engine.TimeScale); }
+            get { return Engine.UnscaledDelta; }
         }
 
         public static float fixedDeltaTime { get; set; } = 0.02f;

@@ -35,7 +35,7 @@ namespace StandIn
         internal static readonly List<AsyncOperation> SceneLoads = new List<AsyncOperation>();
         internal static int ActiveScene = -1;
         internal static int PendingScene = -1;
-        internal static float TimeNow, DeltaTime, UnscaledTime, TimeScale = 1;
+        internal static float TimeNow, DeltaTime, UnscaledTime, UnscaledDelta, TimeScale = 1;
         internal static int FrameCount;
         internal static System.Random Random = new System.Random(0);
 
@@ -90,7 +90,7 @@ namespace StandIn
             }
             Log.Clear();
             ActiveScene = PendingScene = -1;
-            TimeNow = DeltaTime = UnscaledTime = 0;
+            TimeNow = DeltaTime = UnscaledTime = UnscaledDelta = 0;
             TimeScale = 1;
             FrameCount = 0;
             _lastFrame = Clock.Elapsed.TotalSeconds;
@@ -175,6 +175,7 @@ namespace StandIn
             _lastFrame = now;
             FrameCount++;
             UnscaledTime += dt;
+            UnscaledDelta = dt;
             DeltaTime = dt * TimeScale;
             TimeNow += DeltaTime;
 

@@ -7,12 +7,12 @@ namespace StandIn
 {
     internal static class Messages
     {
-        private static readonly Dictionary<string, MethodInfo> Cache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, bool), MethodInfo> Cache = new Dictionary<(Type, string, bool), MethodInfo>();
 
         // The most derived declaration wins, as in Unity; one with an argument when one is given.
         public static MethodInfo Find(Type type, string name, bool withArg)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + withArg;
+            var key = (type, name, withArg);
             lock (Cache)
             {
                 MethodInfo found;
