@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Text;
 using StandIn;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -25,8 +27,20 @@ namespace Player
             {
                 case "tree":
                     return Tree(rest);
+                case "click":
+                    return Click(Find(rest));
+                case "type":
+                    return Type(rest);
+                case "toggle":
+                    return Toggle(rest);
+                case "slide":
+                    return Slide(rest);
                 case "call":
                     return Call(rest);
+                case "mouse":
+                    return Mouse(rest);
+                case "key":
+                    return Key(rest);
                 case "wait":
                     Engine.Run(Number(rest));
                     return "";
@@ -64,6 +78,141 @@ namespace Player
 
         private static string State(GameObject go)
         {
+            var sb = new StringBuilder();
+            foreach (Text t in go.GetComponents<Text>())
+            {
+                sb.Append(" [Text \"").Append(t.text).Append("\"]");
+            }
+            foreach (InputField f in go.GetComponents<InputField>())
+            {
+                sb.Append(" [InputField \"").Append(f.text).Append("\"").Append(f.IsInteractable() ? "" : " off").Append(']');
+            }
+            foreach (UnityEngine.UI.Toggle t in go.GetComponents<UnityEngine.UI.Toggle>())
+            {
+                sb.Append(" [Toggle ").Append(t.isOn ? "on" : "off").Append(t.IsInteractable() ? "" : " disabled").Append(']');
+            }
+            foreach (Slider s in go.GetComponents<Slider>())
+            {
+                sb.Append(" [Slider ").Append(s.value.ToString(CultureInfo.InvariantCulture)).Append(']');
+            }
+            foreach (Button b in go.GetComponents<Button>())
+            {
+                sb.Append(b.IsInteractable() ? " [Button]" : " [Button off]");
+            }
+            return sb.ToString();
+        }
+
+        // A button's onClick, a toggle's flip, or the object's pointer click handlers.
+        private static string Click(GameObject go)
+        {
+            Selectable control = go.GetComponents<Selectable>().FirstOrDefault(c => c is Button || c is UnityEngine.UI.Toggle);
+            IPointerClickHandler[] handlers = go.GetComponents<IPointerClickHandler>();
+            if (control == null && handlers.Length == 0)
+            {
+                throw new ArgumentException(Engine.PathOf(go) + " has no Button, Toggle or click handler");
+            }
+            if (control != null && !control.IsInteractable())
+            {
+                return Engine.PathOf(go) + " is not interactable";
+            }
+            if (control is Button button)
+            {
+                button.onClick.Invoke();
+            }
+            else if (control is UnityEngine.UI.Toggle toggle)
+            {
+                toggle.isOn = !toggle.isOn;
+            }
+            foreach (IPointerClickHandler handler in handlers)
+            {
+                handler.OnPointerClick(new PointerEventData(EventSystem.current) { position = Input.mousePosition });
+            }
+            return "";
+        }
+
+        // An input field's text (its onValueChanged follows), then onEndEdit.
+        private static string Type(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, 2);
+            InputField field = Control<InputField>(words[0]);
+            string text = words.Length > 1 ? words[1] : "";
+            field.text = text;
+            field.onEndEdit.Invoke(field.text);
+            return "";
+        }
+
+        private static string Toggle(string rest)
+        {
+            string[] words = rest.Split(' ');
+            if (words.Length != 2 || (words[1] != "on" && words[1] != "off"))
+            {
+                throw new ArgumentException("toggle <path> on|off");
+            }
+            Control<UnityEngine.UI.Toggle>(words[0]).isOn = words[1] == "on";
+            return "";
+        }
+
+        private static string Slide(string rest)
+        {
+            string[] words = rest.Split(' ');
+            if (words.Length != 2)
+            {
+                throw new ArgumentException("slide <path> <value>");
+            }
+            Control<Slider>(words[0]).value = Number(words[1]);
+            return "";
+        }
+
+        // The control on the object, which must take input.
+        private static T Control<T>(string path) where T : Selectable
+        {
+            GameObject go = Find(path);
+            T control = go.GetComponents<T>().FirstOrDefault();
+            if (control == null)
+            {
+                throw new ArgumentException(Engine.PathOf(go) + " has no " + typeof(T).Name);
+            }
+            if (!control.IsInteractable())
+            {
+                throw new ArgumentException(Engine.PathOf(go) + " is not interactable");
+            }
+            return control;
+        }
+
+        // The mouse at a screen point; a button that goes down or up is seen for one frame.
+        private static string Mouse(string rest)
+        {
+            string[] words = rest.Split(' ');
+            if (words.Length != 3 || (words[2] != "down" && words[2] != "up" && words[2] != "click"))
+            {
+                throw new ArgumentException("mouse <x> <y> down|up|click");
+            }
+            Input.mousePosition = new Vector3(Number(words[0]), Number(words[1]), 0);
+            if (words[2] != "up")
+            {
+                Input.Press(KeyCode.Mouse0);
+            }
+            if (words[2] == "click")
+            {
+                Engine.Frame();
+            }
+            if (words[2] != "down")
+            {
+                Input.Release(KeyCode.Mouse0);
+            }
+            return "";
+        }
+
+        private static string Key(string rest)
+        {
+            KeyCode key;
+            if (!Enum.TryParse(rest.Trim(), out key))
+            {
+                throw new ArgumentException("no KeyCode " + rest);
+            }
+            Input.Press(key);
+            Engine.Frame();
+            Input.Release(key);
             return "";
         }
 
@@ -76,6 +225,11 @@ namespace Player
                 throw new ArgumentException("call <path> <Component>.<Method> [arg]");
             }
             GameObject go = Find(words[0]);
+            Button button = go.GetComponents<Button>().FirstOrDefault();
+            if (button != null && !button.IsInteractable())
+            {
+                return Engine.PathOf(go) + " is not interactable";
+            }
             string[] target = words[1].Split('.');
             Component component = go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == target[0]);
             if (component == null)

@@ -39,6 +39,11 @@ namespace UnityEngine
             return asset;
         }
 
+        public static Object[] LoadAll(string path)
+        {
+            return new Object[0];
+        }
+
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             return new Object[0];
