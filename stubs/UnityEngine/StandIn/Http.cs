@@ -37,9 +37,9 @@ namespace StandIn
         static readonly ConcurrentQueue<KeyValuePair<int, Action>> done = new ConcurrentQueue<KeyValuePair<int, Action>>();
         static int generation;
 
-        /// <summary>Host map; null reads the CC_HOSTS environment variable.</summary>
+        /// <summary>The host map, CC_HOSTS (the engine points it at Settings.Hosts).</summary>
         public static Func<string> HostsSetting = () => Environment.GetEnvironmentVariable("CC_HOSTS");
-        /// <summary>No network on the device; null reads CC_OFFLINE.</summary>
+        /// <summary>No network on the device, CC_OFFLINE (the engine points it at Settings.Offline).</summary>
         public static Func<bool> OfflineSetting = () => Environment.GetEnvironmentVariable("CC_OFFLINE") == "1";
 
         public static void Send(string method, string url, IDictionary<string, string> headers, byte[] body,
