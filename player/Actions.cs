@@ -27,16 +27,16 @@ namespace Player
             {
                 case "tree":
                     return Tree(rest);
-                case "call":
-                    return Call(rest);
                 case "click":
-                    return Click(rest);
+                    return Click(Find(rest));
                 case "type":
                     return Type(rest);
                 case "toggle":
                     return Toggle(rest);
                 case "slide":
                     return Slide(rest);
+                case "call":
+                    return Call(rest);
                 case "mouse":
                     return Mouse(rest);
                 case "key":
@@ -79,127 +79,111 @@ namespace Player
         private static string State(GameObject go)
         {
             var sb = new StringBuilder();
-            Text text = go.GetComponent<Text>();
-            if (text != null)
+            foreach (Text t in go.GetComponents<Text>())
             {
-                sb.Append(" text=\"").Append(text.text).Append('"');
+                sb.Append(" [Text \"").Append(t.text).Append("\"]");
             }
-            InputField input = go.GetComponent<InputField>();
-            if (input != null)
+            foreach (InputField f in go.GetComponents<InputField>())
             {
-                sb.Append(" input=\"").Append(input.text).Append('"');
+                sb.Append(" [InputField \"").Append(f.text).Append("\"").Append(f.IsInteractable() ? "" : " off").Append(']');
             }
-            Toggle toggle = go.GetComponent<Toggle>();
-            if (toggle != null)
+            foreach (UnityEngine.UI.Toggle t in go.GetComponents<UnityEngine.UI.Toggle>())
             {
-                sb.Append(" toggle=").Append(toggle.isOn ? "on" : "off");
+                sb.Append(" [Toggle ").Append(t.isOn ? "on" : "off").Append(t.IsInteractable() ? "" : " disabled").Append(']');
             }
-            Slider slider = go.GetComponent<Slider>();
-            if (slider != null)
+            foreach (Slider s in go.GetComponents<Slider>())
             {
-                sb.Append(" slider=").Append(slider.value.ToString(CultureInfo.InvariantCulture));
+                sb.Append(" [Slider ").Append(s.value.ToString(CultureInfo.InvariantCulture)).Append(']');
             }
-            Button button = go.GetComponent<Button>();
-            if (button != null)
+            foreach (Button b in go.GetComponents<Button>())
             {
-                sb.Append(button.IsInteractable() ? " button" : " button(not interactable)");
+                sb.Append(b.IsInteractable() ? " [Button]" : " [Button off]");
             }
             return sb.ToString();
         }
 
-        // A click goes to the nearest object up from the path that has a button, a toggle or a click handler.
-        private static string Click(string path)
+        // A button's onClick, a toggle's flip, or the object's pointer click handlers.
+        private static string Click(GameObject go)
         {
-            for (Transform t = Find(path).transform; t != null; t = t.parent)
+            Selectable control = go.GetComponents<Selectable>().FirstOrDefault(c => c is Button || c is UnityEngine.UI.Toggle);
+            IPointerClickHandler[] handlers = go.GetComponents<IPointerClickHandler>();
+            if (control == null && handlers.Length == 0)
             {
-                Component[] handlers = t.GetComponents<Component>().Where(c => c is Button || c is Toggle || c is IPointerClickHandler).ToArray();
-                if (handlers.Length == 0)
-                {
-                    continue;
-                }
-                foreach (Component c in handlers)
-                {
-                    if (c is Selectable s && !s.IsInteractable())
-                    {
-                        return Engine.PathOf(t.gameObject) + " is not interactable";
-                    }
-                    Guard(() =>
-                    {
-                        if (c is Button b)
-                        {
-                            b.onClick.Invoke();
-                        }
-                        else if (c is Toggle toggle)
-                        {
-                            toggle.isOn = !toggle.isOn;
-                        }
-                        else
-                        {
-                            ((IPointerClickHandler)c).OnPointerClick(new PointerEventData(EventSystem.current) { position = Input.mousePosition });
-                        }
-                    });
-                }
-                return "";
+                throw new ArgumentException(Engine.PathOf(go) + " has no Button, Toggle or click handler");
             }
-            throw new ArgumentException("nothing to click at " + path);
+            if (control != null && !control.IsInteractable())
+            {
+                return Engine.PathOf(go) + " is not interactable";
+            }
+            if (control is Button button)
+            {
+                button.onClick.Invoke();
+            }
+            else if (control is UnityEngine.UI.Toggle toggle)
+            {
+                toggle.isOn = !toggle.isOn;
+            }
+            foreach (IPointerClickHandler handler in handlers)
+            {
+                handler.OnPointerClick(new PointerEventData(EventSystem.current) { position = Input.mousePosition });
+            }
+            return "";
         }
 
-        // The text is typed (onValueChanged), then the edit ends (onEndEdit).
+        // An input field's text (its onValueChanged follows), then onEndEdit.
         private static string Type(string rest)
         {
-            string[] words = rest.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
-            InputField input = Control<InputField>(words.Length > 0 ? words[0] : "");
-            if (!input.IsInteractable())
-            {
-                return words[0] + " is not interactable";
-            }
-            Guard(() =>
-            {
-                input.text = words.Length > 1 ? words[1] : "";
-                input.onEndEdit.Invoke(input.text);
-            });
+            string[] words = rest.Split(new[] { ' ' }, 2);
+            InputField field = Control<InputField>(words[0]);
+            string text = words.Length > 1 ? words[1] : "";
+            field.text = text;
+            field.onEndEdit.Invoke(field.text);
             return "";
         }
 
         private static string Toggle(string rest)
         {
-            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = rest.Split(' ');
             if (words.Length != 2 || (words[1] != "on" && words[1] != "off"))
             {
                 throw new ArgumentException("toggle <path> on|off");
             }
-            Toggle toggle = Control<Toggle>(words[0]);
-            if (!toggle.IsInteractable())
-            {
-                return words[0] + " is not interactable";
-            }
-            Guard(() => toggle.isOn = words[1] == "on");
+            Control<UnityEngine.UI.Toggle>(words[0]).isOn = words[1] == "on";
             return "";
         }
 
         private static string Slide(string rest)
         {
-            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = rest.Split(' ');
             if (words.Length != 2)
             {
                 throw new ArgumentException("slide <path> <value>");
             }
-            Slider slider = Control<Slider>(words[0]);
-            float value = Number(words[1]);
-            if (!slider.IsInteractable())
-            {
-                return words[0] + " is not interactable";
-            }
-            Guard(() => slider.value = value);
+            Control<Slider>(words[0]).value = Number(words[1]);
             return "";
         }
 
-        // The mouse moves to x y (pixels from the bottom left), its left button goes down or up (click: both)
-        // for one frame each.
+        // The control on the object, which must take input.
+        private static T Control<T>(string path) where T : Selectable
+        {
+            GameObject go = Find(path);
+            T control = go.GetComponents<T>().FirstOrDefault();
+            if (control == null)
+            {
+                throw new ArgumentException(Engine.PathOf(go) + " has no " + typeof(T).Name);
+            }
+            if (!control.IsInteractable())
+            {
+                throw new ArgumentException(Engine.PathOf(go) + " is not interactable");
+            }
+            return control;
+        }
+
+        // The mouse at a screen point; a button that goes down or up is seen for one frame.
         private static string Mouse(string rest)
         {
-            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length != 3 || !new[] { "down", "up", "click" }.Contains(words[2]))
+            string[] words = rest.Split(' ');
+            if (words.Length != 3 || (words[2] != "down" && words[2] != "up" && words[2] != "click"))
             {
                 throw new ArgumentException("mouse <x> <y> down|up|click");
             }
@@ -207,52 +191,29 @@ namespace Player
             if (words[2] != "up")
             {
                 Input.Press(KeyCode.Mouse0);
+            }
+            if (words[2] == "click")
+            {
                 Engine.Frame();
             }
             if (words[2] != "down")
             {
                 Input.Release(KeyCode.Mouse0);
-                Engine.Frame();
             }
             return "";
         }
 
-        // A key goes down for one frame and comes up on the next.
         private static string Key(string rest)
         {
             KeyCode key;
-            if (!Enum.TryParse(rest.Trim(), true, out key))
+            if (!Enum.TryParse(rest.Trim(), out key))
             {
-                throw new ArgumentException("unknown KeyCode: " + rest);
+                throw new ArgumentException("no KeyCode " + rest);
             }
             Input.Press(key);
             Engine.Frame();
             Input.Release(key);
-            Engine.Frame();
             return "";
-        }
-
-        private static T Control<T>(string path) where T : Component
-        {
-            T control = Find(path).GetComponent<T>();
-            if (control == null)
-            {
-                throw new ArgumentException(path + " has no " + typeof(T).Name);
-            }
-            return control;
-        }
-
-        // A listener's exception is logged, as Unity's event system does.
-        private static void Guard(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
         }
 
         // A button that the scene would wire to a public method of a component.
@@ -264,6 +225,11 @@ namespace Player
                 throw new ArgumentException("call <path> <Component>.<Method> [arg]");
             }
             GameObject go = Find(words[0]);
+            Button button = go.GetComponents<Button>().FirstOrDefault();
+            if (button != null && !button.IsInteractable())
+            {
+                return Engine.PathOf(go) + " is not interactable";
+            }
             string[] target = words[1].Split('.');
             Component component = go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == target[0]);
             if (component == null)
