@@ -302,10 +302,11 @@ namespace Assets.Scripts.Comm
         /// <summary>
         /// 新中梃：放在点所在格子里，贯穿格子
         /// </summary>
-        public Bar AddMullion(Vector2 ptM, BarPosition barPosition)
+        public Bar AddMullion(Vector2 ptM, BarPosition barPosition, int ownID)
         {
             Vector2 c1, c2;
-            if (!GetCell(ptM, out c1, out c2))
+            int count = MullionList.Count(x => x.OwnID < ownID);
+            if (!GetCell(ptM, count, out c1, out c2))
             {
                 return null;
             }
@@ -325,7 +326,10 @@ namespace Assets.Scripts.Comm
             }
             Bar bar = new Bar(barPosition, p1, p2, mullionWidthM);
             bar.OwnFrame = this;
-            MullionList.Add(bar);
+            bar.OwnID = ownID;
+            // 按创建顺序（id）排，删除后撤销时回到原来的位置
+            int index = MullionList.FindIndex(x => x.OwnID > ownID);
+            MullionList.Insert(index < 0 ? MullionList.Count : index, bar);
             if (barPosition == BarPosition.Horizental) HBarList.Add(bar);
             else VBarList.Add(bar);
             return bar;
