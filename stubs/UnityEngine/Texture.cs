@@ -43,10 +43,7 @@ namespace UnityEngine
             base.width = w;
             base.height = h;
             pixels = new Color32[w * h];
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                pixels[i] = new Color32(205, 205, 205, 255);
-            }
+            Array.Fill(pixels, new Color32(205, 205, 205, 255));
         }
 
         public Color32[] GetPixels32()
@@ -101,12 +98,11 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY)
         {
             Color32 fill = RenderTexture.active != null ? (Color32)RenderTexture.active.fill : new Color32(0, 0, 0, 255);
-            for (int y = 0; y < (int)source.height; y++)
+            int w = Math.Min((int)source.width, width - destX);
+            int h = Math.Min((int)source.height, height - destY);
+            for (int y = Math.Max(0, -destY); y < h; y++)
             {
-                for (int x = 0; x < (int)source.width; x++)
-                {
-                    SetPixel(destX + x, destY + y, fill);
-                }
+                Array.Fill(pixels, fill, (destY + y) * width + destX + Math.Max(0, -destX), Math.Max(0, w - Math.Max(0, -destX)));
             }
         }
 
