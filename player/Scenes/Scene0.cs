@@ -1,5 +1,8 @@
 // Scene 0 (login) of the player's scene table: the root objects that nothing in the code reaches by a field or a lookup.
+using I2.Loc;
 using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -9,6 +12,10 @@ namespace Player
         {
             Engine.Scenes[0] = () =>
             {
+                Engine.Root("I2Languages", typeof(SetLanguage));
+                Engine.Root("InitPath", typeof(InitPath), typeof(DefaultLanguage));
+                Engine.Root("LoadMain", typeof(Canvas), typeof(LoadingScene));
+                Engine.Root("LoginRoot", typeof(CCLoginRoot));
             };
         }
     }
