@@ -138,5 +138,11 @@ namespace DG.Tweening
                 target.anchoredPosition = p;
             });
         }
+
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
+        {
+            float from = target.alpha;
+            return To(target, duration, e => target.alpha = from + (endValue - from) * e);
+        }
     }
 }

@@ -126,6 +126,11 @@ namespace UniRx
             return source.Subscribe(new AnonymousObserver<T>(onNext, null, null));
         }
 
+        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError)
+        {
+            return source.Subscribe(new AnonymousObserver<T>(onNext, onError, null));
+        }
+
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate)
         {
             return Create<T>(o => Relay<T, T>(source, o, x =>
