@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleFlyScreenView.Init();
             ccOpeEleFlyScreenView.ClickSignal.AddListener(DoClick);
         }
 

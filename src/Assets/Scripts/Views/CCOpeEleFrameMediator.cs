@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleFrameView.Init();
             ccOpeEleFrameView.ClickSignal.AddListener(DoClick);
         }
 

@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleGlassFoldLeafView.Init();
             ccOpeEleGlassFoldLeafView.ClickSignal.AddListener(DoClick);
         }
 

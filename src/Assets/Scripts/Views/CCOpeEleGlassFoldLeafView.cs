@@ -1,7 +1,8 @@
-using System;
 using Assets.Scripts.Comm;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
@@ -15,7 +16,18 @@ namespace Assets.Scripts.Views
 
         internal void Init()
         {
-            throw new NotImplementedException();
+            Button button = GetComponent<Button>();
+            if (button != null)
+                button.onClick.AddListener(() => VirtualCCHelper.CmdType = type);
+        }
+
+        public void LateUpdate()
+        {
+            int ownID;
+            Frame frame;
+            Vector3 worldPos;
+            if (CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos))
+                ClickSignal.Dispatch(new FoldLeafParameter(type, ownID, frame, Input.mousePosition, worldPos));
         }
     }
 }

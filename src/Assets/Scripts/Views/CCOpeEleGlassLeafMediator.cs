@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleGlassLeafView.Init();
             ccOpeEleGlassLeafView.ClickSignal.AddListener(DoClick);
         }
 

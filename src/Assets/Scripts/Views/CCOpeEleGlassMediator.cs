@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleGlassView.Init();
             ccOpeEleGlassView.ClickSignal.AddListener(DoClick);
         }
 

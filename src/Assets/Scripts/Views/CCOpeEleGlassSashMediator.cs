@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleGlassSashView.Init();
             ccOpeEleGlassSashView.ClickSignal.AddListener(DoClick);
         }
 

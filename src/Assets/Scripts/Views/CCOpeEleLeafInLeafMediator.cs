@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleLeafInLeafView.Init();
             ccOpeEleLeafInLeafView.ClickSignal.AddListener(DoClick);
         }
 

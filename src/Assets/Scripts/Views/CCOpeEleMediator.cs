@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleView.Init();
             ccOpeEleView.ClickSignal.AddListener(DoClick);
         }
 

@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleScreenLeafView.Init();
             ccOpeEleScreenLeafView.ClickSignal.AddListener(DoClick);
         }
 

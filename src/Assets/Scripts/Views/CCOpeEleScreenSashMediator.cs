@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleScreenSashView.Init();
             ccOpeEleScreenSashView.ClickSignal.AddListener(DoClick);
         }
 

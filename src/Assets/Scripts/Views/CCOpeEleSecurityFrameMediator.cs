@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleSecurityFrameView.Init();
             ccOpeEleSecurityFrameView.ClickSignal.AddListener(DoClick);
         }
 

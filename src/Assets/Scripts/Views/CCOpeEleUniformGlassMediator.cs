@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleUniformGlassView.Init();
             ccOpeEleUniformGlassView.ClickSignal.AddListener(DoClick);
         }
 

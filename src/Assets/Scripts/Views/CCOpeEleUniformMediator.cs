@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccOpeEleUniformView.Init();
             ccOpeEleUniformView.ClickSignal.AddListener(DoClick);
         }
 

@@ -19,6 +19,7 @@ namespace Assets.Scripts.Views
 
         public override void OnRegister()
         {
+            ccUIBackgroundView.Init();
             ccUIBackgroundView.BackgroundClickSignal.AddListener(ms_BackgroundClicked.Dispatch);
             ccUIBackgroundView.ReturnSignal.AddListener(ms_Return.Dispatch);
         }
