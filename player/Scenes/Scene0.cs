@@ -12,10 +12,13 @@ namespace Player
         {
             Engine.Scenes[0] = () =>
             {
-                Engine.Root("I2Languages", typeof(SetLanguage));
-                Engine.Root("InitPath", typeof(InitPath), typeof(DefaultLanguage));
+                // The context first, so that the views of the scene find it; the language object before
+                // the language button that MultiClickMgr wires to it.
+                GameObject login = Engine.Root("Login", typeof(CCLoginRoot), typeof(InitPath));
+                Engine.Root("I2Languages", typeof(SetLanguage), typeof(DefaultLanguage));
+                Engine.Root("LanguageBtn", typeof(Button), typeof(MultiClickMgr)).transform.SetParent(login.transform);
+                Engine.Root("LoginBtn", typeof(Button), typeof(LevelSelect), typeof(LoginIdentify)).transform.SetParent(login.transform);
                 Engine.Root("LoadMain", typeof(Canvas), typeof(LoadingScene));
-                Engine.Root("LoginRoot", typeof(CCLoginRoot));
             };
         }
     }

@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Comm;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    // Jobs 1-5: the login scene against the stand-in server.
+    public class LoginTest : IDisposable
+    {
+        private readonly StandInServer.Server server;
+        private readonly string hosts;
+
+        public LoginTest()
+        {
+            server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
+            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private static GameObject Find(string path)
+        {
+            return Engine.Find(path).Single();
+        }
+
+        private static void SavedServer()
+        {
+            PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+            PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
+        }
+
+        private static string Popup()
+        {
+            var popup = UnityEngine.Object.FindObjectsOfType<IdentifyConfirmManager>().LastOrDefault();
+            return popup == null ? null : popup.label.text;
+        }
+
+        private void SignIn(string name, string password, Func<bool> until)
+        {
+            Play.Start(0, hosts, seed: SavedServer);
+            Play.Do("type LoginBtn/User " + name);
+            Play.Do("type LoginBtn/Password " + password);
+            Assert.Equal("", Play.Do("click Login/LoginBtn"));
+            Assert.True(Play.Until(until, 60), "no answer; log: " + string.Join("\n", Engine.Log) + string.Join("\n", server.Hits));
+        }
+
+        [Fact]
+        public void StartMakesTheFoldersFillsTheRememberedLoginAndAsksForASpace()
+        {
+            string data = Play.Start(0, hosts, seed: () =>
+            {
+                PlayerPrefs.SetString("username", "shop");
+                PlayerPrefs.SetString("password", "shop123");
+            });
+            Engine.Run(0.2f);
+            foreach (string folder in new[] { "LocalDB", "OrderDB", "Config" })
+            {
+                Assert.True(Directory.Exists(Path.Combine(data, folder)), folder);
+            }
+            Assert.Equal("shop", Find("LoginBtn/User").GetComponent<InputField>().text);
+            Assert.Equal("shop123", Find("LoginBtn/Password").GetComponent<InputField>().text);
+            Assert.True(UnityEngine.Object.FindObjectOfType<Assets.Scripts.Views.SwitchServerView>().dialogGameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheRegisterServerRefusesASpaceAndCancelHidesTheDialog()
+        {
+            Play.Start(0, hosts);
+            var view = UnityEngine.Object.FindObjectOfType<Assets.Scripts.Views.SwitchServerView>();
+            Engine.Run(0.1f);
+            Play.Do("call switchServerDialog SwitchServerView.onOkButtonClicked");
+            Assert.True(Play.Until(() => view.ShowMessage.activeSelf, 60));
+            Assert.Equal("注册码不正确，请联系示例公司工程师！", view.ShowMessage.GetComponent<Text>().text);
+            Assert.Contains(server.Hits, h => h.Host == "register.example" && h.Query.Contains("r=register/confirm"));
+            Assert.Equal("", PlayerPrefs.GetString("ServerIP"));
+            Play.Do("call switchServerDialog SwitchServerView.onCancelButtonClicked");
+            Assert.False(view.dialogGameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheServersMessage()
+        {
+            SignIn("shop", "wrong", () => Popup() != null);
+            Assert.Equal("提醒: 用户名或密码错误", Popup());
+            Assert.Equal("", PlayerPrefs.GetString("username"));
+        }
+
+        [Fact]
+        public void AnOrdinaryAccountGetsItsTokenAndEndsExpired()
+        {
+            SignIn("shop", "shop123", () => Popup() != null);
+            Assert.Equal("提醒: 当前账户已过期,请及时续费", Popup());
+            Assert.False(string.IsNullOrEmpty(VirtualCCHelper.Access_token));
+            Assert.False(VirtualCCHelper.IsFactoryUser);
+            Assert.Equal(5, VirtualCCHelper.AgencyId);
+            Assert.Equal("shop", PlayerPrefs.GetString("username"));
+            Assert.Equal("shop123", PlayerPrefs.GetString("password"));
+            Engine.Run(0.5f);
+            Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        }
+
+        [Fact]
+        public void AFactoryAccountGoesToTheFactoryMainSceneThroughTheLoadingBar()
+        {
+            SignIn("factory", "factory123", () => SceneManager.GetActiveScene().buildIndex == 3);
+            Assert.True(VirtualCCHelper.IsFactoryUser);
+            Assert.Equal("示例工厂", VirtualCCHelper.FactoryName);
+            Assert.DoesNotContain(server.Hits, h => h.Path.EndsWith("accessToken"));
+        }
+
+        [Fact]
+        public void OfflineTheFourDayRuleAndTheSavedCredentialsAreChecked()
+        {
+            Action saved = () =>
+            {
+                PlayerPrefs.SetString("username", "shop");
+                PlayerPrefs.SetString("password", "shop123");
+                PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now.AddDays(-5)));
+            };
+            Play.Start(0, hosts, offline: true, seed: () => { SavedServer(); saved(); });
+            Play.Do("click Login/LoginBtn");
+            Assert.True(Play.Until(() => Popup() != null));
+            Assert.Equal("当前离线登录已过期,请在线登录", Popup());
+
+            Play.Start(0, hosts, offline: true, seed: () =>
+            {
+                SavedServer();
+                saved();
+                PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now));
+            });
+            Play.Do("type LoginBtn/Password other");
+            Play.Do("click Login/LoginBtn");
+            Engine.Run(0.5f);
+            Assert.Null(Popup());
+            Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+            Assert.Empty(server.Hits);
+        }
+
+        [Fact]
+        public void ExitAsksFirstAndADoubleClickSwitchesTheLanguage()
+        {
+            Play.Start(0, hosts, seed: SavedServer);
+            Play.Do("call LoginBtn LoginIdentify.DoExit");
+            var confirm = UnityEngine.Object.FindObjectOfType<Assets.Scripts.Views.CCMainConfirmView>();
+            Assert.Equal("确定退出应用吗?", confirm.contentTextGameObject.GetComponent<Text>().text);
+            Assert.False(Engine.QuitRequested);
+            Play.Do("call confirmViewGameObject CCMainConfirmView.onOkButtonClicked");
+            Assert.True(Engine.QuitRequested);
+
+            Play.Start(0, hosts, seed: SavedServer);
+            Play.Do("click LanguageBtn");
+            Play.Do("click LanguageBtn");
+            Assert.True(Play.Until(() => PlayerPrefs.GetString("LocalLanguage") == "English", 2));
+            Assert.Equal("English", VirtualCCHelper.LocalLanguage);
+        }
+    }
+}
