@@ -1,5 +1,8 @@
 // Scene 1 (main) of the player's scene table: the root objects that nothing in the code reaches by a field or a lookup.
+using Assets.Scripts.Views;
 using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -7,9 +10,40 @@ namespace Player
     {
         public static void Fill()
         {
-            Engine.Scenes[1] = () =>
-            {
-            };
+            Engine.Scenes[1] = Build;
+        }
+
+        // Scene 3, the factory form of the main scene, holds the same objects.
+        public static void Build()
+        {
+            Engine.Root("LoadMain", typeof(Canvas), typeof(LoadingScene));
+            GameObject gui = Engine.Root("GUI", typeof(LevelSelect), typeof(CCMainView));
+            CCMainView main = gui.GetComponent<CCMainView>();
+            // The views are made before the context root, so its context mediates them.
+            Child(main.projectGameObject, "ProjectsMgr", typeof(CCProjectsMgrView));
+            Child(main.projectGameObject, "ProjectDB", typeof(CCProjectDBView));
+            Child(main.mapGameObject, "MapsMgr", typeof(CCMapsMgrView));
+            Child(main.mapGameObject, "MapDB", typeof(CCMapDBView));
+            Child(main.mapGameObject, "FactoryMapDB", typeof(CCFactoryMapDBView));
+            CCMineView mine = main.mineViewGameObject.AddComponent<CCMineView>();
+            Hidden(mine.orderListViewGameObject, typeof(CCOrderListView));
+            Hidden(mine.myorderListViewGameObject, typeof(CCMainOrderListView));
+            Hidden(mine.settingViewGameObject, typeof(CCSettingView));
+            Engine.Root("LocalData", typeof(CCLocalDataView));
+            Engine.Root("InfoCenter", typeof(CCInfoCenterView));
+            Engine.Root("CCMainRoot", typeof(CCMainRoot));
+        }
+
+        private static void Child(GameObject parent, string name, System.Type view)
+        {
+            Engine.Root(name, view).transform.SetParent(parent.transform);
+        }
+
+        // A page that the mine menu shows: its view registers when it is first shown.
+        private static void Hidden(GameObject go, System.Type view)
+        {
+            go.SetActive(false);
+            go.AddComponent(view);
         }
     }
 }

@@ -7,9 +7,7 @@ namespace Player
     {
         public static void Fill()
         {
-            Engine.Scenes[3] = () =>
-            {
-            };
+            Engine.Scenes[3] = Scene1.Build;
         }
     }
 }

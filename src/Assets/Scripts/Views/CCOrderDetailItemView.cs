@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Assets.Scripts.Comm;
 
 namespace Assets.Scripts.Views
@@ -9,13 +10,57 @@ namespace Assets.Scripts.Views
     /// </summary>
     public class CCOrderDetailItemView : MonoBehaviour
     {
+        public GameObject SpriteObject;
+        public GameObject nameText;
+        public GameObject productText;
+        public GameObject countInputField;
+        public GameObject otherInfoInputField;
+
         public event Action<ProductInfoKS> onProductInfoKSChanged;
         public event Action<int> onCountChanged;
         public event Action<string> onOtherInfoChanged;
 
+        void Awake()
+        {
+            countInputField.GetComponent<InputField>().onEndEdit.AddListener(onCountEndEdit);
+            otherInfoInputField.GetComponent<InputField>().onEndEdit.AddListener(value =>
+            {
+                if (onOtherInfoChanged != null)
+                {
+                    onOtherInfoChanged(value);
+                }
+            });
+        }
+
         public void initItem(MCCMapInfo mapInfo)
         {
-            throw new NotImplementedException();
+            nameText.GetComponent<Text>().text = string.IsNullOrEmpty(mapInfo.location) ? mapInfo.MapName : mapInfo.location;
+            AsyncLoadImage.Instance.LoadRawImage(SpriteObject.GetComponent<RawImage>(), VirtualCCHelper.JsonFolderPath + string.Format("{0}/{1}", VirtualCCHelper.currentProjectCategory.getSubDirName(), mapInfo.MapName) + ".png");
+            productText.GetComponent<Text>().text = string.Empty;
+            countInputField.GetComponent<InputField>().text = "1";
+            otherInfoInputField.GetComponent<InputField>().text = string.Empty;
+        }
+
+        /// <summary>
+        /// The product list entry at index is the design's product (the row's product list).
+        /// </summary>
+        public void onProductSelected(int index)
+        {
+            ProductInfoKS productInfoKS = VirtualCCHelper.ProductInfoData.ProductInfoList[index];
+            productText.GetComponent<Text>().text = productInfoKS.Name;
+            if (onProductInfoKSChanged != null)
+            {
+                onProductInfoKSChanged(productInfoKS);
+            }
+        }
+
+        private void onCountEndEdit(string value)
+        {
+            int count;
+            if (int.TryParse(value, out count) && count > 0 && onCountChanged != null)
+            {
+                onCountChanged(count);
+            }
         }
     }
 }

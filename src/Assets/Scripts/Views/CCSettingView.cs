@@ -1,4 +1,3 @@
-using System;
 using strange.extensions.mediation.impl;
 
 namespace Assets.Scripts.Views
@@ -10,6 +9,11 @@ namespace Assets.Scripts.Views
     {
         internal void Init()
         {
+        }
+
+        public void onBackButtonClicked()
+        {
+            gameObject.SetActive(false);
         }
     }
 }
