@@ -20,11 +20,12 @@ namespace Player
             GameObject gui = Engine.Root("GUI", typeof(LevelSelect), typeof(CCMainView));
             CCMainView main = gui.GetComponent<CCMainView>();
             // The views are made before the context root, so its context mediates them.
-            Child(main.projectGameObject, "ProjectsMgr", typeof(CCProjectsMgrView));
-            Child(main.projectGameObject, "ProjectDB", typeof(CCProjectDBView));
-            Child(main.mapGameObject, "MapsMgr", typeof(CCMapsMgrView));
-            Child(main.mapGameObject, "MapDB", typeof(CCMapDBView));
-            Child(main.mapGameObject, "FactoryMapDB", typeof(CCFactoryMapDBView));
+            // The filter boxes are input fields, which the views read only when a filter is applied.
+            Child<CCProjectsMgrView>(main.projectGameObject, "ProjectsMgr").filterStrGameObject.GetComponent<InputField>();
+            Child<CCProjectDBView>(main.projectGameObject, "ProjectDB");
+            Child<CCMapsMgrView>(main.mapGameObject, "MapsMgr").filterStrGameObject.GetComponent<InputField>();
+            Child<CCMapDBView>(main.mapGameObject, "MapDB");
+            Child<CCFactoryMapDBView>(main.mapGameObject, "FactoryMapDB");
             CCMineView mine = main.mineViewGameObject.AddComponent<CCMineView>();
             Hidden(mine.orderListViewGameObject, typeof(CCOrderListView));
             Hidden(mine.myorderListViewGameObject, typeof(CCMainOrderListView));
@@ -34,9 +35,11 @@ namespace Player
             Engine.Root("CCMainRoot", typeof(CCMainRoot));
         }
 
-        private static void Child(GameObject parent, string name, System.Type view)
+        private static T Child<T>(GameObject parent, string name) where T : Component
         {
-            Engine.Root(name, view).transform.SetParent(parent.transform);
+            GameObject go = Engine.Root(name, typeof(T));
+            go.transform.SetParent(parent.transform);
+            return go.GetComponent<T>();
         }
 
         // A page that the mine menu shows: its view registers when it is first shown.

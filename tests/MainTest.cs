@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Comm;
+using Assets.Scripts.Views;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    // Jobs 6-16: the main scene (`--scene 1`) against the stand-in server.
+    public class MainTest : IDisposable
+    {
+        private readonly StandInServer.Server server;
+        private readonly string hosts;
+        private string data;
+
+        public MainTest()
+        {
+            server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
+            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private static string Config(string name)
+        {
+            return File.ReadAllText(VirtualCCHelper.ConfigFolderPath + name);
+        }
+
+        private static T View<T>() where T : Component
+        {
+            return UnityEngine.Object.FindObjectsOfType<T>().Single();
+        }
+
+        // The main scene as a login leaves it, with one customer project holding one saved design.
+        private void StartMain(int scene = 1)
+        {
+            data = Play.Start(scene, hosts, seed: () =>
+            {
+                PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+                PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
+                VirtualCCHelper.ProjectCategoryInfoData = null;
+                VirtualCCHelper.ProductCategoryInfoData = null;
+                VirtualCCHelper.currentProjectCategory = null;
+                VirtualCCHelper.currentProductCategory = null;
+                VirtualCCHelper.ProductInfoData = null;
+                VirtualCCHelper.OrderDB = null;
+                VirtualCCHelper.MainOrderDB = null;
+                VirtualCCHelper.SettingDB = null;
+                VirtualCCHelper.LoadProductFlag = false;
+                VirtualCCHelper.filterStr = string.Empty;
+                VirtualCCHelper.type = 1;
+                var project = new MCCProjectCategoryInfo { Id = 1, Name = "李四", Telephone = "139", dateTime = DateTime.Now.ToString() };
+                project.productList.Add(new MCCMapInfo { MapName = "李四-2026-1213-100000", MapID = 7, isProject = true });
+                var projects = new MCCProjectCategoryInfoData();
+                projects.ProjectCategoryInfoList.Add(project);
+                string folder = Path.Combine(Settings.DataPath, "Config");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "ProjectCategoryJson"), JsonUtility.ToJson(projects));
+                string dir = Path.Combine(Settings.DataPath, "LocalDB", project.getSubDirName());
+                Directory.CreateDirectory(dir);
+                foreach (string tail in new[] { "", ".png", "L.png", "CCData", "WHData" })
+                {
+                    File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
+                }
+            });
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
+        }
+
+        [Fact]
+        public void StartLoadsTheConfigFilesAndTheServerProducts()
+        {
+            StartMain();
+            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null), string.Join("\n", Engine.Log));
+            Assert.Contains("阳光房工厂款", Config("ProduceJson"));
+            Assert.Contains("FactoryMaps", Config("CategoryJson"));
+            Assert.True(File.Exists(VirtualCCHelper.ConfigFolderPath + "SettingJson"));
+            Assert.Equal("李四", VirtualCCHelper.currentProjectCategory.Name);
+        }
+
+        [Fact]
+        public void ACustomerProjectIsCreatedWithItsInfo()
+        {
+            StartMain();
+            Play.Do("call ProjectsMgr CCProjectsMgrView.onCreateButtonClicked");
+            Play.Do("type projectInfoViewGameObject/nameInputFieldGameObject 张三");
+            Play.Do("type projectInfoViewGameObject/telephoneInputFieldGameObject 13800000000");
+            Play.Do("type projectInfoViewGameObject/addressInputFieldGameObject 青岛");
+            Play.Do("call projectInfoViewGameObject CCMainProjectInfoView.onOkButtonClicked");
+            var created = VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三");
+            Assert.Equal(2, created.Id);
+            Assert.Contains("青岛", Config("ProjectCategoryJson"));
+            Assert.True(Directory.Exists(VirtualCCHelper.JsonFolderPath + created.getSubDirName()));
+            Assert.Single(Engine.Find("ProjectsMgr/TargetGroup/Item-2"));
+        }
+
+        [Fact]
+        public void TheProjectFilterShowsOnlyTheMatchingDesigns()
+        {
+            StartMain();
+            Play.Do("type ProjectsMgr/filterStrGameObject 王五");
+            Play.Do("call ProjectsMgr CCProjectsMgrView.onFilterByStrButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 0));
+            Play.Do("call ProjectsMgr CCProjectsMgrView.onShowAllButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1));
+        }
+
+        [Fact]
+        public void AMapCategoryIsCreated()
+        {
+            StartMain();
+            Play.Do("call GUI CCMainView.onType2ButtonClicked");
+            Play.Do("call MapsMgr CCMapsMgrView.onCreateButtonClicked");
+            Play.Do("type MapsMgr/getnameViewGameObject/nameInputFieldGameObject 阳台");
+            Play.Do("call MapsMgr/getnameViewGameObject CCMainGetnameView.onOkButtonClicked");
+            Assert.Contains("阳台", Config("CategoryJson"));
+        }
+
+        [Fact]
+        public void ADesignCardIsCopiedFromItsOperationPanel()
+        {
+            StartMain();
+            Play.Do("call ProjectDB/TargetGroup/Item-0 CCProjectItemView.onMoreButtonClicked");
+            Play.Do("call ProjectDB/TargetGroup/Item-0 CCProjectItemView.onCopyButton1Clicked");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
+            string copy = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
+            Assert.Equal("李四-2026-1213-100001", copy);
+            Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "WHData"));
+        }
+    }
+}
