@@ -133,5 +133,47 @@ namespace Tests
             Assert.Equal("李四-2026-1213-100001", copy);
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "WHData"));
         }
+    
+        // The send-order button stays off for the default space: its handler is called behind the gate.
+        private CCUISaveView OpenOrder()
+        {
+            StartMain();
+            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag));
+            Assert.False(View<CCMainView>().sendOrderBtn.interactable);
+            Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
+            Play.Do("call orderUIGameObject/TargetGroup/Item-7 CCOrderDetailItemView.onProductSelected 0");
+            Play.Do("type Item-7/countInputField 2");
+            Play.Do("type Item-7/otherInfoInputField 加急");
+            return View<CCUISaveView>();
+        }
+
+        [Fact]
+        public void AnOrderIsSentWithItsProductCountAndNote()
+        {
+            OpenOrder();
+            Play.Do("click orderUIGameObject/SendBtnObj");
+            Assert.True(Play.Until(() => VirtualCCHelper.OrderDB.LocalOrderList.Any(o => o.OrderStatus == CCOrderStatus.SendSuccess)), string.Join("\n", Engine.Log));
+            string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
+            Assert.Contains("加急", sent);
+            Assert.Contains("\"count\":2", sent);
+            Assert.Contains("李四", Config("MainOrderInfoJson"));
+            Assert.Contains("\"OrderStatus\":1", Config("OrderInfoJson"));
+            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path.EndsWith("李四-2026-1213-100000L.png"));
+        }
+
+        // The price button shows for the boss role only: its handler is called behind the gate.
+        [Fact]
+        public void ThePriceViewShowsTheAgentPriceOfEachDesign()
+        {
+            VirtualCCHelper.AgencyId = 5;
+            CCUISaveView saveView = OpenOrder();
+            Assert.False(saveView.PriceObj.activeSelf);
+            saveView.PriceObj.GetComponent<Button>().onClick.Invoke();
+            CCOrderPriceView priceView = View<CCOrderPriceView>();
+            Assert.True(Play.Until(() => priceView.agentPrices.ContainsKey(0)), string.Join("\n", Engine.Log));
+            Assert.Equal("380", priceView.agentPrices[0].Single().price);
+            Assert.Equal(2, priceView.customerDesignList[0].count);
+            Assert.Contains("380/平方米", Engine.Find("OrderPriceUIObj/TargetGroup/Item-0").Single().GetComponentInChildren<Text>().text);
+        }
     }
 }
