@@ -1,5 +1,9 @@
 // Scene 2 (draw) of the player's scene table: the root objects that nothing in the code reaches by a field or a lookup.
+using Assets.Scripts.Comm;
+using Assets.Scripts.Views;
 using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -9,7 +13,62 @@ namespace Player
         {
             Engine.Scenes[2] = () =>
             {
+                // Built inactive so that the fields are set before DrawBootstrap's Awake makes the context.
+                GameObject boot = new GameObject("DrawBootstrap");
+                boot.SetActive(false);
+                DrawBootstrap bootstrap = boot.AddComponent<DrawBootstrap>();
+
+                // The canvas: the parts are its children, CCCenterView and DesignCanvas sit on it.
+                GameObject root = Child(boot, "RootGroupObject");
+                root.AddComponent<DesignCanvas>();
+                root.AddComponent<CCCenterView>();
+                bootstrap.RootGroupObject = root;
+
+                // The drawing camera looks at the plane z = 0 from the front; a 1.5 m frame at the origin fills a third of the screen.
+                GameObject camera = Child(boot, "Main Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+                camera.transform.position = new Vector3(1f, 1f, -6f);
+                bootstrap.TotalCameraObject = camera;
+
+                Child(boot, "RayCast").AddComponent<CCRayCastView>();
+                Child(boot, "ModificationMgr").AddComponent<CCModificationMgrView>();
+                Child(boot, "ShowMode").AddComponent<CCShowModeView>();
+                Child(boot, "LeftMenu").AddComponent<CCLeftMenuMgrView>();
+                Tool<CCDrawToolView>(boot, "DrawTool");
+                GameObject info = Child(boot, "DrawInfoCenter");
+                Child(info, "CloseBtn").AddComponent<Button>();
+                info.AddComponent<CCDrawInfoCenterView>();
+                Child(boot, "MessageCenter").AddComponent<CCMessageCenterView>();
+
+                // Tool buttons: each arms its command type, as the scene sets it on the button.
+                Tool<CCOpeEleFrameView>(boot, "FrameTool").type = CommandType.Create_Frame;
+                Tool<CCOpeEleBarView>(boot, "HBarTool").type = CommandType.Create_HBar;
+                Tool<CCOpeEleBarView>(boot, "VBarTool").type = CommandType.Create_VBar;
+                Tool<CCOpeEleGlassView>(boot, "GlassTool").type = CommandType.Create_Glass;
+                Tool<CCOpeEleFlyScreenView>(boot, "FlyScreenTool").type = CommandType.Create_FlyScreen;
+                Tool<CCOpeEleSecurityFrameView>(boot, "SecurityFrameTool").type = CommandType.Create_SecurityFrame;
+                Tool<CCOpeEleView>(boot, "WallTool").type = CommandType.Create_Wall;
+                Tool<CCOpeEleView>(boot, "UndoBtn").type = CommandType.Undo;
+                Tool<CCOpeEleView>(boot, "RedoBtn").type = CommandType.Redo;
+                Tool<CCOpeEleView>(boot, "DeleteBtn").type = CommandType.Delete;
+
+                boot.SetActive(true);
             };
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go;
+        }
+
+        static T Tool<T>(GameObject parent, string name) where T : Component
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<Button>();
+            return go.AddComponent<T>();
         }
     }
 }
