@@ -79,7 +79,7 @@ namespace Tests
             StartMain();
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null), string.Join("\n", Engine.Log));
             Assert.Contains("阳光房工厂款", Config("ProduceJson"));
-            Assert.Contains("FactoryMaps", Config("CategoryJson"));
+            Assert.Contains(VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList, c => c.Name == "FactoryMaps");
             Assert.True(File.Exists(VirtualCCHelper.ConfigFolderPath + "SettingJson"));
             Assert.Equal("李四", VirtualCCHelper.currentProjectCategory.Name);
         }
