@@ -19,6 +19,7 @@ namespace Player
                 DrawBootstrap bootstrap = boot.AddComponent<DrawBootstrap>();
 
                 // The canvas: the parts are its children, CCCenterView and DesignCanvas sit on it.
+                Object.DestroyImmediate(bootstrap.RootGroupObject);
                 GameObject root = Child(boot, "RootGroupObject");
                 root.AddComponent<DesignCanvas>();
                 root.AddComponent<CCCenterView>();
@@ -34,7 +35,9 @@ namespace Player
                 Child(boot, "RayCast").AddComponent<CCRayCastView>();
                 Child(boot, "ModificationMgr").AddComponent<CCModificationMgrView>();
                 Child(boot, "ShowMode").AddComponent<CCShowModeView>();
-                Child(boot, "LeftMenu").AddComponent<CCLeftMenuMgrView>();
+                CCLeftMenuMgrView leftMenu = Child(boot, "LeftMenu").AddComponent<CCLeftMenuMgrView>();
+                leftMenu.ColorTool.AddComponent<ColorSetMgr>();
+                Tool<TextureMgr>(leftMenu.ColorTool, "TextureBtn");
                 Tool<CCDrawToolView>(boot, "DrawTool");
                 GameObject info = Child(boot, "DrawInfoCenter");
                 Child(info, "CloseBtn").AddComponent<Button>();
@@ -47,11 +50,36 @@ namespace Player
                 Tool<CCOpeEleBarView>(boot, "VBarTool").type = CommandType.Create_VBar;
                 Tool<CCOpeEleGlassView>(boot, "GlassTool").type = CommandType.Create_Glass;
                 Tool<CCOpeEleFlyScreenView>(boot, "FlyScreenTool").type = CommandType.Create_FlyScreen;
-                Tool<CCOpeEleSecurityFrameView>(boot, "SecurityFrameTool").type = CommandType.Create_SecurityFrame;
+                CCOpeEleSecurityFrameView security = Tool<CCOpeEleSecurityFrameView>(boot, "SecurityFrameTool");
+                security.type = CommandType.Create_SecurityFrame;
+                security.Count = 3;
                 Tool<CCOpeEleView>(boot, "WallTool").type = CommandType.Create_Wall;
                 Tool<CCOpeEleView>(boot, "UndoBtn").type = CommandType.Undo;
                 Tool<CCOpeEleView>(boot, "RedoBtn").type = CommandType.Redo;
                 Tool<CCOpeEleView>(boot, "DeleteBtn").type = CommandType.Delete;
+
+                Tool<CCOpeEleFrameView>(boot, "JoinBarTool").type = CommandType.Create_JoinBar;
+                Tool<CCOpeEleFrameView>(boot, "CornerBarTool").type = CommandType.Create_CornerBar;
+                Tool<CCOpeEleGlassLeafView>(boot, "GlassLeafTool").type = CommandType.Create_GlassLeaf;
+                Tool<CCOpeEleScreenLeafView>(boot, "ScreenLeafTool").type = CommandType.Create_ScreenLeaf;
+                Tool<CCOpeEleDoubleGlassLeafView>(boot, "DoubleGlassLeafTool").type = CommandType.Create_DoubleGlassLeaf;
+                Tool<CCOpeEleDoubleScreenLeafView>(boot, "DoubleScreenLeafTool").type = CommandType.Create_DoubleScreenLeaf;
+                Tool<CCOpeEleGlassSashView>(boot, "GlassSashTool").type = CommandType.Create_GlassSashs;
+                Tool<CCOpeEleScreenSashView>(boot, "ScreenSashTool").type = CommandType.Create_ScreenSashs;
+                Tool<CCOpeEleGlassFoldLeafView>(boot, "FoldLeafTool").type = CommandType.Create_FoldLeaf;
+                Tool<CCOpeEleLeafInLeafView>(boot, "LeafInLeafTool").type = CommandType.Create_LeafInLeaf;
+
+                // The dimmed background of the edit panels, the capture camera, the reload and exit buttons, the colours.
+                bootstrap.BackgroundObject.AddComponent<Button>();
+                bootstrap.BackgroundObject.AddComponent<CCUIBackgroundView>();
+                GameObject capture = Child(boot, "CaptureCamera");
+                capture.AddComponent<Camera>();
+                capture.AddComponent<CCCaptureCameraView>();
+                Object.DestroyImmediate(bootstrap.CaptureCameraObject);
+                bootstrap.CaptureCameraObject = capture;
+                Child(boot, "CtrBtn").AddComponent<CtrBtnMgr>();
+                Child(boot, "ThreeMode").AddComponent<ThreeModeMgr>();
+                Child(boot, "ColorSync").AddComponent<ColorSyncMgr>();
 
                 boot.SetActive(true);
             };

@@ -1,0 +1,64 @@
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Comm;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // Jobs 17-20 and 23-28 from the draw scene's tools and buttons, as a user runs them in the player.
+    public class DrawToolsTest
+    {
+        // Arms a tool and clicks where the world point (metres, on the drawing plane) shows on screen.
+        static void Click(string tool, float x, float y)
+        {
+            Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 6));
+            Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, 6));
+            Play.Do("click " + tool);
+            Play.Do($"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click");
+            Engine.Frame();
+        }
+
+        static Frame DrawFrame()
+        {
+            Play.Start(2);
+            Click("FrameTool", 0, 0);
+            return VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single();
+        }
+
+        [Fact]
+        public void The_frame_tool_draws_a_frame_of_its_size_where_it_is_clicked()
+        {
+            Frame frame = DrawFrame();
+            Assert.Equal(1500f, frame.WidthMM, 1);
+            Assert.Equal(1500f, frame.HeightMM, 1);
+            Assert.InRange(frame.P1MM.x, -10f, 10f);
+            Assert.InRange(frame.P1MM.y, -10f, 10f);
+        }
+
+        [Fact]
+        public void The_glass_tool_fills_the_clicked_cell()
+        {
+            DrawFrame();
+            Click("VBarTool", 0.75f, 0.6f);
+            Click("GlassTool", 1.0f, 0.6f);
+            Glass glass = VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single();
+            Assert.True(glass.P1MM.x > 750f);
+        }
+
+        [Fact]
+        public void Undo_redo_and_delete_buttons_send_their_commands()
+        {
+            DrawFrame();
+            Click("GlassTool", 0.5f, 0.5f);
+            Play.Do("click UndoBtn");
+            Assert.Empty(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+            Play.Do("click RedoBtn");
+            Glass glass = VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single();
+            VirtualCCHelper.CurrentGameObject = glass.AttachObject;
+            Play.Do("click DeleteBtn");
+            Assert.Empty(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+        }
+    }
+}
