@@ -13,6 +13,8 @@ namespace Assets.Scripts.Comm
         public List<CCBase> FrameList = new List<CCBase>();
         public float CornerAngle;
         public FrameJoinType JoinType;
+        // 转角柱
+        private Bar _bar;
 
         public CornerBarGroup()
         {
@@ -21,12 +23,31 @@ namespace Assets.Scripts.Comm
 
         public void ReCalHorizontalOffset()
         {
-            throw new NotImplementedException();
+            ReCal();
         }
 
+        /// <summary>
+        /// P1M 到 P2M 的一根转角柱；3D 时 "SideCorner" 子对象转过 CornerAngle 度
+        /// </summary>
         public override void ReCal()
         {
-            throw new NotImplementedException();
+            BarPosition position = Math.Abs(P1M.x - P2M.x) < VirtualCCHelper.FloatEpsilon ? BarPosition.Vertical : BarPosition.Horizental;
+            if (_bar == null)
+            {
+                _bar = new Bar(position, P1M, P2M, VirtualCCHelper.JoinBarWidthM);
+                _bar.OwnFrame = OwnFrame;
+            }
+            _bar.UpdateBar(P1M, P2M);
+            if (AttachObject != null && _bar.AttachObject == null)
+            {
+                _bar.AttachObject = DesignCanvas.CreatePartObject("CornerBar", AttachObject, AttachObject, "CornerBarGroup");
+            }
+            _bar.ReCal();
+            LineVertices = _bar.Vertices;
+            if (AttachObject == null) return;
+            Transform side = DesignCanvas.Child<Transform>(AttachObject, "SideCorner");
+            side.position = CenterPtM3;
+            side.localRotation = Quaternion.Euler(0, VirtualCCHelper.MCCShowMode == ShowMode.ThreeDMode ? CornerAngle : 0, 0);
         }
     }
 }

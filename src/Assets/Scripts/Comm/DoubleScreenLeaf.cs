@@ -11,5 +11,10 @@ namespace Assets.Scripts.Comm
         {
             TypeName = "DoubleScreenLeaf";
         }
+
+        protected override Leaf NewLeaf()
+        {
+            return new ScreenLeaf();
+        }
     }
 }

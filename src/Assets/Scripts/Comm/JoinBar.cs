@@ -18,9 +18,30 @@ namespace Assets.Scripts.Comm
             TypeName = "JoinBar";
         }
 
+        /// <summary>
+        /// P1M、P2M 为中线，左右拼接时竖直，上下拼接时水平
+        /// </summary>
+        public JoinBar(JoinBarPosition position, Vector2 p1M, Vector2 p2M)
+            : base(position == JoinBarPosition.Left || position == JoinBarPosition.Right ? BarPosition.Vertical : BarPosition.Horizental,
+                p1M, p2M, VirtualCCHelper.JoinBarWidthM)
+        {
+            TypeName = "JoinBar";
+        }
+
+        /// <summary>
+        /// 随所连的框平移后重算
+        /// </summary>
         public void ReCalHorizontalOffset()
         {
-            throw new NotImplementedException();
+            ReCal();
+        }
+
+        /// <summary>
+        /// 框的左、右、上列表之一（按位置 Left、Right、Up 的序号）；下方没有列表
+        /// </summary>
+        public static List<T> SideList<T>(List<T> left, List<T> right, List<T> up, int position)
+        {
+            return position == 0 ? left : position == 1 ? right : position == 2 ? up : null;
         }
     }
 }

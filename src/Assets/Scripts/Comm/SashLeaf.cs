@@ -11,5 +11,10 @@ namespace Assets.Scripts.Comm
         {
             TypeName = "SashLeaf";
         }
+
+        protected override string FillMaterial
+        {
+            get { return OwnElement is ScreenSash ? "Materials/FlyScreen" : "Materials/Glass"; }
+        }
     }
 }

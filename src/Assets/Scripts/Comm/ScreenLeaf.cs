@@ -11,5 +11,10 @@ namespace Assets.Scripts.Comm
         {
             TypeName = "ScreenLeaf";
         }
+
+        protected override string FillMaterial
+        {
+            get { return "Materials/FlyScreen"; }
+        }
     }
 }

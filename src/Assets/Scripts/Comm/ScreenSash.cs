@@ -11,5 +11,10 @@ namespace Assets.Scripts.Comm
         {
             TypeName = "ScreenSash";
         }
+
+        protected override SashType SashType
+        {
+            get { return SashType.ScreenSash; }
+        }
     }
 }
