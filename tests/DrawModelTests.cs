@@ -11,20 +11,20 @@ namespace Tests
     // Jobs 18-20 and 23: parts drawn in scene 2 through MS_CommandCtr, as the tool views send them.
     public class DrawModelTests
     {
-        static void Send(BaseParameter para)
+        internal static void Send(BaseParameter para)
         {
             var context = (MVCSContext)Object.FindObjectOfType<DrawBootstrap>().context;
             context.injectionBinder.GetInstance<MS_CommandCtr>().Dispatch(para);
         }
 
-        static Frame DrawFrame()
+        internal static Frame DrawFrame()
         {
             Play.Start(2);
             Send(new FrameParameter(Vector2.zero, 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null));
             return VirtualCCHelper.ReleationMap[0] as Frame;
         }
 
-        static void Bar(CommandType type, float x, float y)
+        internal static void Bar(CommandType type, float x, float y)
         {
             Send(new BarParameter(type, 0, null, Vector3.zero, new Vector3(x, y, 0), BarPosition.Horizental));
         }
@@ -40,18 +40,18 @@ namespace Tests
             StandIn.Engine.Frame();
         }
 
-        static void Cmd(CommandType type)
+        internal static void Cmd(CommandType type)
         {
             Send(new BaseParameter(type));
         }
 
-        static void Near(float x, float y, Vector2 mm)
+        internal static void Near(float x, float y, Vector2 mm)
         {
             Assert.Equal(x, mm.x, 1);
             Assert.Equal(y, mm.y, 1);
         }
 
-        static T Part<T>(int id) where T : CCBase
+        internal static T Part<T>(int id) where T : CCBase
         {
             return VirtualCCHelper.GetCCBaseByID(id) as T;
         }
