@@ -1,0 +1,126 @@
+using System.Linq;
+using Assets.Scripts.Comm;
+using UnityEngine;
+using Xunit;
+using static Tests.DrawModelTests;
+
+namespace Tests
+{
+    // Jobs 18 and 20: leaves, sashes, fold leaves and joined frames drawn in scene 2 through MS_CommandCtr.
+    public class DrawLeafTests
+    {
+        [Fact]
+        public void Opening_parts_fill_their_cells_and_undo_takes_them_away()
+        {
+            DrawFrame();
+            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
+            Bar(CommandType.Create_HBar, 0.3f, 0.6f);
+            Send(new LeafParameter(CommandType.Create_GlassLeaf, 0, null, Vector3.zero, new Vector3(0.3f, 0.3f, 0)));
+            Send(new DoubleLeafParameter(CommandType.Create_DoubleScreenLeaf, 0, null, Vector3.zero, new Vector3(1.0f, 0.6f, 0)));
+            Send(new SashParameter(CommandType.Create_GlassSashs, 0, null, Vector3.zero, new Vector3(0.3f, 0.9f, 0)));
+            GlassLeaf leaf = Part<GlassLeaf>(3);
+            Near(60, 60, leaf.P1MM);
+            Near(710, 560, leaf.P2MM);
+            Assert.Equal(4, leaf._frame.FrameBarList.Count);
+            // The glass opening lies inside the leaf's own frame of bars.
+            Vector3 opening = leaf.Vertices[0] + leaf.PosOffset3M;
+            Assert.Equal(0.13f, opening.x, 3);
+            DoubleScreenLeaf doubleLeaf = Part<DoubleScreenLeaf>(4);
+            Assert.IsType<ScreenLeaf>(doubleLeaf._leftLeaf);
+            Near(1115, 1140, doubleLeaf._leftLeaf.P2MM);
+            Assert.Equal(LeafOpenWay.InwardLeft, doubleLeaf._leftLeaf.LeafOpenWay);
+            Assert.Equal(LeafOpenWay.InwardRight, doubleLeaf._rightLeaf.LeafOpenWay);
+            GlassSash sash = Part<GlassSash>(5);
+            Near(60, 640, sash.P1MM);
+            Assert.Equal(2, sash._sashElementList.Count);
+            Assert.All(sash._sashElementList, x => Assert.Equal(SashType.GlassSash, x._sashType));
+            GameObject leafObject = leaf.AttachObject;
+            for (int i = 0; i < 3; i++) Cmd(CommandType.Undo);
+            Assert.Equal(3, VirtualCCHelper.ReleationMap.Count);
+            Assert.Null(leaf.AttachObject);
+            Assert.False(VirtualCCHelper.ObjectScript.ContainsKey(leafObject));
+        }
+
+        [Fact]
+        public void Frames_are_joined_by_join_and_corner_bars_and_undo_unjoins_them()
+        {
+            Frame first = DrawFrame();
+            Send(new JoinBarParameter(new Vector2(1527.5f, 0), new Vector2(1527.5f, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
+            Send(new FrameParameter(new Vector2(1555, 0), 1000f, 1200f, FrameJoinType.SeparationWithJoin, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null) { DependOnID = 1 });
+            Send(new CornerBarParameter(new Vector2(-27.5f, 0), new Vector2(-27.5f, 1200), CornerBarPosition.Left, FrameJoinPos.Null, 0, FrameJoinType.Null, 90));
+            JoinBar joinBar = Part<JoinBar>(1);
+            Assert.Same(joinBar, first.JoinBarRightList.Single());
+            Assert.Same(Part<Frame>(2), joinBar.FrameList.Single());
+            Assert.Equal(55f, joinBar.BarWidthMM, 1);
+            CornerBarGroup corner = Part<CornerBarGroup>(3);
+            Assert.Same(corner, first.CornerBarLeftList.Single());
+            Assert.NotNull(corner.AttachObject.transform.Find("SideCorner"));
+            Cmd(CommandType.Undo);
+            Cmd(CommandType.Undo);
+            Assert.Empty(first.CornerBarTotalList);
+            Assert.Empty(joinBar.FrameList);
+        }
+
+        [Fact]
+        public void A_frame_joined_by_a_join_bar_moves_when_the_first_grows()
+        {
+            Frame first = DrawFrame();
+            Send(new JoinBarParameter(new Vector2(1527.5f, 0), new Vector2(1527.5f, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
+            Send(new FrameParameter(new Vector2(1555, 0), 1000f, 1200f, FrameJoinType.SeparationWithJoin, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null) { DependOnID = 1 });
+            var para = new UIFrameParameter { type = CommandType.Update_Frame, TargetID = 0, Frame = first };
+            para.PreData.P2MM = first.P2MM;
+            para.CurrentData.P2MM = new Vector2(1800, 1200);
+            Send(para);
+            Assert.Equal(1855f, Part<Frame>(2).P1MM.x, 1);
+            Assert.Equal(1827.5f, Part<JoinBar>(1).P1MM.x, 1);
+            Cmd(CommandType.Undo);
+            Assert.Equal(1555f, Part<Frame>(2).P1MM.x, 1);
+        }
+
+        [Fact]
+        public void A_fold_leaf_lays_out_its_left_and_right_leaves()
+        {
+            DrawFrame();
+            Send(new FoldLeafParameter(CommandType.Create_FoldLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            FoldLeaf fold = Part<FoldLeaf>(1);
+            var para = new UIFoldLeafParameter { type = CommandType.Update_FoldLeaf, TargetID = 1 };
+            para.PreData.leftCount = 2;
+            para.PreData.rightCount = 2;
+            para.CurrentData.leftCount = 1;
+            para.CurrentData.rightCount = 3;
+            para.CurrentData.existJointBar = true;
+            Send(para);
+            Assert.Equal(4, fold._leafElementList.Count);
+            Assert.Equal(LeafOpenWay.InwardLeft, fold._leafElementList[0].LeafOpenWay);
+            Assert.Equal(LeafOpenWay.InwardRight, fold._leafElementList[1].LeafOpenWay);
+            // The joint bar (a mullion's width) stands between the left leaf and the right ones.
+            Assert.Equal(60 + (1380 - 80) / 4f, fold._leafElementList[0].P2MM.x, 1);
+            Assert.Equal(fold._leafElementList[0].P2MM.x + 80, fold._leafElementList[1].P1MM.x, 1);
+            Assert.Equal(1440f, fold._leafElementList[3].P2MM.x, 1);
+            Cmd(CommandType.Undo);
+            Assert.Equal(2, fold.LeftCount);
+            Assert.Equal(LeafOpenWay.InwardLeft, fold._leafElementList[1].LeafOpenWay);
+        }
+
+        [Fact]
+        public void An_open_way_update_turns_the_leaf_and_undo_turns_it_back()
+        {
+            DrawFrame();
+            Send(new LeafParameter(CommandType.Create_GlassLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            Leaf leaf = Part<Leaf>(1);
+            var para = new UIGlassLeafParameter { type = CommandType.Update_GlassLeaf, TargetID = 1 };
+            para.PreData._leafOpenWay = leaf.LeafOpenWay;
+            para.CurrentData._leafOpenWay = LeafOpenWay.OutwardRight;
+            para.CurrentData._angle = 30;
+            Send(para);
+            Transform body = leaf.AttachObject.transform.Find("LeafBody");
+            // The hinge (the body's pivot) is on the right edge now.
+            Assert.Equal(LeafOpenWay.OutwardRight, leaf.LeafOpenWay);
+            Assert.Equal(30, leaf.Angle);
+            Assert.Equal(leaf.WidthM * 0.5f, body.localPosition.x, 3);
+            Cmd(CommandType.Undo);
+            Assert.Equal(para.PreData._leafOpenWay, leaf.LeafOpenWay);
+            Assert.Equal(-leaf.WidthM * 0.5f, body.localPosition.x, 3);
+        }
+    }
+}
