@@ -58,6 +58,5 @@ namespace UnityEngine.EventSystems
         public float distance;
     }
 
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 
@@ -38,24 +37,19 @@ namespace UnityEngine
             throw new ArgumentException("Index out of bounds.");
         }
 
-        public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
-        /// <summary>Stand-in: a key or mouse button (KeyCode.Mouse0 + n) goes down (held until Release).</summary>
+        /// <summary>Stand-in: a key or mouse button (KeyCode.Mouse0 + n) goes down.</summary>
         public static void Press(KeyCode key)
         {
-            held.Add(key);
             down.Add(key);
         }
 
         /// <summary>Stand-in: a key or mouse button comes up.</summary>
         public static void Release(KeyCode key)
         {
-            held.Remove(key);
             up.Add(key);
         }
 
@@ -68,7 +62,6 @@ namespace UnityEngine
 
         static void Reset()
         {
-            held.Clear();
             EndFrame();
             mousePosition = Vector3.zero;
         }

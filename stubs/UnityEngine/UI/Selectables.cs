@@ -1,5 +1,4 @@
 // Stand-in for the UnityEngine.UI controls: their values and events work as in Unity; the player's actions drive them.
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -41,7 +40,6 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged = new ToggleEvent();
         bool _isOn;
-        ToggleGroup _group;
 
         public bool isOn
         {
@@ -53,48 +51,7 @@ namespace UnityEngine.UI
                     return;
                 }
                 _isOn = value;
-                if (value && _group != null)
-                {
-                    _group.NotifyToggleOn(this);
-                }
                 onValueChanged.Invoke(value);
-            }
-        }
-
-        public ToggleGroup group
-        {
-            get { return _group; }
-            set
-            {
-                if (_group != null)
-                {
-                    _group.toggles.Remove(this);
-                }
-                _group = value;
-                if (_group != null)
-                {
-                    _group.toggles.Add(this);
-                    if (_isOn)
-                    {
-                        _group.NotifyToggleOn(this);
-                    }
-                }
-            }
-        }
-    }
-
-    public class ToggleGroup : UIBehaviour
-    {
-        internal readonly List<Toggle> toggles = new List<Toggle>();
-
-        public void NotifyToggleOn(Toggle toggle)
-        {
-            foreach (Toggle t in toggles.ToArray())
-            {
-                if (t != toggle)
-                {
-                    t.isOn = false;
-                }
             }
         }
     }
