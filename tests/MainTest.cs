@@ -63,11 +63,17 @@ namespace Tests
                 string folder = Path.Combine(Settings.DataPath, "Config");
                 Directory.CreateDirectory(folder);
                 File.WriteAllText(Path.Combine(folder, "ProjectCategoryJson"), JsonUtility.ToJson(projects));
+                var category = new MCCProductCategoryInfo { Id = 101, Name = "平开窗" };
+                category.productList.Add(new MCCMapInfo { MapName = "平开-1", MapID = 8 });
+                var categories = new MCCProductCategoryInfoData();
+                categories.ProductCategoryInfoList.Add(category);
+                File.WriteAllText(Path.Combine(folder, "CategoryJson"), JsonUtility.ToJson(categories));
                 string dir = Path.Combine(Settings.DataPath, "LocalDB", project.getSubDirName());
                 Directory.CreateDirectory(dir);
                 foreach (string tail in new[] { "", ".png", "L.png", "CCData", "WHData" })
                 {
                     File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
+                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
                 }
             });
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
@@ -79,7 +85,7 @@ namespace Tests
             StartMain();
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null), string.Join("\n", Engine.Log));
             Assert.Contains("阳光房工厂款", Config("ProduceJson"));
-            Assert.Contains(VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList, c => c.Name == "FactoryMaps");
+            Assert.Equal("FactoryMaps", VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].Name);
             Assert.True(File.Exists(VirtualCCHelper.ConfigFolderPath + "SettingJson"));
             Assert.Equal("李四", VirtualCCHelper.currentProjectCategory.Name);
         }
@@ -174,6 +180,49 @@ namespace Tests
             Assert.Equal("380", priceView.agentPrices[0].Single().price);
             Assert.Equal(2, priceView.customerDesignList[0].count);
             Assert.Contains("380/平方米", Engine.Find("OrderPriceUIObj/TargetGroup/Item-0").Single().GetComponentInChildren<Text>().text);
+        }
+    
+        [Fact]
+        public void AMapIsImportedFromTheLibraryIntoTheProject()
+        {
+            StartMain();
+            Play.Do("call GUI CCMainView.onImportButtonClicked");
+            Play.Do("call importGameObject/leftTargetGroup/Item-101 CCLeftMgrItemView.onItemButtonClicked");
+            Play.Do("wait 0.1");
+            Play.Do("call importGameObject/rightTargetGroup/Item-0 CCMapItemView.onSelectedPanelClicked");
+            Play.Do("call importGameObject CCMainImportView.onOkButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
+            string imported = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
+            Assert.StartsWith("李四-", imported);
+            Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + imported + "CCData"));
+            Assert.Contains(imported, Config("ProjectCategoryJson"));
+        }
+
+        [Fact]
+        public void TheMineMenuShowsTheOrdersAndLogsOut()
+        {
+            StartMain();
+            VirtualCCHelper.OrderDB.LocalOrderList.Add(new MCCOrderInfo { OrderName = "李四-2026-1213-100000", OrderStatus = CCOrderStatus.SendSuccess, CCOrderID = "88" });
+            Play.Do("call GUI CCMainView.onShowMineViewButtonClicked");
+            Play.Do("call mineViewGameObject CCMineView.onMyOrderButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("orderListViewGameObject/TargetGroup/Item-0").Count == 1));
+            Assert.Contains("发送成功 88", Engine.Find("orderListViewGameObject/TargetGroup/Item-0").Single().GetComponentInChildren<Text>().text);
+            Play.Do("call mineViewGameObject CCMineView.onBackButtonClicked");
+            Play.Do("wait 1");
+            Play.Do("call mineViewGameObject/confirmViewGameObject CCMainConfirmView.onOkButtonClicked");
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 0));
+        }
+
+        [Fact]
+        public void TheFactoryLibraryListsTheServerDesigns()
+        {
+            server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "厂家-1" }));
+            StartMain(3);
+            Play.Do("wait 0.5");
+            Play.Do("call GUI CCMainView.onType2ButtonClicked");
+            Play.Do("call FactoryMapDB CCFactoryMapDBView.DoRefrence");
+            Assert.True(Play.Until(() => Engine.Find("FactoryMapDB/TargetGroup/Item-0").Count == 1));
+            Assert.Contains("厂家-1", Config("FactoryMapsJson"));
         }
     }
 }

@@ -17,22 +17,31 @@ namespace Player
         public static void Build()
         {
             Engine.Root("LoadMain", typeof(Canvas), typeof(LoadingScene));
-            GameObject gui = Engine.Root("GUI", typeof(LevelSelect), typeof(CCMainView));
+            // The context root is built inactive with the views as its children, so that its Awake
+            // finds them all.
+            GameObject root = Engine.Root("CCMainRoot");
+            root.SetActive(false);
+            GameObject gui = Child<CCMainView>(root, "GUI").gameObject;
+            gui.AddComponent<LevelSelect>();
             CCMainView main = gui.GetComponent<CCMainView>();
-            // The views are made before the context root, so its context mediates them.
             // The filter boxes are input fields, which the views read only when a filter is applied.
             Child<CCProjectsMgrView>(main.projectGameObject, "ProjectsMgr").filterStrGameObject.GetComponent<InputField>();
             Child<CCProjectDBView>(main.projectGameObject, "ProjectDB");
             Child<CCMapsMgrView>(main.mapGameObject, "MapsMgr").filterStrGameObject.GetComponent<InputField>();
-            Child<CCMapDBView>(main.mapGameObject, "MapDB");
+            // Buttons that the scene holds apart, which one placeholder would otherwise stand for.
+            main.sendOrderBtn = Child<Button>(gui, "sendOrderBtn");
+            CCMapDBView mapDB = Child<CCMapDBView>(main.mapGameObject, "MapDB");
+            mapDB.AddBtn = Child<Button>(mapDB.gameObject, "AddBtn");
+            mapDB.DelBtn = Child<Button>(mapDB.gameObject, "DelBtn");
             Child<CCFactoryMapDBView>(main.mapGameObject, "FactoryMapDB");
             CCMineView mine = main.mineViewGameObject.AddComponent<CCMineView>();
             Hidden(mine.orderListViewGameObject, typeof(CCOrderListView));
             Hidden(mine.myorderListViewGameObject, typeof(CCMainOrderListView));
             Hidden(mine.settingViewGameObject, typeof(CCSettingView));
-            Engine.Root("LocalData", typeof(CCLocalDataView));
-            Engine.Root("InfoCenter", typeof(CCInfoCenterView));
-            Engine.Root("CCMainRoot", typeof(CCMainRoot));
+            Child<CCLocalDataView>(root, "LocalData");
+            Child<CCInfoCenterView>(root, "InfoCenter");
+            root.AddComponent<CCMainRoot>();
+            root.SetActive(true);
         }
 
         private static T Child<T>(GameObject parent, string name) where T : Component
