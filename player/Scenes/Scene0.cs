@@ -15,8 +15,20 @@ namespace Player
                 Engine.Root("I2Languages", typeof(SetLanguage));
                 Engine.Root("InitPath", typeof(InitPath), typeof(DefaultLanguage));
                 Engine.Root("LoadMain", typeof(Canvas), typeof(LoadingScene));
-                Engine.Root("LoginRoot", typeof(CCLoginRoot));
+                GameObject root = Engine.Root("LoginRoot", typeof(CCLoginRoot));
+                // The login button carries the login script; the language label switches on a double click.
+                Add(root, "LoginBtn", typeof(Button), typeof(LevelSelect), typeof(LoginIdentify));
+                Add(root, "Language", typeof(Button), typeof(MultiClickMgr));
             };
+        }
+
+        private static void Add(GameObject parent, string name, params System.Type[] components)
+        {
+            GameObject go = parent.transform.Find(name).gameObject;
+            foreach (System.Type t in components)
+            {
+                go.AddComponent(t);
+            }
         }
     }
 }

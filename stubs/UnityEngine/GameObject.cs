@@ -12,6 +12,8 @@ namespace UnityEngine
         // A blank placeholder for a scene or prefab object (DESIGN.md rules 1-3): lookups make what is missing.
         internal bool placeholder;
         internal bool dontDestroy;
+        // A prefab or a copy of one: it can wire nothing in the scene outside itself.
+        internal bool prefab;
         private readonly bool _asset;
         private bool _activeSelf = true;
         private string _name;

@@ -189,6 +189,7 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name, false);
             copy.placeholder = source.placeholder;
+            copy.prefab = source.prefab || source.IsAsset;
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.SetActiveQuietly(source.activeSelf);
