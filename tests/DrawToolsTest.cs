@@ -22,7 +22,8 @@ namespace Tests
 
         static Frame DrawFrame()
         {
-            Play.Start(2);
+            // The main scene's selected project, to which the design is saved.
+            Play.Start(2, seed: () => VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" });
             Click("FrameTool", 0, 0);
             return VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single();
         }
@@ -59,6 +60,26 @@ namespace Tests
             VirtualCCHelper.CurrentGameObject = glass.AttachObject;
             Play.Do("click DeleteBtn");
             Assert.Empty(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+        }
+    
+        [Fact]
+        public void Save_writes_the_design_and_reopen_replays_it()
+        {
+            DrawFrame();
+            Click("VBarTool", 0.75f, 0.6f);
+            Click("GlassTool", 1.0f, 0.6f);
+            Play.Do("call RootGroupObject CCCenterView.SaveCC");
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
+            string name = VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
+            string folder = VirtualCCHelper.JsonFolderPath + "1_1/" + name;
+            Assert.All(new[] { "", "CCData", "WHData", ".png", "L.png" }, x => Assert.True(File.Exists(folder + x), x));
+
+            // Opening the design card names it and loads the draw scene, whose CCInitCommand replays the log.
+            VirtualCCHelper.JsonFileName = name;
+            UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+            Assert.True(Play.Until(() => VirtualCCHelper.undoList.Count == 3), string.Join("\n", Engine.Log.TakeLast(30)));
+            Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+            Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().VBarList);
         }
     }
 }
