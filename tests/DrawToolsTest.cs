@@ -81,5 +81,19 @@ namespace Tests
             Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
             Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().VBarList);
         }
+    
+        [Fact]
+        public void Render_hands_the_outline_to_the_cc_url()
+        {
+            DrawFrame();
+            Play.Do("call RootGroupObject CCCenterView.DoRender");
+            string url = Engine.Log.Single(x => x.StartsWith("OpenURL cc://")).Substring("OpenURL ".Length);
+            var data = Newtonsoft.Json.Linq.JObject.Parse(System.Uri.UnescapeDataString(url.Substring("cc://".Length)));
+            // The frame's outline, scaled to its size: four corners of the unit square, and its four edge bars.
+            Assert.Equal(1500f, (float)data["setting"]["totalWidth"], 1);
+            string[] corners = ((string)data["shelter"]).Split(';');
+            Assert.Equal(new[] { "0", "1", "1", "0" }, corners.Select(x => x.Split(',')[0]));
+            Assert.Equal(4, data["barArea"].Count());
+        }
     }
 }
