@@ -55,10 +55,16 @@ namespace Tests
             CornerBarGroup corner = Part<CornerBarGroup>(3);
             Assert.Same(corner, first.CornerBarLeftList.Single());
             Assert.NotNull(corner.AttachObject.transform.Find("SideCorner"));
+            // Deleting the first frame takes the bars and the joined frame with it; undo brings them back joined.
+            VirtualCCHelper.CurrentGameObject = first.AttachObject;
+            Cmd(CommandType.Delete);
+            Assert.Empty(VirtualCCHelper.ReleationMap);
+            Cmd(CommandType.Undo);
+            Assert.Same(Part<Frame>(2), Part<JoinBar>(1).FrameList.Single());
             Cmd(CommandType.Undo);
             Cmd(CommandType.Undo);
-            Assert.Empty(first.CornerBarTotalList);
-            Assert.Empty(joinBar.FrameList);
+            Assert.Empty(Part<Frame>(0).CornerBarTotalList);
+            Assert.Empty(Part<JoinBar>(1).FrameList);
         }
 
         [Fact]
