@@ -23,7 +23,13 @@ namespace Tests
         static Frame DrawFrame()
         {
             // The main scene's selected project, to which the design is saved.
-            Play.Start(2, seed: () => VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" });
+            Play.Start(2, seed: () =>
+            {
+                VirtualCCHelper.IsFactoryUser = false;
+                VirtualCCHelper.type = 1;
+                VirtualCCHelper.JsonFileName = null;
+                VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" };
+            });
             Click("FrameTool", 0, 0);
             return VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single();
         }
