@@ -53,6 +53,9 @@ namespace Tests
                 VirtualCCHelper.OrderDB = null;
                 VirtualCCHelper.MainOrderDB = null;
                 VirtualCCHelper.SettingDB = null;
+                VirtualCCHelper.IsSyncServerData = false;
+                VirtualCCHelper.IsFactoryUser = false;
+                Settings.Webcam = Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339QR.png");
                 VirtualCCHelper.LoadProductFlag = false;
                 VirtualCCHelper.filterStr = string.Empty;
                 VirtualCCHelper.type = 1;
@@ -74,6 +77,7 @@ namespace Tests
                 {
                     File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
                     File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
+                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339" + tail), "{}");
                 }
             });
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
@@ -213,16 +217,52 @@ namespace Tests
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 0));
         }
 
+        private void FactoryDesign()
+        {
+            server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "FactoryMaps-2019-0108-143339" }));
+        }
+
         [Fact]
         public void TheFactoryLibraryListsTheServerDesigns()
         {
-            server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "厂家-1" }));
+            FactoryDesign();
             StartMain(3);
             Play.Do("wait 0.5");
             Play.Do("call GUI CCMainView.onType2ButtonClicked");
             Play.Do("call FactoryMapDB CCFactoryMapDBView.DoRefrence");
             Assert.True(Play.Until(() => Engine.Find("FactoryMapDB/TargetGroup/Item-0").Count == 1));
-            Assert.Contains("厂家-1", Config("FactoryMapsJson"));
+            Assert.Contains("FactoryMaps-2019-0108-143339", Config("FactoryMapsJson"));
+        }
+    
+        [Fact]
+        public void AScannedQRCodeCopiesTheFactoryDesignIntoTheProject()
+        {
+            FactoryDesign();
+            StartMain();
+            Assert.True(Play.Until(() => VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].productList.Count == 1));
+            QRGenerate.Instance.Generate("FactoryMaps-2019-0108-143339");
+            Play.Do("call GUI CCMainView.onOpenCameraClicked");
+            Assert.True(Play.Until(() => View<QRScaner>().resultObj.activeSelf));
+            Assert.Equal("", Play.Do("click qrSaner/addBt"));
+            string copy = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
+            Assert.Equal(copy, VirtualCCHelper.JsonFileName);
+            Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "CCData"));
+            Assert.Contains(copy, Config("ProjectCategoryJson"));
+        }
+
+        [Fact]
+        public void RemoteDataIsDownloadedAndOpenedInTheEditor()
+        {
+            string file = server.Store.ObjectPath("media", "kjl/design1.json");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "{\"kjl\":1}");
+            StartMain();
+            Play.Do("call GUI CCMainView.DoLoadRemoteData");
+            Play.Do("type remoteDataMgr/inputField http://" + server.Address + "/kjl/design1.json");
+            Play.Do("click remoteDataMgr/loadBtn");
+            Assert.True(Play.Until(() => VirtualCCHelper.KJLData), string.Join("\n", Engine.Log));
+            Assert.Equal("{\"kjl\":1}", File.ReadAllText(VirtualCCHelper.KJLDataPath));
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
         }
     }
 }

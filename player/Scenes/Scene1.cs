@@ -1,4 +1,6 @@
 // Scene 1 (main) of the player's scene table: the root objects that nothing in the code reaches by a field or a lookup.
+using System.Linq;
+using System.Reflection;
 using Assets.Scripts.Views;
 using StandIn;
 using UnityEngine;
@@ -28,11 +30,7 @@ namespace Player
             Child<CCProjectsMgrView>(main.projectGameObject, "ProjectsMgr").filterStrGameObject.GetComponent<InputField>();
             Child<CCProjectDBView>(main.projectGameObject, "ProjectDB");
             Child<CCMapsMgrView>(main.mapGameObject, "MapsMgr").filterStrGameObject.GetComponent<InputField>();
-            // Buttons that the scene holds apart, which one placeholder would otherwise stand for.
-            main.sendOrderBtn = Child<Button>(gui, "sendOrderBtn");
-            CCMapDBView mapDB = Child<CCMapDBView>(main.mapGameObject, "MapDB");
-            mapDB.AddBtn = Child<Button>(mapDB.gameObject, "AddBtn");
-            mapDB.DelBtn = Child<Button>(mapDB.gameObject, "DelBtn");
+            OwnButtons(Child<CCMapDBView>(main.mapGameObject, "MapDB"));
             Child<CCFactoryMapDBView>(main.mapGameObject, "FactoryMapDB");
             CCMineView mine = main.mineViewGameObject.AddComponent<CCMineView>();
             Hidden(mine.orderListViewGameObject, typeof(CCOrderListView));
@@ -40,6 +38,9 @@ namespace Player
             Hidden(mine.settingViewGameObject, typeof(CCSettingView));
             Child<CCLocalDataView>(root, "LocalData");
             Child<CCInfoCenterView>(root, "InfoCenter");
+            OwnButtons(main);
+            OwnButtons(main.qrSaner);
+            OwnButtons(main.remoteDataMgr);
             root.AddComponent<CCMainRoot>();
             root.SetActive(true);
         }
@@ -49,6 +50,19 @@ namespace Player
             GameObject go = Engine.Root(name, typeof(T));
             go.transform.SetParent(parent.transform);
             return go.GetComponent<T>();
+        }
+
+        // The scene's buttons are apart: a button field that a placeholder shares with another view gets its own.
+        private static void OwnButtons(Component view)
+        {
+            foreach (FieldInfo field in view.GetType().GetFields().Where(f => f.FieldType == typeof(Button)))
+            {
+                var button = (Button)field.GetValue(view);
+                if (button == null || !button.transform.IsChildOf(view.transform))
+                {
+                    field.SetValue(view, Child<Button>(view.gameObject, field.Name));
+                }
+            }
         }
 
         // A page that the mine menu shows: its view registers when it is first shown.
