@@ -26,6 +26,27 @@ namespace Tests
         public void Dispose()
         {
             server.Stop();
+            FreshData();
+        }
+
+        // The data that the main scene keeps in memory across scenes, as a fresh start has it (the agent 5's account).
+        private static void FreshData()
+        {
+            VirtualCCHelper.ProjectCategoryInfoData = null;
+            VirtualCCHelper.ProductCategoryInfoData = null;
+            VirtualCCHelper.currentProjectCategory = null;
+            VirtualCCHelper.currentProductCategory = null;
+            VirtualCCHelper.ProductInfoData = null;
+            VirtualCCHelper.OrderDB = null;
+            VirtualCCHelper.MainOrderDB = null;
+            VirtualCCHelper.SettingDB = null;
+            VirtualCCHelper.IsSyncServerData = false;
+            VirtualCCHelper.IsFactoryUser = false;
+            VirtualCCHelper.Role = string.Empty;
+            VirtualCCHelper.AgencyId = 5;
+            VirtualCCHelper.LoadProductFlag = false;
+            VirtualCCHelper.filterStr = string.Empty;
+            VirtualCCHelper.type = 1;
         }
 
         private static string Config(string name)
@@ -45,20 +66,8 @@ namespace Tests
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
                 PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
-                VirtualCCHelper.ProjectCategoryInfoData = null;
-                VirtualCCHelper.ProductCategoryInfoData = null;
-                VirtualCCHelper.currentProjectCategory = null;
-                VirtualCCHelper.currentProductCategory = null;
-                VirtualCCHelper.ProductInfoData = null;
-                VirtualCCHelper.OrderDB = null;
-                VirtualCCHelper.MainOrderDB = null;
-                VirtualCCHelper.SettingDB = null;
-                VirtualCCHelper.IsSyncServerData = false;
-                VirtualCCHelper.IsFactoryUser = false;
+                FreshData();
                 Settings.Webcam = Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339QR.png");
-                VirtualCCHelper.LoadProductFlag = false;
-                VirtualCCHelper.filterStr = string.Empty;
-                VirtualCCHelper.type = 1;
                 var project = new MCCProjectCategoryInfo { Id = 1, Name = "李四", Telephone = "139", dateTime = DateTime.Now.ToString() };
                 project.productList.Add(new MCCMapInfo { MapName = "李四-2026-1213-100000", MapID = 7, isProject = true });
                 var projects = new MCCProjectCategoryInfoData();
@@ -175,7 +184,6 @@ namespace Tests
         [Fact]
         public void ThePriceViewShowsTheAgentPriceOfEachDesign()
         {
-            VirtualCCHelper.AgencyId = 5;
             CCUISaveView saveView = OpenOrder();
             Assert.False(saveView.PriceObj.activeSelf);
             saveView.PriceObj.GetComponent<Button>().onClick.Invoke();
