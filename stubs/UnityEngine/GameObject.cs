@@ -301,7 +301,10 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var found = new List<T>();
-            Collect(found, includeInactive);
+            if (includeInactive || activeInHierarchy || _asset)
+            {
+                Collect(found, includeInactive);
+            }
             return found.ToArray();
         }
 
