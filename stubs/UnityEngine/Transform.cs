@@ -143,8 +143,13 @@ namespace UnityEngine
             _localScale = other._localScale;
         }
 
+        // Rule 2: on a placeholder a missing child is made, by index as by name.
         public Transform GetChild(int index)
         {
+            while (gameObject.placeholder && index >= children.Count)
+            {
+                StandIn.Placeholders.Child(gameObject, "Child" + children.Count);
+            }
             return children[index];
         }
 
