@@ -208,6 +208,10 @@ namespace Tests
             Assert.StartsWith("李四-", imported);
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + imported + "CCData"));
             Assert.Contains(imported, Config("ProjectCategoryJson"));
+            Play.Do("call GUI CCMainView.DoOpenShowPanel");
+            Play.Do("slide GUI/SliderBtn 0.5");
+            Assert.Single(Engine.Find("ShowObjectGroup/Item-" + imported));
+            Assert.Equal(new Vector2(1220, 915), View<CCMainView>().GridLayoutGroup.cellSize);
         }
 
         [Fact]
