@@ -45,13 +45,14 @@ namespace Tests
         public void Frames_are_joined_by_join_and_corner_bars_and_undo_unjoins_them()
         {
             Frame first = DrawFrame();
-            Send(new JoinBarParameter(new Vector2(1527.5f, 0), new Vector2(1527.5f, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
+            Send(new JoinBarParameter(new Vector2(1500, 0), new Vector2(1500, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
             Send(new FrameParameter(new Vector2(1555, 0), 1000f, 1200f, FrameJoinType.SeparationWithJoin, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null) { DependOnID = 1 });
-            Send(new CornerBarParameter(new Vector2(-27.5f, 0), new Vector2(-27.5f, 1200), CornerBarPosition.Left, FrameJoinPos.Null, 0, FrameJoinType.Null, 90));
+            Send(new CornerBarParameter(new Vector2(0, 0), new Vector2(0, 1200), CornerBarPosition.Left, FrameJoinPos.Null, 0, FrameJoinType.Null, 90));
             JoinBar joinBar = Part<JoinBar>(1);
             Assert.Same(joinBar, first.JoinBarRightList.Single());
             Assert.Same(Part<Frame>(2), joinBar.FrameList.Single());
-            Assert.Equal(55f, joinBar.BarWidthMM, 1);
+            // The bar stands outside the frame's right edge, its centre half a bar width away.
+            Assert.Equal(1527.5f, joinBar.P1MM.x, 1);
             CornerBarGroup corner = Part<CornerBarGroup>(3);
             Assert.Same(corner, first.CornerBarLeftList.Single());
             Assert.NotNull(corner.AttachObject.transform.Find("SideCorner"));
@@ -71,7 +72,7 @@ namespace Tests
         public void A_frame_joined_by_a_join_bar_moves_when_the_first_grows()
         {
             Frame first = DrawFrame();
-            Send(new JoinBarParameter(new Vector2(1527.5f, 0), new Vector2(1527.5f, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
+            Send(new JoinBarParameter(new Vector2(1500, 0), new Vector2(1500, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
             Send(new FrameParameter(new Vector2(1555, 0), 1000f, 1200f, FrameJoinType.SeparationWithJoin, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null) { DependOnID = 1 });
             var para = new UIFrameParameter { type = CommandType.Update_Frame, TargetID = 0, Frame = first };
             para.PreData.P2MM = first.P2MM;

@@ -19,13 +19,22 @@ namespace Assets.Scripts.Comm
         }
 
         /// <summary>
-        /// P1M、P2M 为中线，左右拼接时竖直，上下拼接时水平
+        /// p1M、p2M 为所依附框的那条边，梁向框外伸出一个梁宽；P1M、P2M 存中线。左右拼接时竖直，上下拼接时水平
         /// </summary>
         public JoinBar(JoinBarPosition position, Vector2 p1M, Vector2 p2M)
             : base(position == JoinBarPosition.Left || position == JoinBarPosition.Right ? BarPosition.Vertical : BarPosition.Horizental,
-                p1M, p2M, VirtualCCHelper.JoinBarWidthM)
+                p1M + Outward((int)position), p2M + Outward((int)position), VirtualCCHelper.JoinBarWidthM)
         {
             TypeName = "JoinBar";
+        }
+
+        /// <summary>
+        /// 从框边到梁中线的偏移（按位置 Left、Right、Up、Down 的序号）
+        /// </summary>
+        public static Vector2 Outward(int position)
+        {
+            Vector2 dir = position == 0 ? Vector2.left : position == 1 ? Vector2.right : position == 2 ? Vector2.up : Vector2.down;
+            return dir * (VirtualCCHelper.JoinBarWidthM * 0.5f);
         }
 
         /// <summary>
