@@ -22,9 +22,14 @@ namespace Tests
             hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
         }
 
+        // The sign-in's statics go back to their start values, as the next test's program starts.
         public void Dispose()
         {
             server.Stop();
+            VirtualCCHelper.Role = null;
+            VirtualCCHelper.AgencyId = 0;
+            VirtualCCHelper.IsFactoryUser = false;
+            VirtualCCHelper.Access_token = string.Empty;
         }
 
         private static GameObject Find(string path)

@@ -21,16 +21,24 @@ namespace Tests
             hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
         }
 
+        // The sign-in's statics go back to their start values, as the next test's program starts.
         public void Dispose()
         {
             server.Stop();
+            VirtualCCHelper.Role = null;
+            VirtualCCHelper.AgencyId = 0;
+            VirtualCCHelper.IsFactoryUser = false;
+            VirtualCCHelper.Access_token = string.Empty;
         }
 
-        private string Start(int scene, int agencyId, bool factory, string role = "")
+        // The stores that the main scene keeps when their files are missing start empty.
+        private string Start(int scene, int agencyId, bool factory)
         {
             VirtualCCHelper.AgencyId = agencyId;
             VirtualCCHelper.IsFactoryUser = factory;
-            VirtualCCHelper.Role = role;
+            VirtualCCHelper.OrderDB = null;
+            VirtualCCHelper.MainOrderDB = null;
+            VirtualCCHelper.FactoryMaps = null;
             VirtualCCHelper.LoadProductFlag = false;
             VirtualCCHelper.ProductInfoData = null;
             VirtualCCHelper.DesignDataList = null;
@@ -86,7 +94,7 @@ namespace Tests
         [Fact]
         public void AnOrderIsPostedAndItsStatusAndImagesAreReadBack()
         {
-            Start(1, 5, false, "老板");
+            Start(1, 5, false);
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag, 60));
             var project = new MCCProjectCategoryInfo { Id = 1, Name = "张三", Telephone = "13800000000", Address = "示例路1号" };
             var map = new MCCMapInfo { MapName = "W1", MapID = 1 };
@@ -102,7 +110,8 @@ namespace Tests
             // The send-order button stays off for the default space: its handler is called behind the gate.
             Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
             Play.Do("click SendBtnObj");
-            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any(o => o.orderID == "100001"), 60));
+            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any(), 60));
+            Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
             Assert.Equal(CCOrderStatus.SendSuccess, VirtualCCHelper.OrderDB.LocalOrderList.Single(o => o.OrderName == "W1").OrderStatus);
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/W1L.png");
             Assert.Contains(map.GuidString, File.ReadAllText(Path.Combine(server.Store.Root, "orders.json")));
