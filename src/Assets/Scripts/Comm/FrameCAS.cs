@@ -1,6 +1,7 @@
 using Assets.Scripts.Interface;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Assets.Scripts.Comm
@@ -46,11 +47,6 @@ namespace Assets.Scripts.Comm
             set { arcInSFrameDisMPre = value * 0.001f; }
         }
 
-        public void ReCalArcOutIn()
-        {
-            throw new NotImplementedException();
-        }
-
         public FrameCAS()
         {
             TypeName = "FrameCAS";
@@ -74,9 +70,68 @@ namespace Assets.Scripts.Comm
             set { arcHeightMPre = value * 0.001f; }
         }
 
+        public FrameCAS(Vector2 p1M, float widthM, float heightM) : base(p1M, widthM, heightM)
+        {
+            TypeName = "FrameCAS";
+            arcHeightM = Math.Min(widthM, heightM) * 0.25f;
+            ArcBar arc = new ArcBar(BarPosition.Top, new Vector2(P1M.x, P2M.y), P2M, frameWidthM, arcHeightM);
+            arc.OwnFrame = this;
+            FrameBarList[FrameBarList.IndexOf(topBar)] = arc;
+            topBar = arc;
+            InFrameFixedBarList.Add(new Bar(BarPosition.Horizental, new Vector2(P1M.x, P2M.y), P2M, mullionWidthM) { OwnFrame = this });
+        }
+
+        /// <summary>
+        /// 弧下的分格：固定梃为弧底的横梃和（离框 ArcInSFrameDisMM、低 ArcInSDisMM 的）内弧，可移动梃为 UniformCount 根均分竖梃
+        /// </summary>
         public override void ReCal()
         {
-            throw new NotImplementedException();
+            base.ReCal();
+            ReCalArcOutIn();
+        }
+
+        protected override void LayoutFrameBars()
+        {
+            base.LayoutFrameBars();
+            topBar.UpdateBar(new Vector2(P1M.x, P2M.y), P2M, arcHeightM);
+        }
+
+        public void ReCalArcOutIn()
+        {
+            ArcBar outArc = (ArcBar)topBar;
+            outArc.CalVertices();
+            InFrameFixedBarList[0].UpdateBar(new Vector2(P1M.x + frameWidthM, P2M.y), new Vector2(P2M.x - frameWidthM, P2M.y));
+            float inHeight = arcHeightM - arcInSDisM;
+            bool inArc = arcInSFrameDisM > 0 && inHeight > 0 && arcInSFrameDisM * 2 < WidthM;
+            Vector2 p1 = new Vector2(P1M.x + arcInSFrameDisM, P2M.y);
+            Vector2 p2 = new Vector2(P2M.x - arcInSFrameDisM, P2M.y);
+            if (inArc && InFrameFixedBarList.Count == 1)
+            {
+                InFrameFixedBarList.Add(new ArcBar(BarPosition.Top, p1, p2, mullionWidthM, inHeight) { OwnFrame = this });
+            }
+            else if (!inArc && InFrameFixedBarList.Count > 1)
+            {
+                DesignCanvas.ResizeBars(InFrameFixedBarList, 1, this, mullionWidthM);
+            }
+            if (inArc)
+            {
+                InFrameFixedBarList[1].UpdateBar(p1, p2, inHeight);
+            }
+            DesignCanvas.ResizeBars(InFrameVariableBarList, Math.Max(UniformCount, 0), this, mullionWidthM);
+            for (int i = 0; i < InFrameVariableBarList.Count; i++)
+            {
+                float x = P1M.x + WidthM * (i + 1) / (InFrameVariableBarList.Count + 1);
+                InFrameVariableBarList[i].UpdateBar(new Vector2(x, P2M.y), new Vector2(x, FrameA.ArcY(outArc, outArc.InRadius, x)));
+            }
+            DesignCanvas.ShowBars(this, InFrameFixedBarList.Concat(InFrameVariableBarList));
+        }
+
+        public override void UpdateInfo()
+        {
+            base.UpdateInfo();
+            if (AttachObject == null) return;
+            vTopHeightInfoLabel = DesignCanvas.BuildLabel(vTopHeightInfoLabel, P2M, P2M + new Vector2(0, arcHeightM),
+                InfoLabelType.Level2, InfoLabelDirection.VerticalRight, "Prefab/VRightInfo", "FrameTopHeightValue", AttachObject);
         }
     }
 }

@@ -38,9 +38,21 @@ namespace Assets.Scripts.Comm
             set { arcHeightMPre = value * 0.001f; }
         }
 
-        public override void ReCal()
+        public FrameSA(Vector2 p1M, float widthM, float heightM) : base(p1M, widthM, heightM)
         {
-            throw new NotImplementedException();
+            TypeName = "FrameSA";
+            arcHeightM = Math.Min(widthM, heightM) * 0.25f;
+            ArcBar arc = new ArcBar(BarPosition.Top, new Vector2(P1M.x, P2M.y), P2M, frameWidthM, arcHeightM);
+            arc.OwnFrame = this;
+            FrameBarList[FrameBarList.IndexOf(topBar)] = arc;
+            topBar = arc;
+        }
+
+
+        protected override void LayoutFrameBars()
+        {
+            base.LayoutFrameBars();
+            topBar.UpdateBar(new Vector2(P1M.x, P2M.y), P2M, arcHeightM);
         }
     }
 }

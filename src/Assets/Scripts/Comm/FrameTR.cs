@@ -36,9 +36,34 @@ namespace Assets.Scripts.Comm
             set { triagnelHeightMPre = value * 0.001f; }
         }
 
-        public override void ReCal()
+        public FrameTR(Vector2 p1M, float widthM, float heightM) : base(p1M, widthM, heightM)
         {
-            throw new NotImplementedException();
+            TypeName = "FrameTR";
+            triagnelHeightM = Math.Min(widthM, heightM) * 0.25f;
+            FoldingBar roof = new FoldingBar(new Vector2(P1M.x, P2M.y), P2M, ApexM, frameWidthM);
+            roof.OwnFrame = this;
+            FrameBarList[FrameBarList.IndexOf(topBar)] = roof;
+            topBar = roof;
+        }
+
+        private Vector2 ApexM
+        {
+            get { return new Vector2(CenterPtM.x, P2M.y + triagnelHeightM); }
+        }
+
+
+        protected override void LayoutFrameBars()
+        {
+            base.LayoutFrameBars();
+            topBar.UpdateSize(new Vector2(P1M.x, P2M.y), P2M, ApexM);
+        }
+
+        public override void UpdateInfo()
+        {
+            base.UpdateInfo();
+            if (AttachObject == null) return;
+            vTopHeightInfoLabel = DesignCanvas.BuildLabel(vTopHeightInfoLabel, P2M, P2M + new Vector2(0, triagnelHeightM),
+                InfoLabelType.Level2, InfoLabelDirection.VerticalRight, "Prefab/VRightInfo", "FrameTopHeightValue", AttachObject);
         }
     }
 }

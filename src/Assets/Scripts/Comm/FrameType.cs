@@ -7,6 +7,12 @@ namespace Assets.Scripts.Comm
     {
         Normal,
         ArcFrame,
-        TriangleFrame
+        TriangleFrame,
+        SlopeTopFrame,
+        TriangleRoofFrame,
+        SegmentArcFrame,
+        CircleArcFrame,
+        CircleArcSplitFrame,
+        UnfilledCornerFrame
     }
 }

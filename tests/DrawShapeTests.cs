@@ -1,0 +1,169 @@
+using System.IO;
+using System.Reflection;
+using Assets.Scripts.Comm;
+using Assets.Scripts.Interface;
+using Assets.Scripts.Views;
+using UnityEngine;
+using Xunit;
+using static Tests.DrawModelTests;
+
+namespace Tests
+{
+    // Job 21: each frame shape drawn in scene 2, its shape value updated and the update undone.
+    public class DrawShapeTests
+    {
+        static T Draw<T>(FrameType type) where T : CCBase
+        {
+            Play.Start(2);
+            Send(new FrameParameter(Vector2.zero, 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, type, DoorWindowType.Null));
+            return Part<T>(0);
+        }
+
+        // The outline's right and top edges in mm, as GetMinMaxXY reports them.
+        static Vector2 MaxMM()
+        {
+            float minX = float.MaxValue, maxX = float.MinValue, minY = float.MaxValue, maxY = float.MinValue;
+            VirtualCCHelper.GetMinMaxXY(ref minX, ref maxX, ref minY, ref maxY);
+            return new Vector2(maxX, maxY) * 1000;
+        }
+
+        // The CCData file the save writes for the design.
+        static string Saved()
+        {
+            string dir = Application.persistentDataPath + "/";
+            typeof(CCCenterView).GetMethod("SaveCCData", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Object.FindObjectOfType<CCCenterView>(), new object[] { dir, "shape" });
+            return File.ReadAllText(dir + "shapeCCData");
+        }
+
+        static void Undone(float x, float y)
+        {
+            Cmd(CommandType.Undo);
+            Near(x, y, MaxMM());
+        }
+
+        [Fact]
+        public void An_arch_frame_gets_its_arcs_and_divide_bars()
+        {
+            FrameA frame = Draw<FrameA>(FrameType.ArcFrame);
+            var para = new UIFrameAParameter { type = CommandType.Update_FrameA, TargetID = 0 };
+            para.PreData = new UIFrameAParaDetile { P2MM = new Vector2(1500, 1200), ArcCount = 1 };
+            para.CurrentData = new UIFrameAParaDetile { P2MM = new Vector2(1500, 1500), ArcCount = 3, SecondArc = true, SArcWidthMM = 600, SArcHeightMM = 300 };
+            Send(para);
+            Near(1500, 1500, MaxMM());
+            Assert.Equal(2, frame.InFrameVariableBarList.Count);
+            Assert.Equal(1500f, frame.ArcBarOut.P2MM.x, 1);
+            Assert.Equal(500f, frame.InFrameVariableBarList[0].P1MM.x, 1);
+            Assert.NotNull(frame.ArcBarIn.AttachObject);
+            Assert.Contains("ArcFrame", Saved());
+            Assert.Contains("ArcCount\\\":3", Saved());
+            Undone(1500, 1200);
+            Assert.Empty(frame.InFrameVariableBarList);
+            Assert.Null(frame.ArcBarIn);
+        }
+
+        [Fact]
+        public void A_triangle_frame_is_divided_under_its_apex()
+        {
+            FrameTF frame = Draw<FrameTF>(FrameType.TriangleFrame);
+            var para = new UIFrameTFParameter { type = CommandType.Update_FrameTF, TargetID = 0 };
+            para.PreData = new UIFrameTFParaDetile { P2MM = new Vector2(1500, 1200), Width1MM = 750, DivideCount = 1 };
+            para.CurrentData = new UIFrameTFParaDetile { P2MM = new Vector2(1500, 1200), Width1MM = 500, DivideCount = 4 };
+            Send(para);
+            Assert.Equal(3, frame.DivideBarList.Count);
+            Near(1000, 1200, frame.LeftBar.P2MM);
+            Assert.Contains("Width1MM\\\":500", Saved());
+            Undone(1500, 1200);
+            Assert.Empty(frame.DivideBarList);
+            Near(750, 1200, frame.LeftBar.P2MM);
+        }
+
+        [Fact]
+        public void A_sloped_top_frame_takes_its_width_and_side_heights()
+        {
+            FrameBEW frame = Draw<FrameBEW>(FrameType.SlopeTopFrame);
+            var para = new UIFrameBEWParameter { type = CommandType.Update_FrameBEW, TargetID = 0 };
+            para.PreData = new UIFrameBEWParaDetile { BEWWidthMM = 1500, LeftHeightMM = 1200, RightHeightMM = 1200 };
+            para.CurrentData = new UIFrameBEWParaDetile { BEWWidthMM = 1800, LeftHeightMM = 1000, RightHeightMM = 1600 };
+            Send(para);
+            Near(1800, 1600, MaxMM());
+            Near(0, 1000, frame.topBar.P1MM);
+            Assert.Contains("SlopeTopFrame", Saved());
+            Undone(1500, 1200);
+        }
+
+        [Fact]
+        public void A_triangle_roof_rises_above_the_frame()
+        {
+            FrameTR frame = Draw<FrameTR>(FrameType.TriangleRoofFrame);
+            var para = new UIFrameTRParameter { type = CommandType.Update_FrameTR, TargetID = 0 };
+            para.PreData = new UIFrameTRParaDetile { TriagnelHeightMM = frame.TriagnelHeightMM };
+            para.CurrentData = new UIFrameTRParaDetile { TriagnelHeightMM = 400 };
+            Send(para);
+            Near(1500, 1600, MaxMM());
+            Near(750, 1600, ((FoldingBar)frame.topBar).TopPtM * 1000);
+            Assert.Contains("TriagnelHeightMM\\\":400", Saved());
+            Undone(1500, 1500);
+        }
+
+        [Fact]
+        public void Arc_tops_rise_by_their_arc_height()
+        {
+            FrameSA sa = Draw<FrameSA>(FrameType.SegmentArcFrame);
+            var para = new UIFrameSAParameter { type = CommandType.Update_FrameSA, TargetID = 0 };
+            para.PreData = new UIFrameSAParaDetile { ArcHeightMM = sa.ArcHeightMM };
+            para.CurrentData = new UIFrameSAParaDetile { ArcHeightMM = 500 };
+            Send(para);
+            Near(1500, 1700, MaxMM());
+            Assert.Equal(500f, ((ArcBar)sa.topBar).ArcHeightMM, 1);
+            Assert.Contains("SegmentArcFrame", Saved());
+            Undone(1500, 1500);
+
+            FrameCA ca = Draw<FrameCA>(FrameType.CircleArcFrame);
+            var caPara = new UIFrameCAParameter { type = CommandType.Update_FrameCA, TargetID = 0 };
+            caPara.PreData = new UIFrameCAParaDetile { ArcHeightMM = ca.ArcHeightMM };
+            caPara.CurrentData = new UIFrameCAParaDetile { ArcHeightMM = 500 };
+            Send(caPara);
+            Near(1500, 1700, MaxMM());
+            Assert.Equal(500f, ca.vTopHeightInfoLabel.ValueMM, 1);
+            Undone(1500, 1500);
+        }
+
+        [Fact]
+        public void A_split_arc_top_gets_its_inner_arc_and_uniform_bars()
+        {
+            FrameCAS frame = Draw<FrameCAS>(FrameType.CircleArcSplitFrame);
+            var para = new UIFrameCASParameter { type = CommandType.Update_FrameCAS, TargetID = 0 };
+            para.PreData = new UIFrameCASParaDetile { ArcHeightMM = frame.ArcHeightMM };
+            para.CurrentData = new UIFrameCASParaDetile { ArcHeightMM = 500, UniformCount = 3, ArcInSFrameDisMM = 200, ArcInSDisMM = 150 };
+            Send(para);
+            Near(1500, 1700, MaxMM());
+            Assert.Equal(3, frame.InFrameVariableBarList.Count);
+            Assert.IsType<ArcBar>(frame.InFrameFixedBarList[1]);
+            Assert.Contains("UniformCount\\\":3", Saved());
+            Undone(1500, 1500);
+            Assert.Empty(frame.InFrameVariableBarList);
+            Assert.Single(frame.InFrameFixedBarList);
+        }
+
+        [Fact]
+        public void An_unfilled_corner_cuts_the_frame_bars()
+        {
+            FrameUC frame = Draw<FrameUC>(FrameType.UnfilledCornerFrame);
+            var para = new UIFrameUCParameter { type = CommandType.Update_FrameUC, TargetID = 0 };
+            para.PreData = new UIFrameUCParaDetile { P2MM = new Vector2(1500, 1200) };
+            para.CurrentData = new UIFrameUCParaDetile { P2MM = new Vector2(1500, 1200) };
+            para.CurrentData.RightUpUnfilledCorner = new UIUnfilledCornerParaDetile { widthM = 0.3f, heightM = 0.2f, unfilledCornerType = UnfilledCornerType.Rectangle };
+            para.CurrentData.LeftDownUnfilledCorner = new UIUnfilledCornerParaDetile { widthM = 0.2f, heightM = 0.2f, unfilledCornerType = UnfilledCornerType.Bevel };
+            Send(para);
+            Assert.Equal(3, frame.CornerBarList.Count);
+            Near(1200, 1200, frame.topBar.P2MM);
+            Near(1500, 1000, frame.rightBar.P2MM);
+            Near(1200, 1000, frame.uCorner3.rectangleHBar.P1MM);
+            Assert.Contains("UnfilledCornerFrame", Saved());
+            Undone(1500, 1200);
+            Assert.Empty(frame.CornerBarList);
+            Near(1500, 1200, frame.topBar.P2MM);
+        }
+    }
+}
