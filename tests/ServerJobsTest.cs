@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Assets.Scripts.Comm;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The main and factory scenes' jobs that go through the stand-in server (jobs 6, 13, 16).
+    public class ServerJobsTest : IDisposable
+    {
+        private readonly StandInServer.Server server;
+        private readonly string hosts;
+
+        public ServerJobsTest()
+        {
+            server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
+            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private string Start(int scene, int agencyId, bool factory, string role = "")
+        {
+            VirtualCCHelper.AgencyId = agencyId;
+            VirtualCCHelper.IsFactoryUser = factory;
+            VirtualCCHelper.Role = role;
+            VirtualCCHelper.LoadProductFlag = false;
+            VirtualCCHelper.ProductInfoData = null;
+            VirtualCCHelper.DesignDataList = null;
+            VirtualCCHelper.RemoteData = null;
+            return Play.Start(scene, hosts, seed: () =>
+            {
+                PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+                PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
+            });
+        }
+
+        [Fact]
+        public void TheMainSceneLoadsTheAgentsProductsAndTheDesignLibrary()
+        {
+            string data = Start(1, 6, false);
+            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignDataList != null
+                && VirtualCCHelper.DesignCatelogDataList != null, 60));
+            Assert.Equal(new[] { 2, 3 }, VirtualCCHelper.ProductInfoData.ProductInfoList.Select(p => p.Id).ToArray());
+            Assert.Equal("推拉门90系列", VirtualCCHelper.GetProductInfo(2).Name);
+            Assert.Contains(server.Hits, h => h.Path.EndsWith("/api/product/byagent/6"));
+            Assert.Equal(3, VirtualCCHelper.DesignDataList.Count);
+            Assert.Equal(2, VirtualCCHelper.DesignCatelogDataList.Count);
+            Assert.Contains("推拉门90系列", File.ReadAllText(Path.Combine(data, "Config", VirtualCCHelper.LocalProduceFileName)));
+        }
+
+        [Fact]
+        public void TheFactoryLibraryListsDownloadsAndDeletesTheServersDesigns()
+        {
+            File.WriteAllText(Path.Combine(server.Store.Root, "design_mobile.json"),
+                "[{\"id\":7,\"user_id\":21,\"user_name\":\"示例工厂\",\"design_name\":\"D1\"}]");
+            string folder = Path.Combine(server.Store.Root, "objects", "your-bucket-name", "MobileCC", "Maps", "xge");
+            Directory.CreateDirectory(folder);
+            using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "D1.zip"), ZipArchiveMode.Create))
+            using (var writer = new StreamWriter(zip.CreateEntry("D1CCData").Open()))
+            {
+                writer.Write("{}");
+            }
+
+            string data = Start(3, 21, true);
+            Play.Do("call GUI CCMainView.onType2ButtonClicked");
+            Play.Do("call FactoryMapDB CCFactoryMapDBView.DoRefrence");
+            Assert.True(Play.Until(() => File.Exists(Path.Combine(data, "LocalDB", "D1CCData")), 60));
+            MCCMapInfo map = VirtualCCHelper.FactoryMaps.productList.Single();
+            Assert.Equal("D1", map.MapName);
+
+            map.selected = true;
+            Play.Do("call FactoryMapDB CCFactoryMapDBView.DoDelete");
+            Assert.True(Play.Until(() => VirtualCCHelper.RemoteData.Count == 0, 60));
+            Assert.Empty(VirtualCCHelper.FactoryMaps.productList);
+            Assert.Contains(server.Hits, h => h.Method == "DELETE" && h.Query == "?id=7" && h.Status == 200);
+        }
+
+        [Fact]
+        public void AnOrderIsPostedAndItsStatusAndImagesAreReadBack()
+        {
+            Start(1, 5, false, "老板");
+            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag, 60));
+            var project = new MCCProjectCategoryInfo { Id = 1, Name = "张三", Telephone = "13800000000", Address = "示例路1号" };
+            var map = new MCCMapInfo { MapName = "W1", MapID = 1 };
+            project.productList.Add(map);
+            VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Add(project);
+            VirtualCCHelper.currentProjectCategory = project;
+            VirtualCCHelper.type = 1;
+            string folder = VirtualCCHelper.JsonFolderPath + "/" + project.getSubDirName() + "/";
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + "W1CCData", "{\"frames\":1}");
+            File.WriteAllBytes(folder + "W1L.png", new Texture2D(4, 4).EncodeToPNG());
+
+            // The send-order button stays off for the default space: its handler is called behind the gate.
+            Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
+            Play.Do("click SendBtnObj");
+            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any(o => o.orderID == "100001"), 60));
+            Assert.Equal(CCOrderStatus.SendSuccess, VirtualCCHelper.OrderDB.LocalOrderList.Single(o => o.OrderName == "W1").OrderStatus);
+            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/W1L.png");
+            Assert.Contains(map.GuidString, File.ReadAllText(Path.Combine(server.Store.Root, "orders.json")));
+
+            Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("Item-0/StatusBtn").Count == 1, 10));
+            Play.Do("click Item-0/StatusBtn");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<CCChildOrderItem>().Any(), 60));
+            Assert.Equal("子单号:100001-1\n状态:待审核", UnityEngine.Object.FindObjectOfType<CCChildOrderItem>().statusText.text);
+
+            Play.Do("click Item-0/ConfirmBtn");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>() != null, 60));
+            Assert.Equal(new[] { "http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/W1L.png" },
+                UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
+        }
+    }
+}
