@@ -20,10 +20,10 @@ namespace Tests
             Engine.Frame();
         }
 
-        static Frame DrawFrame()
+        static Frame DrawFrame(string hosts = null)
         {
             // The main scene's selected project, to which the design is saved.
-            Play.Start(2, seed: () =>
+            Play.Start(2, hosts, seed: () =>
             {
                 VirtualCCHelper.IsFactoryUser = false;
                 VirtualCCHelper.type = 1;
@@ -100,6 +100,26 @@ namespace Tests
             string[] corners = ((string)data["shelter"]).Split(';');
             Assert.Equal(new[] { "0", "1", "1", "0" }, corners.Select(x => x.Split(',')[0]));
             Assert.Equal(4, data["barArea"].Count());
+        }
+    
+        [Fact]
+        public void Capture_uploads_the_render_and_hands_it_off()
+        {
+            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
+            try
+            {
+                DrawFrame("*=" + server.Address);
+                Play.Do("call CaptureCamera CCCaptureCameraView.SignalRender");
+                Assert.True(Play.Until(() => server.Hits.Any(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png"))));
+                Play.Do("call CaptureCamera CCCaptureCameraView.SendSolraTro");
+                string key = server.Hits.Single(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png")).Path;
+                string url = System.Uri.UnescapeDataString(Engine.Log.Single(x => x.StartsWith("OpenURL cc://")));
+                Assert.Contains("oss-cn-qingdao.aliyuncs.com" + key, url.Replace("\\/", "/"));
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }
