@@ -121,5 +121,29 @@ namespace Tests
                 server.Stop();
             }
         }
+    
+        [Fact]
+        public void The_mode_buttons_switch_between_2D_and_3D()
+        {
+            DrawFrame();
+            Play.Do("click ShowMode/ThreeObject");
+            Assert.Equal(ShowMode.ThreeDMode, VirtualCCHelper.MCCShowMode);
+            Play.Do("wait 0.1");
+            Play.Do("click ShowMode/TwoObject");
+            Assert.Equal(ShowMode.TwoDMode, VirtualCCHelper.MCCShowMode);
+        }
+
+        [Fact]
+        public void Reload_after_confirmation_empties_the_drawing_and_exit_quits()
+        {
+            DrawFrame();
+            Play.Do("call CtrBtn CtrBtnMgr.DoReload");
+            Play.Do("click ResetConfirmObject/button_Ok");
+            Engine.Frame();
+            Assert.Empty(VirtualCCHelper.ReleationMap);
+            Assert.Empty(VirtualCCHelper.undoList);
+            Play.Do("call CtrBtn CtrBtnMgr.DoExit");
+            Assert.True(Engine.QuitRequested);
+        }
     }
 }
