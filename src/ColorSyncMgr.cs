@@ -26,6 +26,7 @@ public class ColorSyncMgr : MonoBehaviour
             string url = string.Format(VirtualCCHelper.GetDomainID, VirtualCCHelper.Access_token);
             HTTPRequest req = new HTTPRequest(new System.Uri(url), OnRequestDomainIDFinished);
             req.Timeout = System.TimeSpan.FromSeconds(5);
+            req.Send();
         }
     }
 
