@@ -25,6 +25,8 @@ namespace Tests
             // The main scene's selected project, to which the design is saved.
             Play.Start(2, hosts, seed: () =>
             {
+                PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+                PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
                 VirtualCCHelper.IsFactoryUser = false;
                 VirtualCCHelper.type = 1;
                 VirtualCCHelper.JsonFileName = null;
@@ -144,6 +146,39 @@ namespace Tests
             Assert.Empty(VirtualCCHelper.undoList);
             Play.Do("call CtrBtn CtrBtnMgr.DoExit");
             Assert.True(Engine.QuitRequested);
+        }
+    
+        [Fact]
+        public void The_colour_card_is_synced_cached_and_applied()
+        {
+            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
+            try
+            {
+                // The login's token of the shop user.
+                var http = new System.Net.Http.HttpClient();
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, "http://" + server.Address + "/api/oauth/accessToken");
+                request.Headers.Host = "ucenter.account-center.example";
+                request.Content = new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["username"] = "shop", ["password"] = "shop123" });
+                VirtualCCHelper.Access_token = (string)Newtonsoft.Json.Linq.JObject.Parse(http.Send(request).Content.ReadAsStringAsync().Result)["data"]["access_token"];
+                DrawFrame("*=" + server.Address);
+                Assert.True(Play.Until(() => Engine.Log.Contains("Color DownLoad Success"), 20), string.Join("\n", Engine.Log.TakeLast(20)));
+                Assert.Equal(3, Directory.GetFiles(VirtualCCHelper.JsonFolderPath + "ColorCache").Length);
+
+                // The next visit of the draw scene reads the cached swatches; one applied colours the materials.
+                UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+                Play.Do("wait 1");
+                Play.Do("call LeftMenu CCLeftMenuMgrView.DoColorTool");
+                Engine.Frame();
+                Play.Do("click ColorTool/1");
+                Assert.Same(VirtualCCHelper.TextureDicDB[1], VirtualCCHelper.TwoDMat.mainTexture);
+                Play.Do("click TextureBtn");
+                Assert.NotSame(VirtualCCHelper.TextureDicDB[1], VirtualCCHelper.ThreeDMat.mainTexture);
+            }
+            finally
+            {
+                VirtualCCHelper.Access_token = string.Empty;
+                server.Stop();
+            }
         }
     }
 }
