@@ -45,7 +45,7 @@ class UpdateCmd_SecurityFrame : ICmd
     public void Undo()
     {
 
-        // Undo runs the same steps as Execute and reads the count from CurrentData.
+        // Undo runs the same steps as Execute with the count from PreData.
         if (_paramterObj.type == CommandType.Update_SecurityFrame)
         {
             if (_paramterObj.SecurityFrame == null)
@@ -57,7 +57,7 @@ class UpdateCmd_SecurityFrame : ICmd
                 _paramterObj.SecurityFrame = VirtualCCHelper.ReleationMap[_paramterObj.TargetID] as SecurityFrame;
             }
             VirtualCCHelper.RootGroupObject.GetComponent<DesignCanvas>().CleanSecurityFrameVariable(_paramterObj.SecurityFrame);
-            _paramterObj.SecurityFrame.SecurityFrameCount = _paramterObj.CurrentData._count;
+            _paramterObj.SecurityFrame.SecurityFrameCount = _paramterObj.PreData._count;
             _paramterObj.SecurityFrame.ReCal();
             VirtualCCHelper.RootGroupObject.GetComponent<DesignCanvas>().AddSecurityFrameBarVariable(_paramterObj.SecurityFrame);
         }
