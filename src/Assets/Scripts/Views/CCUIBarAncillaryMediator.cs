@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIBarAncillaryView as a command.
+    /// Relays CCUIBarAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIBarAncillaryMediator : Mediator
+    public class CCUIBarAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIBarAncillaryView ccUIBarAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIBarAncillaryView);
             ccUIBarAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Dimension-label panel of a mullion: the bars around the label within their frame.
     /// </summary>
-    public class CCUIBarAncillaryView : View
+    public class CCUIBarAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
         private BarAncillaryGroup barGroup;
@@ -22,6 +22,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIBarView as a command.
+    /// Relays CCUIBarView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIBarMediator : Mediator
+    public class CCUIBarMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIBarView ccUIBarView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIBarView);
             ccUIBarView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

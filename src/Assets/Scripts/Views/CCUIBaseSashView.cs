@@ -1,21 +1,20 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of a glass or screen sash: shows its values and sends the edit on submit.
+    /// Edit panel of a glass or screen sash: number of sashes, path way and open way.
     /// </summary>
-    public class CCUIBaseSashView : View
+    public class CCUIBaseSashView : CCUIPanelView
     {
         public Signal<UIBaseSashParameter> ClickSignal = new Signal<UIBaseSashParameter>();
+        public InputField CountInput;
+        public InputField PathWayInput;
+        public InputField OpenWayInput;
         private BaseSash sash;
-
-        internal void Init()
-        {
-        }
 
         public void SetSash(BaseSash sash)
         {
@@ -24,17 +23,23 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CountInput.text = sash.Count.ToString();
+            PathWayInput.text = sash._pathWayType;
+            OpenWayInput.text = sash._leafOpenWay.ToString();
         }
 
-        public void OnSubmitButtonClick()
+        protected override void Submit()
         {
-            throw new NotImplementedException();
-        }
-
-        public void OnCancelButtonClick()
-        {
-            throw new NotImplementedException();
+            UIBaseSashParameter para = new UIBaseSashParameter { type = CommandType.Update_Sash, BaseSash = sash, TargetID = sash.OwnID };
+            para.PreData.count = sash.Count;
+            para.PreData.pathWayType = sash._pathWayType;
+            para.PreData.frameJoinType = sash.BarJoinType;
+            para.PreData.leafOpenWay = sash._leafOpenWay;
+            para.CurrentData = para.PreData;
+            para.CurrentData.count = (int)Number(CountInput);
+            para.CurrentData.pathWayType = PathWayInput.text;
+            para.CurrentData.leafOpenWay = Pick<LeafOpenWay>(OpenWayInput);
+            ClickSignal.Dispatch(para);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUICornerBarGroupView as a command.
+    /// Relays CCUICornerBarGroupView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUICornerBarGroupMediator : Mediator
+    public class CCUICornerBarGroupMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUICornerBarGroupView ccUICornerBarGroupView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUICornerBarGroupView);
             ccUICornerBarGroupView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIDoubleLeafView as a command.
+    /// Relays CCUIDoubleLeafView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIDoubleLeafMediator : Mediator
+    public class CCUIDoubleLeafMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIDoubleLeafView ccUIDoubleLeafView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIDoubleLeafView);
             ccUIDoubleLeafView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFoldLeafView as a command.
+    /// Relays CCUIFoldLeafView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFoldLeafMediator : Mediator
+    public class CCUIFoldLeafMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFoldLeafView ccUIFoldLeafView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFoldLeafView);
             ccUIFoldLeafView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

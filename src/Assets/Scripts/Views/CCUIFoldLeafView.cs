@@ -1,16 +1,20 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of a fold leaf: shows the part's values and sends the edit on submit.
+    /// Edit panel of a fold leaf: leaves on each side, open method and the joint bar.
     /// </summary>
-    public class CCUIFoldLeafView : View
+    public class CCUIFoldLeafView : CCUIPanelView
     {
         public Signal<UIFoldLeafParameter> ClickSignal = new Signal<UIFoldLeafParameter>();
+        public InputField LeftCountInput;
+        public InputField RightCountInput;
+        public InputField OpenMethodInput;
+        public Toggle JointBarToggle;
         private FoldLeaf foldLeaf;
 
         public void SetFoldLeaf(FoldLeaf foldLeaf)
@@ -20,7 +24,26 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            LeftCountInput.text = foldLeaf.LeftCount.ToString();
+            RightCountInput.text = foldLeaf.RightCount.ToString();
+            OpenMethodInput.text = foldLeaf.LeafOpenMethod.ToString();
+            JointBarToggle.isOn = foldLeaf.ExistJointBar;
+        }
+
+        protected override void Submit()
+        {
+            UIFoldLeafParameter para = new UIFoldLeafParameter { type = CommandType.Update_FoldLeaf, FoldLeaf = foldLeaf, TargetID = foldLeaf.OwnID };
+            para.PreData.leftCount = foldLeaf.LeftCount;
+            para.PreData.rightCount = foldLeaf.RightCount;
+            para.PreData.existJointBar = foldLeaf.ExistJointBar;
+            para.PreData.barJoinType = foldLeaf.BarJoinType;
+            para.PreData.leafOpenMethod = foldLeaf.LeafOpenMethod;
+            para.CurrentData = para.PreData;
+            para.CurrentData.leftCount = (int)Number(LeftCountInput);
+            para.CurrentData.rightCount = (int)Number(RightCountInput);
+            para.CurrentData.leafOpenMethod = Pick<LeafOpenMethod>(OpenMethodInput);
+            para.CurrentData.existJointBar = JointBarToggle.isOn;
+            ClickSignal.Dispatch(para);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameAView as a command.
+    /// Relays CCUIFrameAView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameAMediator : Mediator
+    public class CCUIFrameAMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameAView ccUIFrameAView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameAView);
             ccUIFrameAView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of an arch frame: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameAView : View
+    public class CCUIFrameAView : CCUIPanelView
     {
         public Signal<UIFrameAParameter> ClickSignal = new Signal<UIFrameAParameter>();
         private FrameA frameA;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameAncillaryView as a command.
+    /// Relays CCUIFrameAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameAncillaryMediator : Mediator
+    public class CCUIFrameAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameAncillaryView ccUIFrameAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameAncillaryView);
             ccUIFrameAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

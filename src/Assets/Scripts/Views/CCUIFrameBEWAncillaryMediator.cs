@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameBEWAncillaryView as a command.
+    /// Relays CCUIFrameBEWAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameBEWAncillaryMediator : Mediator
+    public class CCUIFrameBEWAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameBEWAncillaryView ccUIFrameBEWAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameBEWAncillaryView);
             ccUIFrameBEWAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Dimension-label panel of a sloped-top frame: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameBEWAncillaryView : View
+    public class CCUIFrameBEWAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
         private FrameBEW frameBEW;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameBEWView as a command.
+    /// Relays CCUIFrameBEWView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameBEWMediator : Mediator
+    public class CCUIFrameBEWMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameBEWView ccUIFrameBEWView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameBEWView);
             ccUIFrameBEWView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of a sloped-top frame: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameBEWView : View
+    public class CCUIFrameBEWView : CCUIPanelView
     {
         public Signal<UIFrameBEWParameter> ClickSignal = new Signal<UIFrameBEWParameter>();
         private FrameBEW frameBEW;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

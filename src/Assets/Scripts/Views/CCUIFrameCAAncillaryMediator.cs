@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameCAAncillaryView as a command.
+    /// Relays CCUIFrameCAAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameCAAncillaryMediator : Mediator
+    public class CCUIFrameCAAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameCAAncillaryView ccUIFrameCAAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameCAAncillaryView);
             ccUIFrameCAAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

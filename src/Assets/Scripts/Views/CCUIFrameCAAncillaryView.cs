@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Dimension-label panel of an arc-top frame (CA): shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameCAAncillaryView : View
+    public class CCUIFrameCAAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
         private FrameCA frameCA;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameCAView as a command.
+    /// Relays CCUIFrameCAView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameCAMediator : Mediator
+    public class CCUIFrameCAMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameCAView ccUIFrameCAView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameCAView);
             ccUIFrameCAView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

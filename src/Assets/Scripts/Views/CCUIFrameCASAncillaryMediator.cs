@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameCASAncillaryView as a command.
+    /// Relays CCUIFrameCASAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameCASAncillaryMediator : Mediator
+    public class CCUIFrameCASAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameCASAncillaryView ccUIFrameCASAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameCASAncillaryView);
             ccUIFrameCASAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

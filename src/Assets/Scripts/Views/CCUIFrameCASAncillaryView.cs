@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Dimension-label panel of an arc-top frame (CAS): shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameCASAncillaryView : View
+    public class CCUIFrameCASAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
         private FrameCAS frameCAS;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameCASView as a command.
+    /// Relays CCUIFrameCASView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameCASMediator : Mediator
+    public class CCUIFrameCASMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameCASView ccUIFrameCASView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameCASView);
             ccUIFrameCASView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of an arc-top frame (CAS): shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameCASView : View
+    public class CCUIFrameCASView : CCUIPanelView
     {
         public Signal<UIFrameCASParameter> ClickSignal = new Signal<UIFrameCASParameter>();
         private FrameCAS frameCAS;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

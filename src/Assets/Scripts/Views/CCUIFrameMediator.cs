@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameView as a command.
+    /// Relays CCUIFrameView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameMediator : Mediator
+    public class CCUIFrameMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameView ccUIFrameView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameView);
             ccUIFrameView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameSAAncillaryView as a command.
+    /// Relays CCUIFrameSAAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameSAAncillaryMediator : Mediator
+    public class CCUIFrameSAAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameSAAncillaryView ccUIFrameSAAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameSAAncillaryView);
             ccUIFrameSAAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

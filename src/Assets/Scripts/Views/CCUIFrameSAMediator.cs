@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameSAView as a command.
+    /// Relays CCUIFrameSAView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameSAMediator : Mediator
+    public class CCUIFrameSAMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameSAView ccUIFrameSAView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameSAView);
             ccUIFrameSAView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

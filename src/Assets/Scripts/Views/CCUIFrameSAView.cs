@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of an arc-top frame (SA): shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameSAView : View
+    public class CCUIFrameSAView : CCUIPanelView
     {
         public Signal<UIFrameSAParameter> ClickSignal = new Signal<UIFrameSAParameter>();
         private FrameSA frameSA;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

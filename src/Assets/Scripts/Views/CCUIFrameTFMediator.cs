@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameTFView as a command.
+    /// Relays CCUIFrameTFView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameTFMediator : Mediator
+    public class CCUIFrameTFMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameTFView ccUIFrameTFView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameTFView);
             ccUIFrameTFView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of a triangle frame: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameTFView : View
+    public class CCUIFrameTFView : CCUIPanelView
     {
         public Signal<UIFrameTFParameter> ClickSignal = new Signal<UIFrameTFParameter>();
         private FrameTF frameTF;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameTRAncillaryView as a command.
+    /// Relays CCUIFrameTRAncillaryView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameTRAncillaryMediator : Mediator
+    public class CCUIFrameTRAncillaryMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameTRAncillaryView ccUIFrameTRAncillaryView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameTRAncillaryView);
             ccUIFrameTRAncillaryView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Dimension-label panel of a triangle-roof frame: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameTRAncillaryView : View
+    public class CCUIFrameTRAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
         private FrameTR frameTR;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameTRView as a command.
+    /// Relays CCUIFrameTRView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameTRMediator : Mediator
+    public class CCUIFrameTRMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameTRView ccUIFrameTRView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameTRView);
             ccUIFrameTRView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of a triangle-roof frame: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameTRView : View
+    public class CCUIFrameTRView : CCUIPanelView
     {
         public Signal<UIFrameTRParameter> ClickSignal = new Signal<UIFrameTRParameter>();
         private FrameTR frameTR;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIFrameUCView as a command.
+    /// Relays CCUIFrameUCView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIFrameUCMediator : Mediator
+    public class CCUIFrameUCMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIFrameUCView ccUIFrameUCView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIFrameUCView);
             ccUIFrameUCView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

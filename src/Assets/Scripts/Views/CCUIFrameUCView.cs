@@ -8,7 +8,7 @@ namespace Assets.Scripts.Views
     /// <summary>
     /// Edit panel of a frame with unfilled corners: shows the part's values and sends the edit on submit.
     /// </summary>
-    public class CCUIFrameUCView : View
+    public class CCUIFrameUCView : CCUIPanelView
     {
         public Signal<UIFrameUCParameter> ClickSignal = new Signal<UIFrameUCParameter>();
         private FrameUC frameUC;
@@ -19,6 +19,11 @@ namespace Assets.Scripts.Views
         }
 
         public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void Submit()
         {
             throw new NotImplementedException();
         }

@@ -1,16 +1,19 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of a frame: shows the part's values and sends the edit on submit.
+    /// Edit panel of a frame: width, height and wall height in millimetres.
     /// </summary>
-    public class CCUIFrameView : View
+    public class CCUIFrameView : CCUIPanelView
     {
         public Signal<UIFrameParameter> ClickSignal = new Signal<UIFrameParameter>();
+        public InputField WidthInput;
+        public InputField HeightInput;
+        public InputField WallHeightInput;
         private Frame frame;
 
         public void SetFrame(Frame frame)
@@ -20,7 +23,18 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            WidthInput.text = frame.WidthMM.ToString();
+            HeightInput.text = frame.HeightMM.ToString();
+            WallHeightInput.text = frame.WallHeightMM.ToString();
+        }
+
+        protected override void Submit()
+        {
+            UIFrameParameter para = new UIFrameParameter { type = CommandType.Update_Frame, Frame = frame, TargetID = frame.OwnID };
+            para.PreData = new UIFrameParaDetile(frame.WallHeightMM, frame.P1MM, frame.P2MM, frame.FrameBarJoinType, frame.HBarInfoMode, frame.VBarInfoMode);
+            Vector2 p2MM = frame.P1MM + new Vector2(Number(WidthInput), Number(HeightInput));
+            para.CurrentData = new UIFrameParaDetile(Number(WallHeightInput), frame.P1MM, p2MM, frame.FrameBarJoinType, frame.HBarInfoMode, frame.VBarInfoMode);
+            ClickSignal.Dispatch(para);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIGlassView as a command.
+    /// Relays CCUIGlassView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIGlassMediator : Mediator
+    public class CCUIGlassMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIGlassView ccUIGlassView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIGlassView);
             ccUIGlassView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIJoinBarView as a command.
+    /// Relays CCUIJoinBarView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIJoinBarMediator : Mediator
+    public class CCUIJoinBarMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIJoinBarView ccUIJoinBarView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIJoinBarView);
             ccUIJoinBarView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

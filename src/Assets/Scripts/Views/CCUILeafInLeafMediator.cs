@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUILeafInLeafView as a command.
+    /// Relays CCUILeafInLeafView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUILeafInLeafMediator : Mediator
+    public class CCUILeafInLeafMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUILeafInLeafView ccUILeafInLeafView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUILeafInLeafView);
             ccUILeafInLeafView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUILeafView as a command.
+    /// Relays CCUILeafView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUILeafMediator : Mediator
+    public class CCUILeafMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUILeafView ccUILeafView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUILeafView);
             ccUILeafView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUISecurityFrameView as a command.
+    /// Relays CCUISecurityFrameView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUISecurityFrameMediator : Mediator
+    public class CCUISecurityFrameMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUISecurityFrameView ccUISecurityFrameView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUISecurityFrameView);
             ccUISecurityFrameView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,28 +1,17 @@
-using Assets.Scripts.Comm;
-using Assets.Scripts.Signals;
-using strange.extensions.mediation.impl;
-
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Sends the edit of CCUIWallView as a command.
+    /// Relays CCUIWallView: its edit as a command, background click and return.
     /// </summary>
-    public class CCUIWallMediator : Mediator
+    public class CCUIWallMediator : CCUIPanelMediator
     {
         [Inject]
         public CCUIWallView ccUIWallView { get; set; }
 
-        [Inject]
-        public MS_CommandCtr ms_Create { get; set; }
-
         public override void OnRegister()
         {
+            Relay(ccUIWallView);
             ccUIWallView.ClickSignal.AddListener(DoClick);
-        }
-
-        void DoClick(BaseParameter parameter)
-        {
-            ms_Create.Dispatch(parameter);
         }
     }
 }

@@ -1,0 +1,133 @@
+using Assets.Scripts.Comm;
+using Assets.Scripts.Interface;
+using UnityEngine;
+using Xunit;
+using static Tests.DrawModelTests;
+
+namespace Tests
+{
+    // Job 22: a double click on a part opens its edit panel; submit changes the part, undo changes it back.
+    public class DrawPanelTests
+    {
+        // Clicks where the world point shows on screen: one to select the part, then the double click.
+        static void DoubleClick(float x, float y)
+        {
+            const float depth = 6f;
+            Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
+            Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, depth));
+            string at = $"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click";
+            Play.Do(at);
+            StandIn.Engine.Frame();
+            Play.Do(at);
+            Play.Do(at);
+            StandIn.Engine.Frame();
+        }
+
+        // Opens the part's panel, types the values into its fields and submits.
+        static void Edit(float x, float y, string panel, params string[] fields)
+        {
+            DoubleClick(x, y);
+            GameObject modi = Object.FindObjectOfType<CCModificationMgrView>().transform.Find(panel).gameObject;
+            Assert.True(modi.activeSelf, "" + VirtualCCHelper.CurrentGameObject);
+            for (int i = 0; i < fields.Length; i += 2)
+                Play.Do($"type {panel}/{fields[i]} {fields[i + 1]}");
+            Play.Do($"click {panel}/SubmitBtn");
+            Assert.False(modi.activeSelf);
+        }
+
+        [Fact]
+        public void The_frame_panel_resizes_the_frame_and_undo_restores_it()
+        {
+            Frame frame = DrawFrame();
+            Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1800", "HeightInput", "1000");
+            Near(1800, 1000, frame.P2MM);
+            Cmd(CommandType.Undo);
+            Near(1500, 1200, frame.P2MM);
+        }
+    
+        [Fact]
+        public void The_bar_panel_moves_the_mullion_and_undo_moves_it_back()
+        {
+            DrawFrame();
+            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
+            Edit(0.75f, 0.3f, "ModiBar", "PositionInput", "850");
+            Assert.Equal(850f, Part<Bar>(1).P1MM.x, 1);
+            Cmd(CommandType.Undo);
+            Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
+        }
+
+        [Fact]
+        public void The_glass_panel_cuts_a_hole()
+        {
+            DrawFrame();
+            Send(new GlassParameter(CommandType.Create_Glass, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            Edit(0.7f, 0.6f, "ModiGlass", "HoleXInput", "100", "HoleRadiusInput", "50");
+            CircleHole hole = Assert.Single(Part<Glass>(1).CircleHoleList);
+            Assert.Equal(50f, hole.RadiusMM);
+            Assert.Equal(100f, hole.OffsetMM.x);
+        }
+
+        [Fact]
+        public void The_leaf_panel_turns_the_leaf_and_undo_turns_it_back()
+        {
+            DrawFrame();
+            Send(new LeafParameter(CommandType.Create_GlassLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            Leaf leaf = Part<Leaf>(1);
+            LeafOpenWay before = leaf.LeafOpenWay;
+            Edit(0.7f, 0.6f, "ModiLeaf", "OpenWayInput", "OutwardRight", "AngleInput", "30");
+            Assert.Equal(LeafOpenWay.OutwardRight, leaf.LeafOpenWay);
+            Assert.Equal(30, leaf.Angle);
+            Cmd(CommandType.Undo);
+            Assert.Equal(before, leaf.LeafOpenWay);
+        }
+
+        [Fact]
+        public void The_double_leaf_panel_changes_the_open_method_and_undo_restores_it()
+        {
+            DrawFrame();
+            Send(new DoubleLeafParameter(CommandType.Create_DoubleGlassLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            DoubleLeaf leaf = Part<DoubleLeaf>(1);
+            Edit(0.4f, 0.6f, "ModiDoubleLeaf", "OpenMethodInput", "Outward");
+            Assert.Equal(LeafOpenMethod.Outward, leaf._OpenMethod);
+            Cmd(CommandType.Undo);
+            Assert.Equal(LeafOpenMethod.Inward, leaf._OpenMethod);
+        }
+
+        [Fact]
+        public void The_sash_panel_changes_the_number_of_sashes_and_undo_restores_it()
+        {
+            DrawFrame();
+            Send(new SashParameter(CommandType.Create_GlassSashs, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            BaseSash sash = Part<BaseSash>(1);
+            Edit(0.4f, 0.6f, "ModiSash", "CountInput", "3");
+            Assert.Equal(3, sash._sashElementList.Count);
+            Cmd(CommandType.Undo);
+            Assert.Equal(2, sash._sashElementList.Count);
+        }
+
+        [Fact]
+        public void The_fold_leaf_panel_changes_the_leaves_and_undo_restores_them()
+        {
+            DrawFrame();
+            Send(new FoldLeafParameter(CommandType.Create_FoldLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            FoldLeaf fold = Part<FoldLeaf>(1);
+            Edit(0.4f, 0.6f, "ModiFoldLeaf", "LeftCountInput", "1", "RightCountInput", "3");
+            Assert.Equal(4, fold._leafElementList.Count);
+            Assert.Equal(1, fold.LeftCount);
+            Cmd(CommandType.Undo);
+            Assert.Equal(2, fold.LeftCount);
+        }
+
+        [Fact]
+        public void The_security_frame_panel_changes_the_bars_and_undo_restores_them()
+        {
+            DrawFrame();
+            Send(new SecurityParameter { type = CommandType.Create_SecurityFrame, OwnID = 0, WorldPos = new Vector3(0.7f, 0.6f, 0), Count = 3 });
+            SecurityFrame security = Part<SecurityFrame>(1);
+            Edit(0.7f, 0.3f, "ModiSecurityFrame", "CountInput", "5");
+            Assert.Equal(5, security._AntiTheftBarElementList.Count);
+            Cmd(CommandType.Undo);
+            Assert.Equal(3, security._AntiTheftBarElementList.Count);
+        }
+}
+}
