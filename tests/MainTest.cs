@@ -151,6 +151,10 @@ namespace Tests
             string copy = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
             Assert.Equal("李四-2026-1213-100001", copy);
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "WHData"));
+            Play.Do("wait 0.1");
+            Play.Do("click ProjectDB/TargetGroup/Item-1");
+            Assert.Equal(copy, VirtualCCHelper.JsonFileName);
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
         }
     
         // The send-order button stays off for the default space: its handler is called behind the gate.
