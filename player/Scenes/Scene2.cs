@@ -58,6 +58,14 @@ namespace Player
                 Tool<CCOpeEleView>(boot, "RedoBtn").type = CommandType.Redo;
                 Tool<CCOpeEleView>(boot, "DeleteBtn").type = CommandType.Delete;
 
+                // One frame tool a shape, as the scene sets its frame type.
+                foreach (FrameType shape in new[] { FrameType.ArcFrame, FrameType.TriangleFrame, FrameType.SlopeTopFrame, FrameType.TriangleRoofFrame,
+                    FrameType.SegmentArcFrame, FrameType.CircleArcFrame, FrameType.CircleArcSplitFrame, FrameType.UnfilledCornerFrame })
+                {
+                    CCOpeEleFrameView shapeTool = Tool<CCOpeEleFrameView>(boot, shape + "Tool");
+                    shapeTool.type = CommandType.Create_Frame;
+                    shapeTool.FrameType = shape;
+                }
                 Tool<CCOpeEleFrameView>(boot, "JoinBarTool").type = CommandType.Create_JoinBar;
                 Tool<CCOpeEleFrameView>(boot, "CornerBarTool").type = CommandType.Create_CornerBar;
                 Tool<CCOpeEleGlassLeafView>(boot, "GlassLeafTool").type = CommandType.Create_GlassLeaf;

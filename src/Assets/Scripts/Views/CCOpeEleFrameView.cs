@@ -19,17 +19,21 @@ namespace Assets.Scripts.Views
         public FrameJoinType JoinType = FrameJoinType.SeparationWithJoin;
         public float CornerAngle = 90f;
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        // The frame tool clicked last: the shape tools share Create_Frame, so only the clicked one draws.
+        private static CCOpeEleFrameView armed;
 
         internal void Init()
         {
+            armed = null;
             Button button = GetComponent<Button>();
             if (button != null)
-                button.onClick.AddListener(() => VirtualCCHelper.CmdType = type);
+                button.onClick.AddListener(() => { VirtualCCHelper.CmdType = type; armed = this; });
         }
 
         public void LateUpdate()
         {
-            if (type != VirtualCCHelper.CmdType || !Input.GetMouseButtonUp(0) || CCOpeEleView.OverUI())
+            if (type != VirtualCCHelper.CmdType || !Input.GetMouseButtonUp(0) || CCOpeEleView.OverUI()
+                || (armed == null ? FrameType != FrameType.Normal : armed != this))
                 return;
             int ownID;
             Frame frame;
