@@ -30,7 +30,7 @@ namespace Tests
         }
 
         // The user's click: arm the tool, then press and release the mouse where the world point shows on screen.
-        static void Click(string tool, float x, float y)
+        internal static void Click(string tool, float x, float y)
         {
             const float depth = 6f;
             Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));

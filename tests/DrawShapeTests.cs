@@ -43,6 +43,17 @@ namespace Tests
         }
 
         [Fact]
+        public void The_clicked_shape_tool_alone_draws_its_shape()
+        {
+            Play.Start(2);
+            Click("TriangleRoofFrameTool", 0.5f, 0.5f);
+            Assert.IsType<FrameTR>(Part<CCBase>(0));
+            Click("FrameTool", 3f, 0.5f);
+            Assert.IsType<Frame>(Part<CCBase>(1));
+            Assert.Null(Part<CCBase>(2));
+        }
+
+        [Fact]
         public void An_arch_frame_gets_its_arcs_and_divide_bars()
         {
             FrameA frame = Draw<FrameA>(FrameType.ArcFrame);
