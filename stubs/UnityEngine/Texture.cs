@@ -21,6 +21,12 @@ namespace UnityEngine
     {
         Color32[] pixels;
 
+        static Texture2D()
+        {
+            // No per-row filter search: it doubled the time of a screen-sized PNG.
+            StbImageWrite.stbi_write_force_png_filter = 0;
+        }
+
         /// <summary>A blank placeholder texture.</summary>
         public Texture2D() : this(2, 2)
         {
