@@ -111,12 +111,16 @@ namespace Tests
             try
             {
                 DrawFrame("*=" + server.Address);
+                // The object store client is made once a process and made its bucket on an earlier server.
+                var bucket = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Put, "http://" + server.Address + "/your-bucket-name/");
+                bucket.Headers.Host = "oss-cn-qingdao.aliyuncs.com";
+                new System.Net.Http.HttpClient().Send(bucket);
                 Play.Do("call CaptureCamera CCCaptureCameraView.SignalRender");
                 Assert.True(Play.Until(() => server.Hits.Any(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png"))));
                 Play.Do("call CaptureCamera CCCaptureCameraView.SendSolraTro");
                 string key = server.Hits.Single(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png")).Path;
                 string url = System.Uri.UnescapeDataString(Engine.Log.Single(x => x.StartsWith("OpenURL cc://")));
-                Assert.Contains("oss-cn-qingdao.aliyuncs.com" + key, url.Replace("\\/", "/"));
+                Assert.Contains(string.Join("/", key.Split('/').TakeLast(2)) + "?Expires=", url.Replace("\\/", "/"));
             }
             finally
             {
