@@ -26,6 +26,27 @@ namespace Tests
         public void Dispose()
         {
             server.Stop();
+            FreshData();
+        }
+
+        // The data that the main scene keeps in memory across scenes, as a fresh start has it (the agent 5's account).
+        private static void FreshData()
+        {
+            VirtualCCHelper.ProjectCategoryInfoData = null;
+            VirtualCCHelper.ProductCategoryInfoData = null;
+            VirtualCCHelper.currentProjectCategory = null;
+            VirtualCCHelper.currentProductCategory = null;
+            VirtualCCHelper.ProductInfoData = null;
+            VirtualCCHelper.OrderDB = null;
+            VirtualCCHelper.MainOrderDB = null;
+            VirtualCCHelper.SettingDB = null;
+            VirtualCCHelper.IsSyncServerData = false;
+            VirtualCCHelper.IsFactoryUser = false;
+            VirtualCCHelper.Role = string.Empty;
+            VirtualCCHelper.AgencyId = 5;
+            VirtualCCHelper.LoadProductFlag = false;
+            VirtualCCHelper.filterStr = string.Empty;
+            VirtualCCHelper.type = 1;
         }
 
         private static string Config(string name)
@@ -45,17 +66,8 @@ namespace Tests
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
                 PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
-                VirtualCCHelper.ProjectCategoryInfoData = null;
-                VirtualCCHelper.ProductCategoryInfoData = null;
-                VirtualCCHelper.currentProjectCategory = null;
-                VirtualCCHelper.currentProductCategory = null;
-                VirtualCCHelper.ProductInfoData = null;
-                VirtualCCHelper.OrderDB = null;
-                VirtualCCHelper.MainOrderDB = null;
-                VirtualCCHelper.SettingDB = null;
-                VirtualCCHelper.LoadProductFlag = false;
-                VirtualCCHelper.filterStr = string.Empty;
-                VirtualCCHelper.type = 1;
+                FreshData();
+                Settings.Webcam = Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339QR.png");
                 var project = new MCCProjectCategoryInfo { Id = 1, Name = "李四", Telephone = "139", dateTime = DateTime.Now.ToString() };
                 project.productList.Add(new MCCMapInfo { MapName = "李四-2026-1213-100000", MapID = 7, isProject = true });
                 var projects = new MCCProjectCategoryInfoData();
@@ -74,6 +86,7 @@ namespace Tests
                 {
                     File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
                     File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
+                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339" + tail), "{}");
                 }
             });
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
@@ -171,7 +184,6 @@ namespace Tests
         [Fact]
         public void ThePriceViewShowsTheAgentPriceOfEachDesign()
         {
-            VirtualCCHelper.AgencyId = 5;
             CCUISaveView saveView = OpenOrder();
             Assert.False(saveView.PriceObj.activeSelf);
             saveView.PriceObj.GetComponent<Button>().onClick.Invoke();
@@ -196,6 +208,10 @@ namespace Tests
             Assert.StartsWith("李四-", imported);
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + imported + "CCData"));
             Assert.Contains(imported, Config("ProjectCategoryJson"));
+            Play.Do("call GUI CCMainView.DoOpenShowPanel");
+            Play.Do("slide GUI/SliderBtn 0.5");
+            Assert.Single(Engine.Find("ShowObjectGroup/Item-" + imported));
+            Assert.Equal(new Vector2(1220, 915), View<CCMainView>().GridLayoutGroup.cellSize);
         }
 
         [Fact]
@@ -213,16 +229,52 @@ namespace Tests
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 0));
         }
 
+        private void FactoryDesign()
+        {
+            server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "FactoryMaps-2019-0108-143339" }));
+        }
+
         [Fact]
         public void TheFactoryLibraryListsTheServerDesigns()
         {
-            server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "厂家-1" }));
+            FactoryDesign();
             StartMain(3);
             Play.Do("wait 0.5");
             Play.Do("call GUI CCMainView.onType2ButtonClicked");
             Play.Do("call FactoryMapDB CCFactoryMapDBView.DoRefrence");
             Assert.True(Play.Until(() => Engine.Find("FactoryMapDB/TargetGroup/Item-0").Count == 1));
-            Assert.Contains("厂家-1", Config("FactoryMapsJson"));
+            Assert.Contains("FactoryMaps-2019-0108-143339", Config("FactoryMapsJson"));
+        }
+    
+        [Fact]
+        public void AScannedQRCodeCopiesTheFactoryDesignIntoTheProject()
+        {
+            FactoryDesign();
+            StartMain();
+            Assert.True(Play.Until(() => VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].productList.Count == 1));
+            QRGenerate.Instance.Generate("FactoryMaps-2019-0108-143339");
+            Play.Do("call GUI CCMainView.onOpenCameraClicked");
+            Assert.True(Play.Until(() => View<QRScaner>().resultObj.activeSelf));
+            Assert.Equal("", Play.Do("click qrSaner/addBt"));
+            string copy = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
+            Assert.Equal(copy, VirtualCCHelper.JsonFileName);
+            Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "CCData"));
+            Assert.Contains(copy, Config("ProjectCategoryJson"));
+        }
+
+        [Fact]
+        public void RemoteDataIsDownloadedAndOpenedInTheEditor()
+        {
+            string file = server.Store.ObjectPath("media", "kjl/design1.json");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "{\"kjl\":1}");
+            StartMain();
+            Play.Do("call GUI CCMainView.DoLoadRemoteData");
+            Play.Do("type remoteDataMgr/inputField http://" + server.Address + "/kjl/design1.json");
+            Play.Do("click remoteDataMgr/loadBtn");
+            Assert.True(Play.Until(() => VirtualCCHelper.KJLData), string.Join("\n", Engine.Log));
+            Assert.Equal("{\"kjl\":1}", File.ReadAllText(VirtualCCHelper.KJLDataPath));
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
         }
     }
 }
