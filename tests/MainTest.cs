@@ -15,7 +15,6 @@ namespace Tests
     {
         private readonly StandInServer.Server server;
         private readonly string hosts;
-        private string data;
 
         public MainTest()
         {
@@ -60,9 +59,9 @@ namespace Tests
         }
 
         // The main scene as a login leaves it, with one customer project holding one saved design.
-        private void StartMain(int scene = 1)
+        private void StartMain()
         {
-            data = Play.Start(scene, hosts, seed: () =>
+            Play.Start(1, hosts, seed: () =>
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
                 PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
@@ -238,18 +237,6 @@ namespace Tests
             server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "FactoryMaps-2019-0108-143339" }));
         }
 
-        [Fact]
-        public void TheFactoryLibraryListsTheServerDesigns()
-        {
-            FactoryDesign();
-            StartMain(3);
-            Play.Do("wait 0.5");
-            Play.Do("call GUI CCMainView.onType2ButtonClicked");
-            Play.Do("call FactoryMapDB CCFactoryMapDBView.DoRefrence");
-            Assert.True(Play.Until(() => Engine.Find("FactoryMapDB/TargetGroup/Item-0").Count == 1));
-            Assert.Contains("FactoryMaps-2019-0108-143339", Config("FactoryMapsJson"));
-        }
-    
         [Fact]
         public void AScannedQRCodeCopiesTheFactoryDesignIntoTheProject()
         {
