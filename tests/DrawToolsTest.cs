@@ -8,8 +8,14 @@ using Xunit;
 namespace Tests
 {
     // Jobs 17-20 and 23-28 from the draw scene's tools and buttons, as a user runs them in the player.
-    public class DrawToolsTest
+    public class DrawToolsTest : System.IDisposable
     {
+        // The armed tool is a static of the process: the next test's program starts with none.
+        public void Dispose()
+        {
+            VirtualCCHelper.CmdType = CommandType.None;
+        }
+
         // Arms a tool and clicks where the world point (metres, on the drawing plane) shows on screen.
         static void Click(string tool, float x, float y)
         {
