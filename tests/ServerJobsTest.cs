@@ -1,10 +1,11 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using Assets.Scripts.Comm;
+using Assets.Scripts.Interface;
 using StandIn;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -19,6 +20,8 @@ namespace Tests
         {
             server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
             hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+            // OssApi makes its bucket once a process; a real store keeps it for the next test's server.
+            Directory.CreateDirectory(server.Store.BucketPath("your-bucket-name"));
         }
 
         // The sign-in's statics go back to their start values, as the next test's program starts.
@@ -65,30 +68,34 @@ namespace Tests
         }
 
         [Fact]
-        public void TheFactoryLibraryListsDownloadsAndDeletesTheServersDesigns()
+        public void AFactoryDesignIsPostedListedDownloadedAndDeleted()
         {
-            File.WriteAllText(Path.Combine(server.Store.Root, "design_mobile.json"),
-                "[{\"id\":7,\"user_id\":21,\"user_name\":\"示例工厂\",\"design_name\":\"D1\"}]");
-            string folder = Path.Combine(server.Store.Root, "objects", "your-bucket-name", "MobileCC", "Maps", "xge");
-            Directory.CreateDirectory(folder);
-            using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "D1.zip"), ZipArchiveMode.Create))
-            using (var writer = new StreamWriter(zip.CreateEntry("D1CCData").Open()))
-            {
-                writer.Write("{}");
-            }
+            string data = Start(2, 21, true);
+            VirtualCCHelper.FactoryMaps = new FactoryMaps();
+            VirtualCCHelper.JsonFileName = null;
+            Engine.Run(0.5f);
+            DrawModelTests.Send(new FrameParameter(Vector2.zero, 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null));
+            Play.Do("call RootGroupObject CCCenterView.SaveCC");
+            Assert.True(Play.Until(() => SceneManager.GetActiveScene().buildIndex == 3, 60));
+            string name = VirtualCCHelper.FactoryMaps.productList.Single().MapName;
+            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/Maps/xge/" + name + ".zip");
+            Assert.Contains(server.Hits, h => h.Path.EndsWith("/Postcc_design_mobile") && h.Body.Contains("\"user_id\":21"));
 
-            string data = Start(3, 21, true);
+            // Another device: the library lists the server's design and downloads its zip.
+            foreach (string file in Directory.GetFiles(Path.Combine(data, "LocalDB"), name + "*"))
+            {
+                File.Delete(file);
+            }
             Play.Do("call GUI CCMainView.onType2ButtonClicked");
             Play.Do("call FactoryMapDB CCFactoryMapDBView.DoRefrence");
-            Assert.True(Play.Until(() => File.Exists(Path.Combine(data, "LocalDB", "D1CCData")), 60));
-            MCCMapInfo map = VirtualCCHelper.FactoryMaps.productList.Single();
-            Assert.Equal("D1", map.MapName);
+            Assert.True(Play.Until(() => File.Exists(Path.Combine(data, "LocalDB", name + "CCData")), 60));
+            Assert.Equal(name, VirtualCCHelper.RemoteData.Single().design_name);
 
-            map.selected = true;
+            VirtualCCHelper.FactoryMaps.productList.Single().selected = true;
             Play.Do("call FactoryMapDB CCFactoryMapDBView.DoDelete");
             Assert.True(Play.Until(() => VirtualCCHelper.RemoteData.Count == 0, 60));
             Assert.Empty(VirtualCCHelper.FactoryMaps.productList);
-            Assert.Contains(server.Hits, h => h.Method == "DELETE" && h.Query == "?id=7" && h.Status == 200);
+            Assert.Equal("[]", File.ReadAllText(Path.Combine(server.Store.Root, "design_mobile.json")));
         }
 
         [Fact]
