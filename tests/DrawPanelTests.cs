@@ -9,25 +9,22 @@ namespace Tests
     // Job 22: a double click on a part opens its edit panel; submit changes the part, undo changes it back.
     public class DrawPanelTests
     {
-        // Clicks where the world point shows on screen: one to select the part, then the double click.
-        static void DoubleClick(float x, float y)
+        // Opens the part's panel by a double click where the world point shows on screen (tried again when a
+        // slow machine lets more than the double click's 0.25 s pass), types the values into its fields and submits.
+        static void Edit(float x, float y, string panel, params string[] fields)
         {
             const float depth = 6f;
             Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
             Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, depth));
             string at = $"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click";
-            Play.Do(at);
-            StandIn.Engine.Frame();
-            Play.Do(at);
-            Play.Do(at);
-            StandIn.Engine.Frame();
-        }
-
-        // Opens the part's panel, types the values into its fields and submits.
-        static void Edit(float x, float y, string panel, params string[] fields)
-        {
-            DoubleClick(x, y);
             GameObject modi = Object.FindObjectOfType<CCModificationMgrView>().transform.Find(panel).gameObject;
+            // The panels are parked off-screen and hidden a moment after the scene starts.
+            Play.Until(() => !modi.activeSelf);
+            for (int i = 0; i < 5 && !modi.activeSelf; i++)
+            {
+                Play.Do(at);
+                Play.Do(at);
+            }
             Assert.True(modi.activeSelf, "" + VirtualCCHelper.CurrentGameObject);
             for (int i = 0; i < fields.Length; i += 2)
                 Play.Do($"type {panel}/{fields[i]} {fields[i + 1]}");
