@@ -24,7 +24,7 @@ namespace Tests
         }
 
         // Opens the part's panel, types the values into its fields and submits.
-        static void Edit(float x, float y, string panel, params string[] fields)
+        internal static void Edit(float x, float y, string panel, params string[] fields)
         {
             DoubleClick(x, y);
             GameObject modi = Object.FindObjectOfType<CCModificationMgrView>().transform.Find(panel).gameObject;

@@ -12,7 +12,7 @@ namespace Tests
     // Job 21: each frame shape drawn in scene 2, its shape value updated and the update undone.
     public class DrawShapeTests
     {
-        static T Draw<T>(FrameType type) where T : CCBase
+        internal static T Draw<T>(FrameType type) where T : CCBase
         {
             Play.Start(2);
             Send(new FrameParameter(Vector2.zero, 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, type, DoorWindowType.Null));
