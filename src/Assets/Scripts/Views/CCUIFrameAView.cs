@@ -1,16 +1,21 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of an arch frame: shows the part's values and sends the edit on submit.
+    /// Edit panel of an arch frame: size, arc count and the second arc in millimetres.
     /// </summary>
     public class CCUIFrameAView : CCUIPanelView
     {
         public Signal<UIFrameAParameter> ClickSignal = new Signal<UIFrameAParameter>();
+        public InputField WidthInput;
+        public InputField HeightInput;
+        public InputField ArcCountInput;
+        public InputField SArcWidthInput;
+        public InputField SArcHeightInput;
         private FrameA frameA;
 
         public void SetFrameA(FrameA frameA)
@@ -20,12 +25,23 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            WidthInput.text = (frameA.P2MM.x - frameA.P1MM.x).ToString();
+            HeightInput.text = (frameA.P2MM.y - frameA.P1MM.y).ToString();
+            ArcCountInput.text = frameA.ArcCount.ToString();
+            SArcWidthInput.text = frameA.SArcWidthMM.ToString();
+            SArcHeightInput.text = frameA.SArcHeightMM.ToString();
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            UIFrameAParameter para = new UIFrameAParameter { type = CommandType.Update_FrameA, Frame = frameA, TargetID = frameA.OwnID };
+            para.PreData = new UIFrameAParaDetile { P1MM = frameA.P1MM, P2MM = frameA.P2MM, ArcCount = frameA.ArcCount, SecondArc = frameA.SecondArc, SArcWidthMM = frameA.SArcWidthMM, SArcHeightMM = frameA.SArcHeightMM };
+            para.CurrentData = para.PreData;
+            para.CurrentData.P2MM = frameA.P1MM + new Vector2(Number(WidthInput), Number(HeightInput));
+            para.CurrentData.ArcCount = (int)Number(ArcCountInput);
+            para.CurrentData.SArcWidthMM = Number(SArcWidthInput);
+            para.CurrentData.SArcHeightMM = Number(SArcHeightInput);
+            ClickSignal.Dispatch(para);
         }
     }
 }

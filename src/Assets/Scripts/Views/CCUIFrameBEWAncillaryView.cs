@@ -1,16 +1,19 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Dimension-label panel of a sloped-top frame: shows the part's values and sends the edit on submit.
+    /// Dimension-label panel of a sloped-top frame: the same values as CCUIFrameBEWView.
     /// </summary>
     public class CCUIFrameBEWAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        public InputField WallHeightInput;
+        public InputField BEWWidthInput;
+        public InputField LeftHeightInput;
+        public InputField RightHeightInput;
         private FrameBEW frameBEW;
 
         public void SetFrame(FrameBEW frameBEW)
@@ -20,12 +23,12 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CCUIFrameBEWView.Show(frameBEW, WallHeightInput, BEWWidthInput, LeftHeightInput, RightHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(CCUIFrameBEWView.Build(frameBEW, WallHeightInput, BEWWidthInput, LeftHeightInput, RightHeightInput));
         }
     }
 }

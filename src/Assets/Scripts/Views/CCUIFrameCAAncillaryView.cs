@@ -1,16 +1,17 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Dimension-label panel of an arc-top frame (CA): shows the part's values and sends the edit on submit.
+    /// Dimension-label panel of a circular-arch frame: the same values as CCUIFrameCAView.
     /// </summary>
     public class CCUIFrameCAAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        public InputField WallHeightInput;
+        public InputField ArcHeightInput;
         private FrameCA frameCA;
 
         public void SetFrame(FrameCA frameCA)
@@ -20,12 +21,12 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CCUIFrameCAView.Show(frameCA, WallHeightInput, ArcHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(CCUIFrameCAView.Build(frameCA, WallHeightInput, ArcHeightInput));
         }
     }
 }

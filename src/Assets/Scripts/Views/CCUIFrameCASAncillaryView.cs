@@ -1,16 +1,20 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Dimension-label panel of an arc-top frame (CAS): shows the part's values and sends the edit on submit.
+    /// Dimension-label panel of an arch frame with inner bars: the same values as CCUIFrameCASView.
     /// </summary>
     public class CCUIFrameCASAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        public InputField WallHeightInput;
+        public InputField ArcHeightInput;
+        public InputField UniformCountInput;
+        public InputField ArcInSDisInput;
+        public InputField ArcInSFrameDisInput;
         private FrameCAS frameCAS;
 
         public void SetFrame(FrameCAS frameCAS)
@@ -20,12 +24,12 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CCUIFrameCASView.Show(frameCAS, WallHeightInput, ArcHeightInput, UniformCountInput, ArcInSDisInput, ArcInSFrameDisInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(CCUIFrameCASView.Build(frameCAS, WallHeightInput, ArcHeightInput, UniformCountInput, ArcInSDisInput, ArcInSFrameDisInput));
         }
     }
 }

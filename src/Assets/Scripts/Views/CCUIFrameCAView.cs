@@ -1,16 +1,17 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of an arc-top frame (CA): shows the part's values and sends the edit on submit.
+    /// Edit panel of a circular-arch frame: wall height and ArcHeight in millimetres.
     /// </summary>
     public class CCUIFrameCAView : CCUIPanelView
     {
         public Signal<UIFrameCAParameter> ClickSignal = new Signal<UIFrameCAParameter>();
+        public InputField WallHeightInput;
+        public InputField ArcHeightInput;
         private FrameCA frameCA;
 
         public void SetFrame(FrameCA frameCA)
@@ -20,12 +21,33 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            Show(frameCA, WallHeightInput, ArcHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(Build(frameCA, WallHeightInput, ArcHeightInput));
+        }
+
+        // Shared with CCUIFrameCAAncillaryView.
+        internal static void Show(FrameCA frame, InputField wallHeight, InputField input)
+        {
+            wallHeight.text = frame.WallHeightMM.ToString();
+            input.text = frame.ArcHeightMM.ToString();
+        }
+
+        internal static UIFrameCAParameter Build(FrameCA frame, InputField wallHeight, InputField input)
+        {
+            UIFrameCAParameter para = new UIFrameCAParameter { type = CommandType.Update_FrameCA, FrameCA = frame, TargetID = frame.OwnID };
+            para.PreData = new UIFrameCAParaDetile
+            {
+                WallHeightMM = frame.WallHeightMM, P1MM = frame.P1MM, P2MM = frame.P2MM, BarJonType = frame.FrameBarJoinType,
+                ArcHeightMM = frame.ArcHeightMM, hBarInfoModeEnum = frame.HBarInfoMode, vBarInfoModeEnum = frame.VBarInfoMode
+            };
+            para.CurrentData = para.PreData;
+            para.CurrentData.WallHeightMM = Number(wallHeight);
+            para.CurrentData.ArcHeightMM = Number(input);
+            return para;
         }
     }
 }

@@ -1,16 +1,17 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Dimension-label panel of an arc-top frame (SA): shows the part's values and sends the edit on submit.
+    /// Dimension-label panel of a segment-arch frame: the same values as CCUIFrameSAView.
     /// </summary>
     public class CCUIFrameSAAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        public InputField WallHeightInput;
+        public InputField ArcHeightInput;
         private FrameSA frameSA;
 
         public void SetFrame(FrameSA frameSA)
@@ -20,12 +21,12 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CCUIFrameSAView.Show(frameSA, WallHeightInput, ArcHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(CCUIFrameSAView.Build(frameSA, WallHeightInput, ArcHeightInput));
         }
     }
 }

@@ -1,16 +1,17 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of an arc-top frame (SA): shows the part's values and sends the edit on submit.
+    /// Edit panel of a segment-arch frame: wall height and ArcHeight in millimetres.
     /// </summary>
     public class CCUIFrameSAView : CCUIPanelView
     {
         public Signal<UIFrameSAParameter> ClickSignal = new Signal<UIFrameSAParameter>();
+        public InputField WallHeightInput;
+        public InputField ArcHeightInput;
         private FrameSA frameSA;
 
         public void SetFrame(FrameSA frameSA)
@@ -20,12 +21,33 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            Show(frameSA, WallHeightInput, ArcHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(Build(frameSA, WallHeightInput, ArcHeightInput));
+        }
+
+        // Shared with CCUIFrameSAAncillaryView.
+        internal static void Show(FrameSA frame, InputField wallHeight, InputField input)
+        {
+            wallHeight.text = frame.WallHeightMM.ToString();
+            input.text = frame.ArcHeightMM.ToString();
+        }
+
+        internal static UIFrameSAParameter Build(FrameSA frame, InputField wallHeight, InputField input)
+        {
+            UIFrameSAParameter para = new UIFrameSAParameter { type = CommandType.Update_FrameSA, FrameSA = frame, TargetID = frame.OwnID };
+            para.PreData = new UIFrameSAParaDetile
+            {
+                WallHeightMM = frame.WallHeightMM, P1MM = frame.P1MM, P2MM = frame.P2MM, BarJonType = frame.FrameBarJoinType,
+                ArcHeightMM = frame.ArcHeightMM, hBarInfoModeEnum = frame.HBarInfoMode, vBarInfoModeEnum = frame.VBarInfoMode
+            };
+            para.CurrentData = para.PreData;
+            para.CurrentData.WallHeightMM = Number(wallHeight);
+            para.CurrentData.ArcHeightMM = Number(input);
+            return para;
         }
     }
 }

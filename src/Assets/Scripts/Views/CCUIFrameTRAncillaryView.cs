@@ -1,16 +1,17 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Dimension-label panel of a triangle-roof frame: shows the part's values and sends the edit on submit.
+    /// Dimension-label panel of a triangle-roof frame: the same values as CCUIFrameTRView.
     /// </summary>
     public class CCUIFrameTRAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        public InputField WallHeightInput;
+        public InputField TriangleHeightInput;
         private FrameTR frameTR;
 
         public void SetFrame(FrameTR frameTR)
@@ -20,12 +21,12 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CCUIFrameTRView.Show(frameTR, WallHeightInput, TriangleHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(CCUIFrameTRView.Build(frameTR, WallHeightInput, TriangleHeightInput));
         }
     }
 }

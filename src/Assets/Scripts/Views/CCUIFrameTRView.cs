@@ -1,16 +1,17 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of a triangle-roof frame: shows the part's values and sends the edit on submit.
+    /// Edit panel of a triangle-roof frame: wall height and TriagnelHeight in millimetres.
     /// </summary>
     public class CCUIFrameTRView : CCUIPanelView
     {
         public Signal<UIFrameTRParameter> ClickSignal = new Signal<UIFrameTRParameter>();
+        public InputField WallHeightInput;
+        public InputField TriangleHeightInput;
         private FrameTR frameTR;
 
         public void SetFrame(FrameTR frameTR)
@@ -20,12 +21,33 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            Show(frameTR, WallHeightInput, TriangleHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(Build(frameTR, WallHeightInput, TriangleHeightInput));
+        }
+
+        // Shared with CCUIFrameTRAncillaryView.
+        internal static void Show(FrameTR frame, InputField wallHeight, InputField input)
+        {
+            wallHeight.text = frame.WallHeightMM.ToString();
+            input.text = frame.TriagnelHeightMM.ToString();
+        }
+
+        internal static UIFrameTRParameter Build(FrameTR frame, InputField wallHeight, InputField input)
+        {
+            UIFrameTRParameter para = new UIFrameTRParameter { type = CommandType.Update_FrameTR, FrameTR = frame, TargetID = frame.OwnID };
+            para.PreData = new UIFrameTRParaDetile
+            {
+                WallHeightMM = frame.WallHeightMM, P1MM = frame.P1MM, P2MM = frame.P2MM, BarJonType = frame.FrameBarJoinType,
+                TriagnelHeightMM = frame.TriagnelHeightMM, hBarInfoModeEnum = frame.HBarInfoMode, vBarInfoModeEnum = frame.VBarInfoMode
+            };
+            para.CurrentData = para.PreData;
+            para.CurrentData.WallHeightMM = Number(wallHeight);
+            para.CurrentData.TriagnelHeightMM = Number(input);
+            return para;
         }
     }
 }

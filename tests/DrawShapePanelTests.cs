@@ -1,0 +1,22 @@
+using Assets.Scripts.Comm;
+using Xunit;
+using static Tests.DrawModelTests;
+
+namespace Tests
+{
+    // Job 22: the shaped-frame panel opened from the double click changes the frame, undo changes it back.
+    public class DrawShapePanelTests
+    {
+        [Fact]
+        public void The_triangle_roof_panel_raises_the_roof_and_undo_lowers_it()
+        {
+            FrameTR frame = DrawShapeTests.Draw<FrameTR>(FrameType.TriangleRoofFrame);
+            float before = frame.TriagnelHeightMM;
+            DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameTR", "TriangleHeightInput", "400", "WallHeightInput", "2500");
+            Assert.Equal(400f, frame.TriagnelHeightMM, 1);
+            Assert.Equal(2500f, frame.WallHeightMM, 1);
+            Cmd(CommandType.Undo);
+            Assert.Equal(before, frame.TriagnelHeightMM, 1);
+        }
+    }
+}
