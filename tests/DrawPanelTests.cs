@@ -11,7 +11,7 @@ namespace Tests
     {
         // Opens the part's panel by a double click where the world point shows on screen (tried again when a
         // slow machine lets more than the double click's 0.25 s pass), types the values into its fields and submits.
-        static void Edit(float x, float y, string panel, params string[] fields)
+        internal static void Edit(float x, float y, string panel, params string[] fields)
         {
             const float depth = 6f;
             Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
