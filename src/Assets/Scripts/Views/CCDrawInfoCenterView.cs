@@ -18,7 +18,7 @@ namespace Assets.Scripts.Views
 
             // Wires the first child Button found as the close control; Init throws if the pop-up
             // has no Button.
-            var btn = GetComponentInChildren<Button>();
+            var btn = GetComponentInChildren<Button>(true);
             btn.onClick.AddListener(DoClose);
         }
 
