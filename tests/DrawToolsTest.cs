@@ -178,7 +178,7 @@ namespace Tests
                 UnityEngine.SceneManagement.SceneManager.LoadScene(2);
                 Play.Do("wait 1");
                 Play.Do("call LeftMenu CCLeftMenuMgrView.DoColorTool");
-                Engine.Frame();
+                Assert.True(Play.Until(() => Engine.Find("ColorTool/1").Count == 1, 10));
                 Play.Do("click ColorTool/1");
                 Assert.Same(VirtualCCHelper.TextureDicDB[1], VirtualCCHelper.TwoDMat.mainTexture);
                 Play.Do("click TextureBtn");
