@@ -126,5 +126,23 @@ namespace Tests
             Cmd(CommandType.Undo);
             Assert.Equal(3, security._AntiTheftBarElementList.Count);
         }
+
+        [Fact]
+        public void The_dimension_label_panel_sets_the_gap_between_mullions_and_undo_restores_it()
+        {
+            Frame frame = DrawFrame();
+            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
+            GameObject modi = Object.FindObjectOfType<CCModificationMgrView>().ModiBarAncillary;
+            Play.Until(() => !modi.activeSelf);
+            // A click on the label's value: CCRayCastView names it to the panels' manager.
+            VirtualCCHelper.CurrentGameObject = frame.AttachObject.transform.Find("HInfo0/Value/HUpValue").gameObject;
+            Object.FindObjectOfType<Assets.Scripts.Views.CCRayCastView>().AudoModiSignal.Dispatch("HUpValue");
+            float gap = float.Parse(modi.transform.Find("GapInput").GetComponent<UnityEngine.UI.InputField>().text);
+            Play.Do("type ModiBarAncillary/GapInput " + (gap + 100));
+            Play.Do("click ModiBarAncillary/SubmitBtn");
+            Assert.Equal(850f, Part<Bar>(1).P1MM.x, 1);
+            Cmd(CommandType.Undo);
+            Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
+        }
 }
 }

@@ -1,16 +1,18 @@
-using System;
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Dimension-label panel of a frame: shows the part's values and sends the edit on submit.
+    /// Dimension-label panel of a frame: width, height and wall height, as the frame panel.
     /// </summary>
     public class CCUIFrameAncillaryView : CCUIPanelView
     {
         public Signal<BaseParameter> ClickSignal = new Signal<BaseParameter>();
+        public InputField WidthInput;
+        public InputField HeightInput;
+        public InputField WallHeightInput;
         private Frame frame;
 
         public void SetFrame(Frame frame)
@@ -20,12 +22,12 @@ namespace Assets.Scripts.Views
 
         public void Refresh()
         {
-            throw new NotImplementedException();
+            CCUIFrameView.Show(frame, WidthInput, HeightInput, WallHeightInput);
         }
 
         protected override void Submit()
         {
-            throw new NotImplementedException();
+            ClickSignal.Dispatch(CCUIFrameView.Build(frame, WidthInput, HeightInput, WallHeightInput));
         }
     }
 }
