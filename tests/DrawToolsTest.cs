@@ -8,8 +8,14 @@ using Xunit;
 namespace Tests
 {
     // Jobs 17-20 and 23-28 from the draw scene's tools and buttons, as a user runs them in the player.
-    public class DrawToolsTest
+    public class DrawToolsTest : System.IDisposable
     {
+        // The armed tool is a static of the process: the next test's program starts with none.
+        public void Dispose()
+        {
+            VirtualCCHelper.CmdType = CommandType.None;
+        }
+
         // Arms a tool and clicks where the world point (metres, on the drawing plane) shows on screen.
         static void Click(string tool, float x, float y)
         {
@@ -20,11 +26,13 @@ namespace Tests
             Engine.Frame();
         }
 
-        static Frame DrawFrame()
+        static Frame DrawFrame(string hosts = null)
         {
             // The main scene's selected project, to which the design is saved.
-            Play.Start(2, seed: () =>
+            Play.Start(2, hosts, seed: () =>
             {
+                PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+                PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
                 VirtualCCHelper.IsFactoryUser = false;
                 VirtualCCHelper.type = 1;
                 VirtualCCHelper.JsonFileName = null;
@@ -100,6 +108,87 @@ namespace Tests
             string[] corners = ((string)data["shelter"]).Split(';');
             Assert.Equal(new[] { "0", "1", "1", "0" }, corners.Select(x => x.Split(',')[0]));
             Assert.Equal(4, data["barArea"].Count());
+        }
+    
+        [Fact]
+        public void Capture_uploads_the_render_and_hands_it_off()
+        {
+            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
+            try
+            {
+                DrawFrame("*=" + server.Address);
+                // The object store client is made once a process and made its bucket on an earlier server.
+                var bucket = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Put, "http://" + server.Address + "/your-bucket-name/");
+                bucket.Headers.Host = "oss-cn-qingdao.aliyuncs.com";
+                new System.Net.Http.HttpClient().Send(bucket);
+                Play.Do("call CaptureCamera CCCaptureCameraView.SignalRender");
+                Assert.True(Play.Until(() => server.Hits.Any(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png"))));
+                Play.Do("call CaptureCamera CCCaptureCameraView.SendSolraTro");
+                string key = server.Hits.Single(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png")).Path;
+                string url = System.Uri.UnescapeDataString(Engine.Log.Single(x => x.StartsWith("OpenURL cc://")));
+                Assert.Contains(string.Join("/", key.Split('/').TakeLast(2)) + "?Expires=", url.Replace("\\/", "/"));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+    
+        [Fact]
+        public void The_mode_buttons_switch_between_2D_and_3D()
+        {
+            DrawFrame();
+            Play.Do("click ShowMode/ThreeObject");
+            Assert.Equal(ShowMode.ThreeDMode, VirtualCCHelper.MCCShowMode);
+            Play.Do("wait 0.1");
+            Play.Do("click ShowMode/TwoObject");
+            Assert.Equal(ShowMode.TwoDMode, VirtualCCHelper.MCCShowMode);
+        }
+
+        [Fact]
+        public void Reload_after_confirmation_empties_the_drawing_and_exit_quits()
+        {
+            DrawFrame();
+            Play.Do("call CtrBtn CtrBtnMgr.DoReload");
+            Play.Do("click ResetConfirmObject/button_Ok");
+            Engine.Frame();
+            Assert.Empty(VirtualCCHelper.ReleationMap);
+            Assert.Empty(VirtualCCHelper.undoList);
+            Play.Do("call CtrBtn CtrBtnMgr.DoExit");
+            Assert.True(Engine.QuitRequested);
+        }
+    
+        [Fact]
+        public void The_colour_card_is_synced_cached_and_applied()
+        {
+            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
+            try
+            {
+                // The login's token of the shop user.
+                var http = new System.Net.Http.HttpClient();
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, "http://" + server.Address + "/api/oauth/accessToken");
+                request.Headers.Host = "ucenter.account-center.example";
+                request.Content = new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["username"] = "shop", ["password"] = "shop123" });
+                VirtualCCHelper.Access_token = (string)Newtonsoft.Json.Linq.JObject.Parse(http.Send(request).Content.ReadAsStringAsync().Result)["data"]["access_token"];
+                DrawFrame("*=" + server.Address);
+                Assert.True(Play.Until(() => Engine.Log.Contains("Color DownLoad Success"), 20), string.Join("\n", Engine.Log.TakeLast(20)));
+                Assert.Equal(3, Directory.GetFiles(VirtualCCHelper.JsonFolderPath + "ColorCache").Length);
+
+                // The next visit of the draw scene reads the cached swatches; one applied colours the materials.
+                UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+                Play.Do("wait 1");
+                Play.Do("call LeftMenu CCLeftMenuMgrView.DoColorTool");
+                Engine.Frame();
+                Play.Do("click ColorTool/1");
+                Assert.Same(VirtualCCHelper.TextureDicDB[1], VirtualCCHelper.TwoDMat.mainTexture);
+                Play.Do("click TextureBtn");
+                Assert.NotSame(VirtualCCHelper.TextureDicDB[1], VirtualCCHelper.ThreeDMat.mainTexture);
+            }
+            finally
+            {
+                VirtualCCHelper.Access_token = string.Empty;
+                server.Stop();
+            }
         }
     }
 }
