@@ -144,5 +144,37 @@ namespace Tests
             Cmd(CommandType.Undo);
             Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
         }
+
+        [Fact]
+        public void The_leaf_in_leaf_panel_changes_the_angle_and_undo_restores_it()
+        {
+            DrawFrame();
+            Send(new LeafParameter(CommandType.Create_LeafInLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            LeafInLeaf leaf = Part<LeafInLeaf>(1);
+            int before = leaf.Angle;
+            Edit(0.7f, 0.6f, "ModiLeafInLeaf", "AngleInput", "30");
+            Assert.Equal(30, leaf.Angle);
+            Cmd(CommandType.Undo);
+            Assert.Equal(before, leaf.Angle);
+        }
+
+        [Fact]
+        public void The_join_and_corner_bar_panels_change_their_bars_and_undo_restores_them()
+        {
+            DrawFrame();
+            Send(new JoinBarParameter(new Vector2(1500, 0), new Vector2(1500, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
+            Send(new CornerBarParameter(new Vector2(0, 0), new Vector2(0, 1200), CornerBarPosition.Left, FrameJoinPos.Null, 0, FrameJoinType.Null, 90));
+            JoinBar joinBar = Part<JoinBar>(1);
+            Vector2 end = joinBar.P2MM;
+            Edit(1.5275f, 0.6f, "ModiJoinBar", "LengthInput", "1000");
+            Assert.Equal(joinBar.P1MM.y + 1000, joinBar.P2MM.y, 1);
+            Cmd(CommandType.Undo);
+            Near(end.x, end.y, joinBar.P2MM);
+            CornerBarGroup corner = Part<CornerBarGroup>(2);
+            Edit(corner.CenterPtM.x, 0.6f, "ModiCornerBarGroup", "AngleInput", "120");
+            Assert.Equal(120f, corner.CornerAngle);
+            Cmd(CommandType.Undo);
+            Assert.Equal(90f, corner.CornerAngle);
+        }
 }
 }
