@@ -32,9 +32,18 @@ namespace Tests
             return Player.Actions.Run(action);
         }
 
+        // Frames run ahead of the clock, and the server answers in real time: both the frames' and the clock's seconds pass.
         public static bool Until(Func<bool> condition, float seconds = 5)
         {
-            return Engine.RunUntil(condition, seconds);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!Engine.RunUntil(condition, seconds))
+            {
+                if (clock.Elapsed.TotalSeconds >= seconds)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
     }
 }
