@@ -50,7 +50,7 @@ namespace Assets.Scripts.Views
             // ReleationMap.
             if (VirtualCCHelper.ObjectScript.Count == 0)
                 return;
-            if (VirtualCCHelper.CmdType == CommandType.Create_DoubleGlassLeaf)
+            if (VirtualCCHelper.CmdType == this.type)
             {
                 if (CheckGuiRaycastObjects())
                 {
