@@ -119,7 +119,9 @@ namespace Tests
             Play.Do("click SendBtnObj");
             Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any(), 60));
             Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
-            Assert.Equal(CCOrderStatus.SendSuccess, VirtualCCHelper.OrderDB.LocalOrderList.Single(o => o.OrderName == "W1").OrderStatus);
+            MCCOrderInfo order = VirtualCCHelper.OrderDB.LocalOrderList.Single(o => o.OrderName == "W1");
+            Assert.Equal(CCOrderStatus.SendSuccess, order.OrderStatus);
+            Assert.Equal("100001-1", order.CCOrderID);
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/W1L.png");
             Assert.Contains(map.GuidString, File.ReadAllText(Path.Combine(server.Store.Root, "orders.json")));
 

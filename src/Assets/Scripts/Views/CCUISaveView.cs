@@ -600,9 +600,9 @@ namespace Assets.Scripts.Views
                     if (currentCCOrderInfo != null)
                     {
                         currentCCOrderInfo.OrderStatus = _status;
-                        // Each local order's CCOrderID is looked up by its header guid; when the
-                        // reply has no match it becomes an empty string.
-                        RtnJsonItem _rtnOrderItem = rtnJson.custorderGuid.Find(order => order.key == currentCCOrderInfo.customerOrderData.guid);
+                        // Each local order's CCOrderID is looked up by its design guid, as
+                        // CCChildOrderItem reads the reply; with no match it becomes an empty string.
+                        RtnJsonItem _rtnOrderItem = rtnJson.custorderGuid.Find(order => order.key == currentCCOrderInfo.guid);
                         currentCCOrderInfo.CCOrderID = _rtnOrderItem != null ? _rtnOrderItem.value : string.Empty;
                     }
 
@@ -742,7 +742,7 @@ namespace Assets.Scripts.Views
                     if (currentCCOrderInfo != null)
                     {
                         currentCCOrderInfo.OrderStatus = _status;
-                        RtnJsonItem _rtnOrderItem = rtnJson.custorderGuid.Find(order => order.key == currentCCOrderInfo.customerOrderData.guid);
+                        RtnJsonItem _rtnOrderItem = rtnJson.custorderGuid.Find(order => order.key == currentCCOrderInfo.guid);
                         currentCCOrderInfo.CCOrderID = _rtnOrderItem != null ? _rtnOrderItem.value : string.Empty;
                     }
 
