@@ -1,33 +1,16 @@
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
     /// Tool button that arms fly screen creation; sends a request when the mouse is released inside a frame.
     /// </summary>
-    public class CCOpeEleFlyScreenView : View
+    public class CCOpeEleFlyScreenView : CCOpeEleView
     {
-        public CommandType type;
-        public Signal<FlyScreenParameter> ClickSignal = new Signal<FlyScreenParameter>();
-
-        internal void Init()
+        protected override BaseParameter CellParameter(int ownID, Frame frame, Vector3 worldPos)
         {
-            Button button = GetComponent<Button>();
-            if (button != null)
-                button.onClick.AddListener(() => VirtualCCHelper.CmdType = type);
-        }
-
-        public void LateUpdate()
-        {
-            int ownID;
-            Frame frame;
-            Vector3 worldPos;
-            if (CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos))
-                ClickSignal.Dispatch(new FlyScreenParameter(type, ownID, frame, Input.mousePosition, worldPos));
+            return new FlyScreenParameter(type, ownID, frame, Input.mousePosition, worldPos);
         }
     }
 }

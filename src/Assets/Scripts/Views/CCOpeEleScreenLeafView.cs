@@ -1,33 +1,16 @@
 using Assets.Scripts.Comm;
-using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Assets.Scripts.Views
 {
     /// <summary>
     /// Tool button that arms screen leaf creation; sends a request when the mouse is released inside a frame.
     /// </summary>
-    public class CCOpeEleScreenLeafView : View
+    public class CCOpeEleScreenLeafView : CCOpeEleView
     {
-        public CommandType type;
-        public Signal<LeafParameter> ClickSignal = new Signal<LeafParameter>();
-
-        internal void Init()
+        protected override BaseParameter CellParameter(int ownID, Frame frame, Vector3 worldPos)
         {
-            Button button = GetComponent<Button>();
-            if (button != null)
-                button.onClick.AddListener(() => VirtualCCHelper.CmdType = type);
-        }
-
-        public void LateUpdate()
-        {
-            int ownID;
-            Frame frame;
-            Vector3 worldPos;
-            if (CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos))
-                ClickSignal.Dispatch(new LeafParameter(type, ownID, frame, Input.mousePosition, worldPos));
+            return new LeafParameter(type, ownID, frame, Input.mousePosition, worldPos);
         }
     }
 }

@@ -10,8 +10,9 @@ using UnityEngine.UI;
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Tool button of the commands that need no frame cell: undo, redo and delete are sent on the click,
-    /// a wall is sent when the mouse is released inside a frame.
+    /// Tool button: undo, redo and delete are sent on the click; any other type is armed on the click and
+    /// sent when the mouse is released inside a frame, as a wall here and as its own part in the tools
+    /// that derive from this one.
     /// </summary>
     public class CCOpeEleView : View
     {
@@ -38,8 +39,17 @@ namespace Assets.Scripts.Views
             int ownID;
             Frame frame;
             Vector3 worldPos;
-            if (type == CommandType.Create_Wall && FrameClicked(type, out ownID, out frame, out worldPos))
-                ClickSignal.Dispatch(new WallParameter(type, ownID, frame, Input.mousePosition, worldPos));
+            if (type != CommandType.Undo && type != CommandType.Redo && type != CommandType.Delete &&
+                FrameClicked(type, out ownID, out frame, out worldPos))
+                ClickSignal.Dispatch(CellParameter(ownID, frame, worldPos));
+        }
+
+        /// <summary>
+        /// The request of a release inside a frame.
+        /// </summary>
+        protected virtual BaseParameter CellParameter(int ownID, Frame frame, Vector3 worldPos)
+        {
+            return new WallParameter(type, ownID, frame, Input.mousePosition, worldPos);
         }
 
         /// <summary>
