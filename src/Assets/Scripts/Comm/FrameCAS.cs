@@ -7,13 +7,10 @@ using UnityEngine;
 namespace Assets.Scripts.Comm
 {
     /// <summary>
-    /// 弧顶框：矩形上加高 ArcHeightM 的弧
+    /// 弧顶框，弧下带分格梃
     /// </summary>
-    public class FrameCAS : Frame
+    public class FrameCAS : FrameCA
     {
-        private float arcHeightM;
-        private float arcHeightMPre;
-
         public int UniformCount;
         public int UniformCountPre;
         private float arcInSDisM;
@@ -52,32 +49,9 @@ namespace Assets.Scripts.Comm
             TypeName = "FrameCAS";
         }
 
-        public float ArcHeightM
-        {
-            get { return arcHeightM; }
-            set { arcHeightM = value; }
-        }
-
-        public float ArcHeightMM
-        {
-            get { return arcHeightM * 1000; }
-            set { arcHeightM = value * 0.001f; }
-        }
-
-        public float ArcHeightMMPre
-        {
-            get { return arcHeightMPre * 1000; }
-            set { arcHeightMPre = value * 0.001f; }
-        }
-
         public FrameCAS(Vector2 p1M, float widthM, float heightM) : base(p1M, widthM, heightM)
         {
             TypeName = "FrameCAS";
-            arcHeightM = Math.Min(widthM, heightM) * 0.25f;
-            ArcBar arc = new ArcBar(BarPosition.Top, new Vector2(P1M.x, P2M.y), P2M, frameWidthM, arcHeightM);
-            arc.OwnFrame = this;
-            FrameBarList[FrameBarList.IndexOf(topBar)] = arc;
-            topBar = arc;
             InFrameFixedBarList.Add(new Bar(BarPosition.Horizental, new Vector2(P1M.x, P2M.y), P2M, mullionWidthM) { OwnFrame = this });
         }
 
@@ -90,18 +64,12 @@ namespace Assets.Scripts.Comm
             ReCalArcOutIn();
         }
 
-        protected override void LayoutFrameBars()
-        {
-            base.LayoutFrameBars();
-            topBar.UpdateBar(new Vector2(P1M.x, P2M.y), P2M, arcHeightM);
-        }
-
         public void ReCalArcOutIn()
         {
             ArcBar outArc = (ArcBar)topBar;
             outArc.CalVertices();
             InFrameFixedBarList[0].UpdateBar(new Vector2(P1M.x + frameWidthM, P2M.y), new Vector2(P2M.x - frameWidthM, P2M.y));
-            float inHeight = arcHeightM - arcInSDisM;
+            float inHeight = ArcHeightM - arcInSDisM;
             bool inArc = arcInSFrameDisM > 0 && inHeight > 0 && arcInSFrameDisM * 2 < WidthM;
             Vector2 p1 = new Vector2(P1M.x + arcInSFrameDisM, P2M.y);
             Vector2 p2 = new Vector2(P2M.x - arcInSFrameDisM, P2M.y);
@@ -124,14 +92,6 @@ namespace Assets.Scripts.Comm
                 InFrameVariableBarList[i].UpdateBar(new Vector2(x, P2M.y), new Vector2(x, FrameA.ArcY(outArc, outArc.InRadius, x)));
             }
             DesignCanvas.ShowBars(this, InFrameFixedBarList.Concat(InFrameVariableBarList));
-        }
-
-        public override void UpdateInfo()
-        {
-            base.UpdateInfo();
-            if (AttachObject == null) return;
-            vTopHeightInfoLabel = DesignCanvas.BuildLabel(vTopHeightInfoLabel, P2M, P2M + new Vector2(0, arcHeightM),
-                InfoLabelType.Level2, InfoLabelDirection.VerticalRight, "Prefab/VRightInfo", "FrameTopHeightValue", AttachObject);
         }
     }
 }
