@@ -31,17 +31,26 @@ namespace Tests
                 File.WriteAllText(Application.dataPath + "\\NetworkConfig.xml", config.Replace("15730", port.ToString()));
                 try
                 {
-                    // TCP: a typed receive event from the peer's frame, and a frame sent to it.
+                    // TCP: typed receive events from the peer's frames, and a frame sent to it.
                     new GameObject("SocketRoot").AddComponent<SocketRoot>();
                     Engine.Frame();
                     TcpClient peer = tcpPeer.AcceptTcpClientAsync().Result;
                     string login = null;
                     TCPClient.instance.LoginEvent += message => login = message;
                     NetworkStream stream = peer.GetStream();
-                    byte[] frame = Encoding.UTF8.GetBytes("U#004#ok\r\n");
-                    stream.Write(frame, 0, frame.Length);
+                    Write(stream, "U#004#ok\r\n");
                     Assert.True(Wait(() => login != null));
                     Assert.Equal("ok", login);
+                    // Each message whole and without its 0x55 marker however the stream is cut: two
+                    // messages in one write, then one message in two writes.
+                    string response = null;
+                    TCPClient.instance.OPResponseEvent += message => response = message;
+                    Write(stream, "U#004#one\r\nU#006#two\r\nU#006#thr");
+                    Assert.True(Wait(() => response != null));
+                    Assert.Equal("one", login);
+                    Assert.Equal("two", response);
+                    Write(stream, "ee\r\n");
+                    Assert.True(Wait(() => response == "three"));
                     TCPClient.instance.SendMessage("PlayItem(3)");
                     stream.ReadTimeout = 5000;
                     string sent = string.Empty;
@@ -83,6 +92,12 @@ namespace Tests
                     Engine.Reset();
                 }
             }
+        }
+
+        private static void Write(NetworkStream stream, string text)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            stream.Write(bytes, 0, bytes.Length);
         }
 
         private static bool Wait(Func<bool> condition)

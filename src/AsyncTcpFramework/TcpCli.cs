@@ -4,7 +4,7 @@ using System.Net.Sockets;
 namespace AsyncTcpFramework
 {
     /// <summary>
-    /// Tcp异步客户端：数据包格式、分包与事件同UdpCli（文本包首字节0x55），连接成功后先挂起接收再通知调用者
+    /// Tcp异步客户端：数据包格式、分包与事件同UdpCli（每个文本消息首字节0x55），连接成功后先挂起接收再通知调用者
     /// </summary>
     public class TcpCli
     {
@@ -130,9 +130,10 @@ namespace AsyncTcpFramework
                     return;
                 }
                 string datagram;
-                if (_recvDataBuffer[0] == 0x55)
+                // 0x55在每个文本消息之首：缓冲的剩余数据以它开头时，本次读到的是该消息的后续
+                if (_recvDataBuffer[0] == 0x55 || (!string.IsNullOrEmpty(session.Datagram) && session.Datagram[0] == 0x55))
                 {
-                    datagram = _coder.GetEncodingString(_recvDataBuffer, 1, recv - 1);
+                    datagram = _coder.GetEncodingString(_recvDataBuffer, 0, recv);
                 }
                 else
                 {
@@ -152,22 +153,23 @@ namespace AsyncTcpFramework
                     foreach (string dg in datagrams)
                     {
                         Session copy = (Session)((ICloneable)session).Clone();
-                        copy.Datagram = dg;
+                        copy.Datagram = dg[0] == 0x55 ? dg.Substring(1) : dg;
                         ReceivedDatagram(this, new NetEventArgs(copy));
                     }
                 }
                 remote.BeginReceive(_recvDataBuffer, 0, DefaultBufferSize, SocketFlags.None, new AsyncCallback(RecvData), remote);
             }
-            catch (SocketException)
+            catch (ObjectDisposedException)
             {
-                // 本端Close后挂起的接收也以SocketException结束，此时不再通知
+            }
+            catch (Exception)
+            {
+                // 本端Close后挂起的接收也以SocketException结束，此时不再通知；无效的文件包（文件名、路径）
+                // 等其他异常同样按异常退出断开，不结束进程
                 if (_isConnected)
                 {
                     Disconnected(session, Session.ExitType.ExceptionExit);
                 }
-            }
-            catch (ObjectDisposedException)
-            {
             }
         }
 
