@@ -82,18 +82,30 @@ namespace Tests
             DrawFrame();
             Click("VBarTool", 0.75f, 0.6f);
             Click("GlassTool", 1.0f, 0.6f);
-            Play.Do("call RootGroupObject CCCenterView.SaveCC");
-            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
+            Save();
             string name = VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
             string folder = VirtualCCHelper.JsonFolderPath + "1_1/" + name;
             Assert.All(new[] { "", "CCData", "WHData", ".png", "L.png" }, x => Assert.True(File.Exists(folder + x), x));
+            string log = File.ReadAllText(folder);
 
             // Opening the design card names it and loads the draw scene, whose CCInitCommand replays the log.
             VirtualCCHelper.JsonFileName = name;
             UnityEngine.SceneManagement.SceneManager.LoadScene(2);
-            Assert.True(Play.Until(() => VirtualCCHelper.undoList.Count == 3), string.Join("\n", Engine.Log.TakeLast(30)));
-            Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
             Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().VBarList);
+            // Undo takes the last part away; redone and saved again, the design keeps its log.
+            Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+            Play.Do("click UndoBtn");
+            Assert.Empty(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+            Play.Do("click RedoBtn");
+            Save();
+            Assert.Equal(log, File.ReadAllText(folder));
+        }
+
+        static void Save()
+        {
+            Play.Do("call RootGroupObject CCCenterView.SaveCC");
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
         }
     
         [Fact]

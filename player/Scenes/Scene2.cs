@@ -13,6 +13,11 @@ namespace Player
         {
             Engine.Scenes[2] = () =>
             {
+                // The loading bar of the return to the main scene; CtrBtnMgr empties the edit state in its Awake, so it
+                // wakes before the context loads the design.
+                Engine.Root("LoadMain", typeof(Canvas), typeof(LoadingScene));
+                Engine.Root("CtrBtn", typeof(CtrBtnMgr));
+
                 // Built inactive so that the fields are set before DrawBootstrap's Awake makes the context.
                 GameObject boot = new GameObject("DrawBootstrap");
                 boot.SetActive(false);
@@ -31,29 +36,40 @@ namespace Player
                 camera.AddComponent<Camera>();
                 camera.transform.position = new Vector3(1f, 1f, -6f);
                 bootstrap.TotalCameraObject = camera;
+                // The 3D camera sees the drawing from the same place; the model group root moves where it is double clicked.
+                GameObject threeD = Child(boot, "3DCamera");
+                threeD.AddComponent<Camera>();
+                threeD.transform.position = camera.transform.position;
+                Object.DestroyImmediate(bootstrap.TDCameraObject);
+                bootstrap.TDCameraObject = threeD;
+                root.AddComponent<ThreeModeMgr>();
 
                 Child(boot, "RayCast").AddComponent<CCRayCastView>();
                 Child(boot, "ModificationMgr").AddComponent<CCModificationMgrView>();
-                Child(boot, "ShowMode").AddComponent<CCShowModeView>();
+                CCShowModeView showMode = Child(boot, "ShowMode").AddComponent<CCShowModeView>();
+                Object.DestroyImmediate(showMode.ThreeDCameraObject);
+                showMode.ThreeDCameraObject = threeD;
                 CCLeftMenuMgrView leftMenu = Child(boot, "LeftMenu").AddComponent<CCLeftMenuMgrView>();
                 leftMenu.ColorTool.AddComponent<ColorSetMgr>();
                 Tool<TextureMgr>(leftMenu.ColorTool, "TextureBtn");
-                Tool<CCDrawToolView>(boot, "DrawTool");
+                // The draw tools are the buttons of the left menu's tool panel, which its show button slides.
+                GameObject tools = leftMenu.DrawTool;
+                Tool<CCDrawToolView>(tools, "ShowBtn").ToolGroupObject = tools;
                 GameObject info = Child(boot, "DrawInfoCenter");
                 Child(info, "CloseBtn").AddComponent<Button>();
                 info.AddComponent<CCDrawInfoCenterView>();
                 Child(boot, "MessageCenter").AddComponent<CCMessageCenterView>();
 
                 // Tool buttons: each arms its command type, as the scene sets it on the button.
-                Tool<CCOpeEleFrameView>(boot, "FrameTool").type = CommandType.Create_Frame;
-                Tool<CCOpeEleBarView>(boot, "HBarTool").type = CommandType.Create_HBar;
-                Tool<CCOpeEleBarView>(boot, "VBarTool").type = CommandType.Create_VBar;
-                Tool<CCOpeEleGlassView>(boot, "GlassTool").type = CommandType.Create_Glass;
-                Tool<CCOpeEleFlyScreenView>(boot, "FlyScreenTool").type = CommandType.Create_FlyScreen;
-                CCOpeEleSecurityFrameView security = Tool<CCOpeEleSecurityFrameView>(boot, "SecurityFrameTool");
+                Tool<CCOpeEleFrameView>(tools, "FrameTool").type = CommandType.Create_Frame;
+                Tool<CCOpeEleBarView>(tools, "HBarTool").type = CommandType.Create_HBar;
+                Tool<CCOpeEleBarView>(tools, "VBarTool").type = CommandType.Create_VBar;
+                Tool<CCOpeEleGlassView>(tools, "GlassTool").type = CommandType.Create_Glass;
+                Tool<CCOpeEleFlyScreenView>(tools, "FlyScreenTool").type = CommandType.Create_FlyScreen;
+                CCOpeEleSecurityFrameView security = Tool<CCOpeEleSecurityFrameView>(tools, "SecurityFrameTool");
                 security.type = CommandType.Create_SecurityFrame;
                 security.Count = 3;
-                Tool<CCOpeEleView>(boot, "WallTool").type = CommandType.Create_Wall;
+                Tool<CCOpeEleView>(tools, "WallTool").type = CommandType.Create_Wall;
                 Tool<CCOpeEleView>(boot, "UndoBtn").type = CommandType.Undo;
                 Tool<CCOpeEleView>(boot, "RedoBtn").type = CommandType.Redo;
                 Tool<CCOpeEleView>(boot, "DeleteBtn").type = CommandType.Delete;
@@ -62,22 +78,22 @@ namespace Player
                 foreach (FrameType shape in new[] { FrameType.ArcFrame, FrameType.TriangleFrame, FrameType.SlopeTopFrame, FrameType.TriangleRoofFrame,
                     FrameType.SegmentArcFrame, FrameType.CircleArcFrame, FrameType.CircleArcSplitFrame, FrameType.UnfilledCornerFrame })
                 {
-                    CCOpeEleFrameView shapeTool = Tool<CCOpeEleFrameView>(boot, shape + "Tool");
+                    CCOpeEleFrameView shapeTool = Tool<CCOpeEleFrameView>(tools, shape + "Tool");
                     shapeTool.type = CommandType.Create_Frame;
                     shapeTool.FrameType = shape;
                 }
-                Tool<CCOpeEleFrameView>(boot, "JoinBarTool").type = CommandType.Create_JoinBar;
-                Tool<CCOpeEleFrameView>(boot, "CornerBarTool").type = CommandType.Create_CornerBar;
-                Tool<CCOpeEleGlassLeafView>(boot, "GlassLeafTool").type = CommandType.Create_GlassLeaf;
-                Tool<CCOpeEleScreenLeafView>(boot, "ScreenLeafTool").type = CommandType.Create_ScreenLeaf;
-                Tool<CCOpeEleDoubleGlassLeafView>(boot, "DoubleGlassLeafTool").type = CommandType.Create_DoubleGlassLeaf;
-                Tool<CCOpeEleDoubleScreenLeafView>(boot, "DoubleScreenLeafTool").type = CommandType.Create_DoubleScreenLeaf;
-                Tool<CCOpeEleGlassSashView>(boot, "GlassSashTool").type = CommandType.Create_GlassSashs;
-                Tool<CCOpeEleScreenSashView>(boot, "ScreenSashTool").type = CommandType.Create_ScreenSashs;
-                Tool<CCOpeEleGlassFoldLeafView>(boot, "FoldLeafTool").type = CommandType.Create_FoldLeaf;
-                Tool<CCOpeEleLeafInLeafView>(boot, "LeafInLeafTool").type = CommandType.Create_LeafInLeaf;
+                Tool<CCOpeEleFrameView>(tools, "JoinBarTool").type = CommandType.Create_JoinBar;
+                Tool<CCOpeEleFrameView>(tools, "CornerBarTool").type = CommandType.Create_CornerBar;
+                Tool<CCOpeEleGlassLeafView>(tools, "GlassLeafTool").type = CommandType.Create_GlassLeaf;
+                Tool<CCOpeEleScreenLeafView>(tools, "ScreenLeafTool").type = CommandType.Create_ScreenLeaf;
+                Tool<CCOpeEleDoubleGlassLeafView>(tools, "DoubleGlassLeafTool").type = CommandType.Create_DoubleGlassLeaf;
+                Tool<CCOpeEleDoubleScreenLeafView>(tools, "DoubleScreenLeafTool").type = CommandType.Create_DoubleScreenLeaf;
+                Tool<CCOpeEleGlassSashView>(tools, "GlassSashTool").type = CommandType.Create_GlassSashs;
+                Tool<CCOpeEleScreenSashView>(tools, "ScreenSashTool").type = CommandType.Create_ScreenSashs;
+                Tool<CCOpeEleGlassFoldLeafView>(tools, "FoldLeafTool").type = CommandType.Create_FoldLeaf;
+                Tool<CCOpeEleLeafInLeafView>(tools, "LeafInLeafTool").type = CommandType.Create_LeafInLeaf;
 
-                // The dimmed background of the edit panels, the capture camera, the reload and exit buttons, the colours.
+                // The dimmed background of the edit panels, the capture camera, the colours.
                 bootstrap.BackgroundObject.AddComponent<Button>();
                 bootstrap.BackgroundObject.AddComponent<CCUIBackgroundView>();
                 GameObject capture = Child(boot, "CaptureCamera");
@@ -85,8 +101,6 @@ namespace Player
                 capture.AddComponent<CCCaptureCameraView>();
                 Object.DestroyImmediate(bootstrap.CaptureCameraObject);
                 bootstrap.CaptureCameraObject = capture;
-                Child(boot, "CtrBtn").AddComponent<CtrBtnMgr>();
-                Child(boot, "ThreeMode").AddComponent<ThreeModeMgr>();
                 Child(boot, "ColorSync").AddComponent<ColorSyncMgr>();
 
                 boot.SetActive(true);
@@ -103,6 +117,7 @@ namespace Player
         static T Tool<T>(GameObject parent, string name) where T : Component
         {
             GameObject go = Child(parent, name);
+            go.AddComponent<Image>();
             go.AddComponent<Button>();
             return go.AddComponent<T>();
         }
