@@ -83,6 +83,10 @@ namespace Player
             {
                 sb.Append(" [Text \"").Append(t.text).Append("\"]");
             }
+            foreach (TextMesh t in go.GetComponents<TextMesh>())
+            {
+                sb.Append(" [TextMesh \"").Append(t.text).Append("\"]");
+            }
             foreach (InputField f in go.GetComponents<InputField>())
             {
                 sb.Append(" [InputField \"").Append(f.text).Append("\"").Append(f.IsInteractable() ? "" : " off").Append(']');

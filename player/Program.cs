@@ -66,6 +66,7 @@ namespace Player
             Scene1.Fill();
             Scene2.Fill();
             Scene3.Fill();
+            Prefabs.Fill();
             Engine.LoadScene(0);
             Engine.Frame();
             if (scene != 0)

@@ -13,10 +13,7 @@ namespace Tests
         // slow machine lets more than the double click's 0.25 s pass), types the values into its fields and submits.
         internal static void Edit(float x, float y, string panel, params string[] fields)
         {
-            const float depth = 6f;
-            Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
-            Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, depth));
-            string at = $"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click";
+            string at = At(x, y);
             GameObject modi = Object.FindObjectOfType<CCModificationMgrView>().transform.Find(panel).gameObject;
             // The panels are parked off-screen and hidden a moment after the scene starts.
             Play.Until(() => !modi.activeSelf);
@@ -30,6 +27,15 @@ namespace Tests
                 Play.Do($"type {panel}/{fields[i]} {fields[i + 1]}");
             Play.Do($"click {panel}/SubmitBtn");
             Assert.False(modi.activeSelf);
+        }
+
+        // The mouse click where the world point shows on screen.
+        static string At(float x, float y)
+        {
+            const float depth = 6f;
+            Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
+            Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, depth));
+            return $"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click";
         }
 
         [Fact]
@@ -128,16 +134,17 @@ namespace Tests
         }
 
         [Fact]
-        public void The_dimension_label_panel_sets_the_gap_between_mullions_and_undo_restores_it()
+        public void The_gap_label_of_mullions_shows_the_gap_and_its_panel_sets_it_and_undo_restores_it()
         {
             Frame frame = DrawFrame();
             Bar(CommandType.Create_VBar, 0.75f, 0.6f);
             GameObject modi = Object.FindObjectOfType<CCModificationMgrView>().ModiBarAncillary;
             Play.Until(() => !modi.activeSelf);
-            // A click on the label's value: CCRayCastView names it to the panels' manager.
-            VirtualCCHelper.CurrentGameObject = frame.AttachObject.transform.Find("HInfo0/Value/HUpValue").gameObject;
-            Object.FindObjectOfType<Assets.Scripts.Views.CCRayCastView>().AudoModiSignal.Dispatch("HUpValue");
+            // A click on the label's value opens the panel with the gap that the label shows.
+            Transform value = frame.AttachObject.transform.Find("HInfo0/CValue");
+            Play.Do(At(value.position.x, value.position.y));
             float gap = float.Parse(modi.transform.Find("GapInput").GetComponent<UnityEngine.UI.InputField>().text);
+            Assert.Equal(float.Parse(value.GetComponent<TextMesh>().text), gap, 1);
             Play.Do("type ModiBarAncillary/GapInput " + (gap + 100));
             Play.Do("click ModiBarAncillary/SubmitBtn");
             Assert.Equal(850f, Part<Bar>(1).P1MM.x, 1);

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources and TextAsset (Unity is not rebuilt): assets are blank placeholders (DESIGN.md rule 3).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using StandIn;
 
 namespace UnityEngine
@@ -17,7 +18,7 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             // The asset's type is unknown here: the top folder tells it, as the project's folders are laid out.
-            Type type = path.StartsWith("Materials/") ? Type.GetType("UnityEngine.Material") : null;
+            Type type = path.StartsWith("Materials/") ? typeof(Material) : path.StartsWith("Textures/") ? typeof(Texture2D) : null;
             return Load(path, type ?? typeof(GameObject));
         }
 
@@ -35,23 +36,30 @@ namespace UnityEngine
             {
                 int slash = path.LastIndexOf('/');
                 Loaded[key] = asset = Placeholders.Asset(systemTypeInstance, path.Substring(slash + 1));
+                Action<GameObject> fill;
+                if (asset is GameObject prefab && Engine.Prefabs.TryGetValue(path, out fill) && fill != null)
+                {
+                    prefab.placeholder = false;
+                    fill(prefab);
+                }
             }
             return asset;
         }
 
+        // The assets of the prefab table in the folder.
         public static Object[] LoadAll(string path)
         {
-            return new Object[0];
+            return Engine.Prefabs.Keys.Where(p => p.StartsWith(path.TrimEnd('/') + "/")).Select(p => Load(p)).ToArray();
         }
 
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
-            return new Object[0];
+            return LoadAll(path).Where(systemTypeInstance.IsInstanceOfType).ToArray();
         }
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            return new T[0];
+            return LoadAll(path).OfType<T>().ToArray();
         }
 
         public static ResourceRequest LoadAsync<T>(string path) where T : Object

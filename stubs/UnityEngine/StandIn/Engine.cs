@@ -14,6 +14,9 @@ namespace StandIn
     {
         // Build index -> the action that builds the scene's root objects (the player fills it).
         public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
+        // Resources path -> what that prefab holds (the player's prefab table fills it): such a prefab is exact, not a
+        // placeholder; null for blank art, which Resources.LoadAll finds in its folder.
+        public static readonly Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
         // Lines that Debug.Log and Application.OpenURL printed since the last reset.
         public static readonly List<string> Log = new List<string>();
         // Print log lines to standard output as they come (the player).
@@ -115,6 +118,18 @@ namespace StandIn
         {
             GameObject go = new GameObject(name);
             go.placeholder = true;
+            foreach (Type t in components)
+            {
+                go.AddComponent(t);
+            }
+            return go;
+        }
+
+        // A child of a prefab of the prefab table, with its components: exact, as the prefab is.
+        public static GameObject Child(GameObject prefab, string name, params Type[] components)
+        {
+            GameObject go = Placeholders.Child(prefab, name);
+            go.placeholder = false;
             foreach (Type t in components)
             {
                 go.AddComponent(t);

@@ -54,8 +54,6 @@ namespace Assets.Scripts.Views
 
                     CCProjectItemView projectItemView = go.GetComponent<CCProjectItemView>();
                     projectItemView.initItem(mapInfo);
-                    // A click on the card opens the design in the editor.
-                    go.GetComponent<MapMgr>();
 
                     // Only one operation panel stays open: opening a new one hides the last.
                     projectItemView.onMoreButton += (GameObject operationPanel) =>
