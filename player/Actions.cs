@@ -1,4 +1,4 @@
-// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, quit), also called in-process by tests.
+// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, scene, quit), also called in-process by tests.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,6 +8,7 @@ using System.Text;
 using StandIn;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace Player
@@ -44,6 +45,8 @@ namespace Player
                 case "wait":
                     Engine.Run(Number(rest));
                     return "";
+                case "scene":
+                    return Scene(rest);
                 case "quit":
                     Application.Quit();
                     return "";
@@ -256,6 +259,19 @@ namespace Player
             {
                 Debug.LogException(e.InnerException);
             }
+            return "";
+        }
+
+        // Loads a scene in this process as the login loads it, with what the sign-in set.
+        private static string Scene(string rest)
+        {
+            int index;
+            if (!int.TryParse(rest.Trim(), out index))
+            {
+                throw new ArgumentException("scene <N>");
+            }
+            SceneManager.LoadScene(index);
+            Engine.Frame();
             return "";
         }
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using StandIn;
-using UnityEngine.SceneManagement;
 
 namespace Player
 {
@@ -70,8 +69,7 @@ namespace Player
             Engine.Frame();
             if (scene != 0)
             {
-                SceneManager.LoadScene(scene);
-                Engine.Frame();
+                Actions.Run("scene " + scene);
             }
         }
     }

@@ -164,13 +164,9 @@ namespace Tests
             var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
             try
             {
-                // The login's token of the shop user.
-                var http = new System.Net.Http.HttpClient();
-                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, "http://" + server.Address + "/api/oauth/accessToken");
-                request.Headers.Host = "ucenter.account-center.example";
-                request.Content = new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["username"] = "shop", ["password"] = "shop123" });
-                VirtualCCHelper.Access_token = (string)Newtonsoft.Json.Linq.JObject.Parse(http.Send(request).Content.ReadAsStringAsync().Result)["data"]["access_token"];
-                DrawFrame("*=" + server.Address);
+                // The shop account's sign-in sets the token that the sync needs; the draw scene loads behind it.
+                Play.SignIn("127.0.0.1:8089=" + server.Address + ",*=" + server.Address);
+                Play.Do("scene 2");
                 Assert.True(Play.Until(() => Engine.Log.Contains("Color DownLoad Success"), 20), string.Join("\n", Engine.Log.TakeLast(20)));
                 Assert.Equal(3, Directory.GetFiles(VirtualCCHelper.JsonFolderPath + "ColorCache").Length);
 
@@ -187,6 +183,8 @@ namespace Tests
             finally
             {
                 VirtualCCHelper.Access_token = string.Empty;
+                VirtualCCHelper.Role = null;
+                VirtualCCHelper.AgencyId = 0;
                 server.Stop();
             }
         }

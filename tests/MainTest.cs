@@ -43,6 +43,7 @@ namespace Tests
             VirtualCCHelper.IsFactoryUser = false;
             VirtualCCHelper.Role = string.Empty;
             VirtualCCHelper.AgencyId = 5;
+            VirtualCCHelper.Access_token = string.Empty;
             VirtualCCHelper.LoadProductFlag = false;
             VirtualCCHelper.filterStr = string.Empty;
             VirtualCCHelper.type = 1;
@@ -58,10 +59,11 @@ namespace Tests
             return UnityEngine.Object.FindObjectsOfType<T>().Single();
         }
 
-        // The main scene as a login leaves it, with one customer project holding one saved design.
-        private void StartMain()
+        // The main scene as a login leaves it, with one customer project holding one saved design;
+        // with signIn, after the shop account's sign-in, which sets its role and agency.
+        private void StartMain(bool signIn = false)
         {
-            Play.Start(1, hosts, seed: () =>
+            Action seed = () =>
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
                 PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
@@ -87,7 +89,21 @@ namespace Tests
                     File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
                     File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339" + tail), "{}");
                 }
-            });
+            };
+            if (signIn)
+            {
+                Play.SignIn(hosts, () =>
+                {
+                    seed();
+                    VirtualCCHelper.Role = null;
+                    VirtualCCHelper.AgencyId = 0;
+                });
+                Play.Do("scene 1");
+            }
+            else
+            {
+                Play.Start(1, hosts, seed: seed);
+            }
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
         }
 
@@ -157,9 +173,9 @@ namespace Tests
         }
     
         // The send-order button stays off for the default space: its handler is called behind the gate.
-        private CCUISaveView OpenOrder()
+        private CCUISaveView OpenOrder(bool signIn = false)
         {
-            StartMain();
+            StartMain(signIn);
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag));
             Assert.False(View<CCMainView>().sendOrderBtn.interactable);
             Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
@@ -183,13 +199,13 @@ namespace Tests
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path.EndsWith("李四-2026-1213-100000L.png"));
         }
 
-        // The price button shows for the boss role only: its handler is called behind the gate.
+        // The price button shows for the boss role, which the shop account's sign-in sets.
         [Fact]
         public void ThePriceViewShowsTheAgentPriceOfEachDesign()
         {
-            CCUISaveView saveView = OpenOrder();
-            Assert.False(saveView.PriceObj.activeSelf);
-            saveView.PriceObj.GetComponent<Button>().onClick.Invoke();
+            CCUISaveView saveView = OpenOrder(true);
+            Assert.True(saveView.PriceObj.activeSelf);
+            Play.Do("click orderUIGameObject/PriceObj");
             CCOrderPriceView priceView = View<CCOrderPriceView>();
             Assert.True(Play.Until(() => priceView.agentPrices.ContainsKey(0)), string.Join("\n", Engine.Log));
             Assert.Equal("380", priceView.agentPrices[0].Single().price);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 // One engine a process: the tests run one at a time.
@@ -24,6 +26,24 @@ namespace Tests
             Settings.Webcam = null;
             seed?.Invoke();
             Player.Program.Start(scene);
+            return folder;
+        }
+
+        // The seeded shop account signs in at scene 0 on the default space and ends at the licence
+        // check's "expired" notice; `scene N` then loads what lies behind it, with what the sign-in set.
+        public static string SignIn(string hosts, Action seed = null)
+        {
+            string folder = Start(0, hosts, seed: () =>
+            {
+                PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+                PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
+                seed?.Invoke();
+            });
+            Do("type LoginBtn/User shop");
+            Do("type LoginBtn/Password shop123");
+            Do("click Login/LoginBtn");
+            Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<IdentifyConfirmManager>().Any(p => p.label.text.Contains("当前账户已过期")), 60),
+                string.Join("\n", Engine.Log));
             return folder;
         }
 
