@@ -1,4 +1,4 @@
-// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, scene, quit), also called in-process by tests.
+// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, scene, add, quit), also called in-process by tests.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,6 +47,8 @@ namespace Player
                     return "";
                 case "scene":
                     return Scene(rest);
+                case "add":
+                    return Add(rest);
                 case "quit":
                     Application.Quit();
                     return "";
@@ -273,6 +275,59 @@ namespace Player
             SceneManager.LoadScene(index);
             Engine.Frame();
             return "";
+        }
+
+        // Places a script on an object of the running scene, made when missing, as the editor does:
+        // its unset fields get the placeholders that the scene would have wired.
+        private static string Add(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 2)
+            {
+                throw new ArgumentException("add <path> <Component>");
+            }
+            Type[] types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types)
+                .Where(t => t.Name == words[1] && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract).ToArray();
+            if (types.Length != 1)
+            {
+                throw new ArgumentException(types.Length == 0 ? "no component " + words[1] : words[1] + " is not unique: " + string.Join(", ", types.Select(t => t.FullName)));
+            }
+            GameObject go = Engine.Find(words[0]).Count == 0 ? Make(words[0]) : Find(words[0]);
+            go.AddComponent(types[0]);
+            return "";
+        }
+
+        private static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        // The object at a path of names from a root, each missing one made as a scene object.
+        private static GameObject Make(string path)
+        {
+            GameObject go = null;
+            foreach (string name in path.Split('/'))
+            {
+                IEnumerable<GameObject> children = go == null ? Engine.Roots() : go.transform.Cast<Transform>().Select(t => t.gameObject);
+                GameObject child = children.FirstOrDefault(c => c.name == name);
+                if (child == null)
+                {
+                    child = Engine.Root(name);
+                    if (go != null)
+                    {
+                        child.transform.SetParent(go.transform);
+                    }
+                }
+                go = child;
+            }
+            return go;
         }
 
         // The one active object whose path ends with the given names.
