@@ -1,4 +1,4 @@
-// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, scene, add, quit), also called in-process by tests.
+// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, scene, add, gui, quit), also called in-process by tests.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,6 +49,8 @@ namespace Player
                     return Scene(rest);
                 case "add":
                     return Add(rest);
+                case "gui":
+                    return Gui(rest);
                 case "quit":
                     Application.Quit();
                     return "";
@@ -103,6 +105,10 @@ namespace Player
             foreach (Button b in go.GetComponents<Button>())
             {
                 sb.Append(b.IsInteractable() ? " [Button]" : " [Button off]");
+            }
+            foreach (KeyValuePair<GameObject, string> drawn in ImGui.Drawn.Where(d => d.Key == go))
+            {
+                sb.Append(" [GUILayout.Button \"").Append(drawn.Value).Append("\"]");
             }
             return sb.ToString();
         }
@@ -328,6 +334,19 @@ namespace Player
                 go = child;
             }
             return go;
+        }
+
+        // Presses the GUILayout button with that label, drawn by the last OnGUI, at the next OnGUI.
+        private static string Gui(string label)
+        {
+            label = label.Trim();
+            if (!ImGui.Drawn.Any(d => d.Value == label))
+            {
+                throw new ArgumentException("no GUILayout button \"" + label + "\" was drawn");
+            }
+            ImGui.Press(label);
+            Engine.Frame();
+            return "";
         }
 
         // The one active object whose path ends with the given names.

@@ -100,6 +100,7 @@ namespace StandIn
             PlayerPrefs.Unload();
             Resources.Forget();
             Http.Reset();
+            ImGui.Reset();
             Resetting?.Invoke();
         }
 
@@ -167,7 +168,7 @@ namespace StandIn
             }
         }
 
-        // One frame: posted actions, Start, Update, invokes, coroutines, LateUpdate, end of frame, destroys, scene load.
+        // One frame: posted actions, Start, Update, invokes, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene load.
         public static void Frame()
         {
             double now = Clock.Elapsed.TotalSeconds;
@@ -229,6 +230,7 @@ namespace StandIn
             {
                 op.Advance();
             }
+            ImGui.Pass(Behaviours.ToArray());
             StepCoroutines(true);
             Guard(() => FrameEnded?.Invoke());
             foreach (KeyValuePair<UnityEngine.Object, float> doomed in Doomed.ToArray())
