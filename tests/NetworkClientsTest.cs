@@ -32,7 +32,7 @@ namespace Tests
                 try
                 {
                     // TCP: a typed receive event from the peer's frame, and a frame sent to it.
-                    new GameObject("SocketRoot").AddComponent<SocketRoot>();
+                    Play.Do("add SocketRoot SocketRoot");
                     Engine.Frame();
                     TcpClient peer = tcpPeer.AcceptTcpClientAsync().Result;
                     string login = null;
@@ -55,7 +55,8 @@ namespace Tests
                     // UDP: the play text and the rotation packet (the int 10, then x, y, z, w).
                     UDPClient udp = UDPClient.GetInstance();
                     Assert.True(Wait(() => udp.strInfo != null && udp.strInfo.Contains("Connect Success")));
-                    SocketChild child = new GameObject("SocketChild").AddComponent<SocketChild>();
+                    Play.Do("add SocketChild SocketChild");
+                    SocketChild child = UnityEngine.Object.FindObjectOfType<SocketChild>();
                     child._playItemEnable = true;
                     child._playItem = 3;
                     Engine.Frame();
@@ -82,6 +83,30 @@ namespace Tests
                     tcpPeer.Stop();
                     Engine.Reset();
                 }
+            }
+        }
+
+        // Job 29: WebSocketSimple, placed with `add` and pressed through its GUILayout buttons, opens a web
+        // socket to the stand-in server at WebData's address, gets its message echoed and closes.
+        [Fact]
+        public void TheWebSocketSampleOpensSendsGetsTheEchoAndCloses()
+        {
+            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
+            try
+            {
+                Play.Start(0, "127.0.0.1:8089=" + server.Address);
+                Play.Do("add WebSocket WebSocketSimple");
+                Engine.Frame();
+                Play.Do("gui Open Web Socket");
+                Assert.True(Play.Until(() => Engine.Log.Contains("{\"key\":\"open\",\"value\":\"ws://127.0.0.1:8089/ws\"}")), string.Join("\n", Engine.Log));
+                Play.Do("gui Send");
+                Assert.True(Play.Until(() => Engine.Log.Contains("{\"key\":\"message\",\"value\":\"Hello World!\"}")));
+                Play.Do("gui Close");
+                Assert.True(Play.Until(() => Engine.Log.Contains("{\"key\":\"closed\",\"value\":\"Bye!\"}")));
+            }
+            finally
+            {
+                server.Stop();
             }
         }
 

@@ -5,11 +5,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.WebSockets;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -166,6 +168,7 @@ namespace StandInServer
             builder.Logging.ClearProviders();
             builder.WebHost.UseKestrel(options => options.Listen(IPAddress.Loopback, port));
             app = builder.Build();
+            app.UseWebSockets();
             app.Run(Handle);
             app.StartAsync().GetAwaiter().GetResult();
             Port = new Uri(app.Urls.First()).Port;
@@ -189,6 +192,11 @@ namespace StandInServer
 
         private async Task Handle(HttpContext context)
         {
+            if (context.WebSockets.IsWebSocketRequest && context.Request.Path == "/ws")
+            {
+                await Echo(context);
+                return;
+            }
             var body = new MemoryStream();
             await context.Request.Body.CopyToAsync(body);
             string rawPath = context.Request.Path.HasValue ? context.Request.Path.ToUriComponent() : "/";
@@ -218,11 +226,7 @@ namespace StandInServer
                 Method = req.Method, Host = context.Request.Host.Value, Path = req.Path,
                 Query = context.Request.QueryString.Value, Body = req.Text, Status = reply.Status
             };
-            Hits.Enqueue(hit);
-            if (LogToConsole)
-            {
-                Console.WriteLine(hit);
-            }
+            Log(hit);
 
             context.Response.StatusCode = reply.Status;
             context.Response.ContentType = reply.ContentType;
@@ -230,6 +234,42 @@ namespace StandInServer
             if (req.Method != "HEAD")
             {
                 await context.Response.Body.WriteAsync(reply.Body, 0, reply.Body.Length);
+            }
+        }
+
+        /// <summary>The web socket peer (WebData's address): each message comes back as it was sent; a close is answered.</summary>
+        private async Task Echo(HttpContext context)
+        {
+            WebSocket socket = await context.WebSockets.AcceptWebSocketAsync();
+            Log(new Hit { Method = "GET", Host = context.Request.Host.Value, Path = "/ws", Status = 101 });
+            var buffer = new byte[8192];
+            var message = new MemoryStream();
+            while (true)
+            {
+                WebSocketReceiveResult r = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                if (r.MessageType == WebSocketMessageType.Close)
+                {
+                    await socket.CloseAsync(r.CloseStatus ?? WebSocketCloseStatus.NormalClosure, r.CloseStatusDescription, CancellationToken.None);
+                    Log(new Hit { Method = "CLOSE", Host = context.Request.Host.Value, Path = "/ws", Body = r.CloseStatusDescription, Status = 101 });
+                    return;
+                }
+                message.Write(buffer, 0, r.Count);
+                if (r.EndOfMessage)
+                {
+                    byte[] data = message.ToArray();
+                    message.SetLength(0);
+                    await socket.SendAsync(new ArraySegment<byte>(data), r.MessageType, true, CancellationToken.None);
+                    Log(new Hit { Method = "ECHO", Host = context.Request.Host.Value, Path = "/ws", Body = Encoding.UTF8.GetString(data), Status = 101 });
+                }
+            }
+        }
+
+        private void Log(Hit hit)
+        {
+            Hits.Enqueue(hit);
+            if (LogToConsole)
+            {
+                Console.WriteLine(hit + (hit.Status == 101 && hit.Body != null ? " " + hit.Body : ""));
             }
         }
 
