@@ -277,7 +277,8 @@ namespace Tests
             File.WriteAllText(file, "{\"kjl\":1}");
             StartMain();
             Play.Do("call GUI CCMainView.DoLoadRemoteData");
-            Play.Do("type remoteDataMgr/inputField http://" + server.Address + "/kjl/design1.json");
+            // A named host: the code's own HEAD request (HttpWebRequest) reaches the server through the default proxy.
+            Play.Do("type remoteDataMgr/inputField http://cdn.example/kjl/design1.json");
             Play.Do("click remoteDataMgr/loadBtn");
             Assert.True(Play.Until(() => VirtualCCHelper.KJLData), string.Join("\n", Engine.Log));
             Assert.Equal("{\"kjl\":1}", File.ReadAllText(VirtualCCHelper.KJLDataPath));

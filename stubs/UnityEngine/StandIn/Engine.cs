@@ -49,6 +49,7 @@ namespace StandIn
             Settings.Load();
             Http.HostsSetting = () => Settings.Hosts;
             Http.OfflineSetting = () => Settings.Offline;
+            System.Net.WebRequest.DefaultWebProxy = new HostMapProxy();
         }
 
         public static float RealTime

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -209,6 +210,24 @@ namespace StandIn
                 return uri.Host + ":" + uri.Port;
             }
             return star;
+        }
+    }
+
+    /// <summary>The process's default web proxy, for the .NET web requests of the code itself
+    /// (HttpWebRequest): a host that CC_HOSTS maps is reached at its mapped address, any other goes direct.</summary>
+    public class HostMapProxy : IWebProxy
+    {
+        public ICredentials Credentials { get; set; }
+
+        public Uri GetProxy(Uri destination)
+        {
+            return IsBypassed(destination) ? destination : new Uri("http://" + Http.MapHost(destination));
+        }
+
+        public bool IsBypassed(Uri host)
+        {
+            string target = Http.MapHost(host);
+            return target == null || target == host.Host + ":" + host.Port;
         }
     }
 }
