@@ -214,7 +214,7 @@ namespace StandIn
     }
 
     /// <summary>The process's default web proxy, for the .NET web requests of the code itself
-    /// (HttpWebRequest): a host that CC_HOSTS maps is reached at its mapped address, any other goes direct.</summary>
+    /// (HttpWebRequest): a host that CC_HOSTS maps is reached at its mapped address, any other goes direct, as all do with CC_OFFLINE=1.</summary>
     public class HostMapProxy : IWebProxy
     {
         public ICredentials Credentials { get; set; }
@@ -227,7 +227,7 @@ namespace StandIn
         public bool IsBypassed(Uri host)
         {
             string target = Http.MapHost(host);
-            return target == null || target == host.Host + ":" + host.Port;
+            return target == null || target == host.Host + ":" + host.Port || Http.OfflineSetting();
         }
     }
 }
