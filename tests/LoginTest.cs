@@ -49,9 +49,9 @@ namespace Tests
             return popup == null ? null : popup.label.text;
         }
 
-        private void SignIn(string name, string password, Func<bool> until)
+        private void SignIn(string name, string password, Func<bool> until, Action seed = null)
         {
-            Play.Start(0, hosts, seed: SavedServer);
+            Play.Start(0, hosts, seed: seed ?? SavedServer);
             Play.Do("type LoginBtn/User " + name);
             Play.Do("type LoginBtn/Password " + password);
             Assert.Equal("", Play.Do("click Login/LoginBtn"));
@@ -97,6 +97,20 @@ namespace Tests
             SignIn("shop", "wrong", () => Popup() != null);
             Assert.Equal("提醒: 用户名或密码错误", Popup());
             Assert.Equal("", PlayerPrefs.GetString("username"));
+        }
+
+        // The server answers only under the spaces it holds: on another space the sign-in gets a 404.
+        [Fact]
+        public void ASpaceThatTheServerDoesNotHoldAnswersNotFound()
+        {
+            SignIn("shop", "shop123", () => Popup() != null, () =>
+            {
+                PlayerPrefs.SetString("ServerIP", "127.0.0.1");
+                PlayerPrefs.SetString("ServerName", "Other_space");
+            });
+            Assert.Equal("提醒: 当前服务端版本过旧，请更新后登陆", Popup());
+            Assert.Contains(server.Hits, h => h.Path.StartsWith("/Other_space/api/") && h.Status == 404);
+            Assert.Equal(0, VirtualCCHelper.AgencyId);
         }
 
         [Fact]

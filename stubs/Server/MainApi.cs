@@ -1,4 +1,4 @@
-// Stand-in server: the main API http://{ServerIP}:8089/{ServerName}/api/... answered from the data folder.
+// Stand-in server: the main API http://{ServerIP}:8089/{ServerName}/api/... answered from the data folder, for the spaces it holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +27,11 @@ namespace StandInServer
             string route = string.Join("/", p);
             lock (store.Lock)
             {
+                // Only the spaces that the server holds (the wincc_path of its registers) answer.
+                if (!store.Table("registers").Any(r => string.Equals(Store.Str(r["wincc_path"]), req.Parts[0], StringComparison.OrdinalIgnoreCase)))
+                {
+                    return Error(404, "No space " + req.Parts[0] + " on this server.");
+                }
                 switch (req.Method + " " + route)
                 {
                     case "GET users/authenticateuserformobilecc":
