@@ -1,4 +1,4 @@
-// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, quit), also called in-process by tests.
+// The player's typed actions (tree, click, type, toggle, slide, call, mouse, key, wait, scene, add, gui, quit), also called in-process by tests.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,6 +8,7 @@ using System.Text;
 using StandIn;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace Player
@@ -44,6 +45,12 @@ namespace Player
                 case "wait":
                     Engine.Run(Number(rest));
                     return "";
+                case "scene":
+                    return Scene(rest);
+                case "add":
+                    return Add(rest);
+                case "gui":
+                    return Gui(rest);
                 case "quit":
                     Application.Quit();
                     return "";
@@ -102,6 +109,10 @@ namespace Player
             foreach (Button b in go.GetComponents<Button>())
             {
                 sb.Append(b.IsInteractable() ? " [Button]" : " [Button off]");
+            }
+            foreach (KeyValuePair<GameObject, string> drawn in ImGui.Drawn.Where(d => d.Key == go))
+            {
+                sb.Append(" [GUILayout.Button \"").Append(drawn.Value).Append("\"]");
             }
             return sb.ToString();
         }
@@ -260,6 +271,85 @@ namespace Player
             {
                 Debug.LogException(e.InnerException);
             }
+            return "";
+        }
+
+        // Loads a scene in this process as the login loads it, with what the sign-in set.
+        private static string Scene(string rest)
+        {
+            int index;
+            if (!int.TryParse(rest.Trim(), out index))
+            {
+                throw new ArgumentException("scene <N>");
+            }
+            SceneManager.LoadScene(index);
+            Engine.Frame();
+            return "";
+        }
+
+        // Places a script on an object of the running scene, made when missing, as the editor does:
+        // its unset fields get the placeholders that the scene would have wired.
+        private static string Add(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 2)
+            {
+                throw new ArgumentException("add <path> <Component>");
+            }
+            Type[] types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types)
+                .Where(t => t.Name == words[1] && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract).ToArray();
+            if (types.Length != 1)
+            {
+                throw new ArgumentException(types.Length == 0 ? "no component " + words[1] : words[1] + " is not unique: " + string.Join(", ", types.Select(t => t.FullName)));
+            }
+            GameObject go = Engine.Find(words[0]).Count == 0 ? Make(words[0]) : Find(words[0]);
+            go.AddComponent(types[0]);
+            return "";
+        }
+
+        private static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        // The object at a path of names from a root, each missing one made as a scene object.
+        private static GameObject Make(string path)
+        {
+            GameObject go = null;
+            foreach (string name in path.Split('/'))
+            {
+                IEnumerable<GameObject> children = go == null ? Engine.Roots() : go.transform.Cast<Transform>().Select(t => t.gameObject);
+                GameObject child = children.FirstOrDefault(c => c.name == name);
+                if (child == null)
+                {
+                    child = Engine.Root(name);
+                    if (go != null)
+                    {
+                        child.transform.SetParent(go.transform);
+                    }
+                }
+                go = child;
+            }
+            return go;
+        }
+
+        // Presses the GUILayout button with that label, drawn by the last OnGUI, at the next OnGUI.
+        private static string Gui(string label)
+        {
+            label = label.Trim();
+            if (!ImGui.Drawn.Any(d => d.Value == label))
+            {
+                throw new ArgumentException("no GUILayout button \"" + label + "\" was drawn");
+            }
+            ImGui.Press(label);
+            Engine.Frame();
             return "";
         }
 

@@ -52,6 +52,7 @@ namespace StandIn
             Settings.Load();
             Http.HostsSetting = () => Settings.Hosts;
             Http.OfflineSetting = () => Settings.Offline;
+            System.Net.WebRequest.DefaultWebProxy = new HostMapProxy();
         }
 
         public static float RealTime
@@ -103,6 +104,7 @@ namespace StandIn
             PlayerPrefs.Unload();
             Resources.Forget();
             Http.Reset();
+            ImGui.Reset();
             Resetting?.Invoke();
         }
 
@@ -182,7 +184,7 @@ namespace StandIn
             }
         }
 
-        // One frame: posted actions, Start, Update, invokes, coroutines, LateUpdate, end of frame, destroys, scene load.
+        // One frame: posted actions, Start, Update, invokes, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene load.
         public static void Frame()
         {
             double now = Clock.Elapsed.TotalSeconds;
@@ -244,6 +246,7 @@ namespace StandIn
             {
                 op.Advance();
             }
+            ImGui.Pass(Behaviours.ToArray());
             StepCoroutines(true);
             Guard(() => FrameEnded?.Invoke());
             foreach (KeyValuePair<UnityEngine.Object, float> doomed in Doomed.ToArray())
