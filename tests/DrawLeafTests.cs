@@ -45,12 +45,15 @@ namespace Tests
         public void Frames_are_joined_by_join_and_corner_bars_and_undo_unjoins_them()
         {
             Frame first = DrawFrame();
-            Send(new JoinBarParameter(new Vector2(1500, 0), new Vector2(1500, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
-            Send(new FrameParameter(new Vector2(1555, 0), 1000f, 1200f, FrameJoinType.SeparationWithJoin, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null) { DependOnID = 1 });
-            Send(new CornerBarParameter(new Vector2(0, 0), new Vector2(0, 1200), CornerBarPosition.Left, FrameJoinPos.Null, 0, FrameJoinType.Null, 90));
+            // The join bar tool released near the right side, the frame tool released on the bar, the corner bar tool near the left side.
+            Click("JoinBarTool", 1.4f, 0.6f);
+            Click("FrameTool", 1.54f, 0.3f);
+            Click("CornerBarTool", 0.1f, 0.6f);
             JoinBar joinBar = Part<JoinBar>(1);
             Assert.Same(joinBar, first.JoinBarRightList.Single());
             Assert.Same(Part<Frame>(2), joinBar.FrameList.Single());
+            // The frame stands against the bar's outer side, level with it.
+            Near(1555, 0, Part<Frame>(2).P1MM);
             // The bar stands outside the frame's right edge, its centre half a bar width away.
             Assert.Equal(1527.5f, joinBar.P1MM.x, 1);
             CornerBarGroup corner = Part<CornerBarGroup>(3);
@@ -71,13 +74,11 @@ namespace Tests
         [Fact]
         public void A_frame_joined_by_a_join_bar_moves_when_the_first_grows()
         {
-            Frame first = DrawFrame();
-            Send(new JoinBarParameter(new Vector2(1500, 0), new Vector2(1500, 1200), JoinBarPosition.Right, 0, FrameJoinType.SeparationWithJoin));
-            Send(new FrameParameter(new Vector2(1555, 0), 1000f, 1200f, FrameJoinType.SeparationWithJoin, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null) { DependOnID = 1 });
-            var para = new UIFrameParameter { type = CommandType.Update_Frame, TargetID = 0, Frame = first };
-            para.PreData.P2MM = first.P2MM;
-            para.CurrentData.P2MM = new Vector2(1800, 1200);
-            Send(para);
+            DrawFrame();
+            // The frame tool released just beyond the join bar's outer side.
+            Click("JoinBarTool", 1.4f, 0.6f);
+            Click("FrameTool", 1.6f, 0.3f);
+            DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1800");
             Assert.Equal(1855f, Part<Frame>(2).P1MM.x, 1);
             Assert.Equal(1827.5f, Part<JoinBar>(1).P1MM.x, 1);
             Cmd(CommandType.Undo);

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Assets.Scripts.Comm;
+using Assets.Scripts.Interface;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
@@ -8,7 +10,8 @@ namespace Assets.Scripts.Views
 {
     /// <summary>
     /// Tool button that arms frame creation: a frame of the tool's size where the mouse is released outside
-    /// the frames; a join bar or corner bar on the side of the frame nearest to a release inside it.
+    /// the frames, or against a join bar or corner bar released on; a join bar or corner bar on the side of the
+    /// frame nearest to a release inside it.
     /// </summary>
     public class CCOpeEleFrameView : View
     {
@@ -42,8 +45,10 @@ namespace Assets.Scripts.Views
             if (type == CommandType.Create_Frame && !inFrame)
             {
                 Vector3 pt = CCOpeEleView.PlanePoint(VirtualCCHelper.RootGroupObject.transform.position.z) * 1000f;
-                ClickSignal.Dispatch(new FrameParameter(new Vector2(pt.x, pt.y), WidthMM, HeightMM, FrameJoinType.Null,
-                    FrameJoinPos.Null, FrameType, DoorWindowType.Null));
+                int dependOnID;
+                Vector2 p1MM = AgainstBar(new Vector2(pt.x, pt.y), out dependOnID);
+                ClickSignal.Dispatch(new FrameParameter(p1MM, WidthMM, HeightMM, dependOnID < 0 ? FrameJoinType.Null : JoinType,
+                    FrameJoinPos.Null, FrameType, DoorWindowType.Null, -1, dependOnID));
             }
             else if (inFrame && (type == CommandType.Create_JoinBar || type == CommandType.Create_CornerBar))
             {
@@ -72,6 +77,36 @@ namespace Assets.Scripts.Views
                 else
                     ClickSignal.Dispatch(new CornerBarParameter(a, b, (CornerBarPosition)side, FrameJoinPos.Null, ownID, JoinType, CornerAngle));
             }
+        }
+
+        /// <summary>
+        /// A release on a join bar or corner bar, or within the bars' attraction range beyond its outer side, puts
+        /// the frame against that side: dependOnID is the bar's id (-1 for none), the answer the frame's lower left.
+        /// </summary>
+        private Vector2 AgainstBar(Vector2 ptMM, out int dependOnID)
+        {
+            dependOnID = -1;
+            float half = VirtualCCHelper.JoinBarWidthMM * 0.5f;
+            foreach (KeyValuePair<int, CCBase> kvp in VirtualCCHelper.ReleationMap)
+            {
+                CCBase bar = kvp.Value;
+                if (!(bar is JoinBar || bar is CornerBarGroup))
+                    continue;
+                Vector2 lo = Vector2.Min(bar.P1MM, bar.P2MM);
+                Vector2 hi = Vector2.Max(bar.P1MM, bar.P2MM);
+                // The axis across the bar (0 x, 1 y); its outer side is away from its frame.
+                int a = hi.x - lo.x < hi.y - lo.y ? 0 : 1;
+                float outward = Mathf.Sign(lo[a] - bar.OwnFrame.CenterPtMM[a]);
+                float across = (ptMM[a] - lo[a]) * outward;
+                if (ptMM[1 - a] < lo[1 - a] || ptMM[1 - a] > hi[1 - a] || across < -half
+                    || across > half + VirtualCCHelper.ParaConfig.BarAdsorptiveValue * 1000f)
+                    continue;
+                dependOnID = kvp.Key;
+                Vector2 p1MM = lo;
+                p1MM[a] = lo[a] + outward * half - (outward < 0 ? (a == 0 ? WidthMM : HeightMM) : 0);
+                return p1MM;
+            }
+            return ptMM;
         }
     }
 }
