@@ -138,6 +138,12 @@ namespace Tests
         public void The_mode_buttons_switch_between_2D_and_3D()
         {
             DrawFrame();
+            // The corner display turns a frame drawn beyond a corner bar.
+            Click("CornerBarTool", 1.4f, 0.6f);
+            Click("FrameTool", 1.6f, 0.3f);
+            Transform beyond = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().AttachObject.transform;
+            Play.Do("click ShowMode/LoadCorner");
+            Assert.Equal(90f, beyond.rotation.eulerAngles.y, 1);
             Play.Do("click ShowMode/ThreeObject");
             Assert.Equal(ShowMode.ThreeDMode, VirtualCCHelper.MCCShowMode);
             Play.Do("wait 0.1");

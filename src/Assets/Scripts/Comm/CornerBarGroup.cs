@@ -27,7 +27,7 @@ namespace Assets.Scripts.Comm
         }
 
         /// <summary>
-        /// P1M 到 P2M 的一根转角柱；3D 时 "SideCorner" 子对象转过 CornerAngle 度
+        /// P1M 到 P2M 的一根转角柱；3D 时 "SideCorner" 子对象（其下挂着依附的框）转过 CornerAngle 度，左侧的转 -CornerAngle
         /// </summary>
         public override void ReCal()
         {
@@ -47,7 +47,9 @@ namespace Assets.Scripts.Comm
             if (AttachObject == null) return;
             Transform side = DesignCanvas.Child<Transform>(AttachObject, "SideCorner");
             side.position = CenterPtM3;
-            side.localRotation = Quaternion.Euler(0, VirtualCCHelper.MCCShowMode == ShowMode.ThreeDMode ? CornerAngle : 0, 0);
+            Frame frame = OwnFrame as Frame;
+            float angle = frame != null && frame.CornerBarLeftList.Contains(this) ? -CornerAngle : CornerAngle;
+            side.localRotation = Quaternion.Euler(0, VirtualCCHelper.MCCShowMode == ShowMode.ThreeDMode ? angle : 0, 0);
         }
     }
 }
