@@ -2239,7 +2239,8 @@ namespace Assets.Scripts.Views
             // owner is not a saved frame are dropped.
             foreach (KeyValuePair<int, CCBase> item in VirtualCCHelper.ReleationMap)
             {
-                Bar temp = item.Value as Bar;
+                // A join bar is saved with the join bars above, not as a mullion of its frame.
+                Bar temp = item.Value is JoinBar ? null : item.Value as Bar;
                 if (temp != null)
                 {
                     // Bars are saved with their CC-space millimetre points rather than P1MM/P2MM.
