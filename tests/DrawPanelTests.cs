@@ -54,14 +54,20 @@ namespace Tests
         }
 
         [Fact]
-        public void The_glass_panel_cuts_a_hole()
+        public void The_glass_panel_cuts_a_hole_that_is_saved_and_reopened()
         {
-            DrawFrame();
+            DrawToolsTest.DrawFrame();
             Send(new GlassParameter(CommandType.Create_Glass, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
             Edit(0.7f, 0.6f, "ModiGlass", "HoleXInput", "100", "HoleRadiusInput", "50");
             CircleHole hole = Assert.Single(Part<Glass>(1).CircleHoleList);
             Assert.Equal(50f, hole.RadiusMM);
             Assert.Equal(100f, hole.OffsetMM.x);
+            // Saved to the selected project and opened again as its design card opens it: the replayed log draws the hole.
+            Play.Do("call RootGroupObject CCCenterView.SaveCC");
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
+            VirtualCCHelper.JsonFileName = VirtualCCHelper.currentProjectCategory.productList[0].MapName;
+            UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+            Assert.True(Play.Until(() => StandIn.Engine.Find("Glass1/Hole0").Count == 1));
         }
 
         [Fact]

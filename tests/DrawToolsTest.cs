@@ -26,7 +26,7 @@ namespace Tests
             Engine.Frame();
         }
 
-        static Frame DrawFrame(string hosts = null)
+        internal static Frame DrawFrame(string hosts = null)
         {
             // The main scene's selected project, to which the design is saved.
             Play.Start(2, hosts, seed: () =>

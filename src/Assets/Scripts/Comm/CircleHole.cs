@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Assets.Scripts.Comm
@@ -5,6 +6,7 @@ namespace Assets.Scripts.Comm
     /// <summary>
     /// 玻璃上的圆孔：从玻璃的一个角点（AttachPt）偏移 OffsetMM 处为圆心
     /// </summary>
+    [Serializable]
     public class CircleHole
     {
         public int AttachPt;
