@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.Comm;
 
@@ -13,6 +14,9 @@ class UpdateCmd_Glass : ICmd
     UIGlassParameter _paramterObj;
 
     public int cmdID = 520;
+    // The glass's hole lists from before Execute, which Undo puts back.
+    List<CircleHole> _circleHoleListPre;
+    List<RectangleHole> _rectHoleListPre;
 
     public UpdateCmd_Glass(int _id, BaseParameter paramterObj)
     {
@@ -45,6 +49,8 @@ class UpdateCmd_Glass : ICmd
             // find the previous holes. New ones are added only after ReCal has rebuilt the
             // geometry.
             VirtualCCHelper.RootGroupObject.GetComponent<DesignCanvas>().CleanGlassHoleVariable(glassParamter);
+            _circleHoleListPre = glassParamter.Glass.CircleHoleList;
+            _rectHoleListPre = glassParamter.Glass.RectHoleList;
             glassParamter.Glass.CircleHoleList = glassParamter.CircleHoleList;
             glassParamter.Glass.RectHoleList = glassParamter.RectHoleList;
             glassParamter.Glass.ReCal();
@@ -52,7 +58,7 @@ class UpdateCmd_Glass : ICmd
         }
     }
     /// <summary>
-    /// Runs the same steps as Execute with the same hole lists held by the parameter.
+    /// Runs the same steps as Execute with the glass's hole lists from before Execute.
     /// </summary>
     public void Undo()
     {
@@ -69,8 +75,8 @@ class UpdateCmd_Glass : ICmd
                 glassParamter.Glass = VirtualCCHelper.ReleationMap[glassParamter.TargetID] as Glass;
             }
             VirtualCCHelper.RootGroupObject.GetComponent<DesignCanvas>().CleanGlassHoleVariable(glassParamter);
-            glassParamter.Glass.CircleHoleList = glassParamter.CircleHoleList;
-            glassParamter.Glass.RectHoleList = glassParamter.RectHoleList;
+            glassParamter.Glass.CircleHoleList = _circleHoleListPre;
+            glassParamter.Glass.RectHoleList = _rectHoleListPre;
             glassParamter.Glass.ReCal();
             VirtualCCHelper.RootGroupObject.GetComponent<DesignCanvas>().AddGlassHoleVariable(glassParamter);
 

@@ -54,14 +54,19 @@ namespace Tests
         }
 
         [Fact]
-        public void The_glass_panel_cuts_a_hole_that_is_saved_and_reopened()
+        public void The_glass_panel_cuts_a_hole_that_undo_takes_away_and_that_is_saved_and_reopened()
         {
             DrawToolsTest.DrawFrame();
             Send(new GlassParameter(CommandType.Create_Glass, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
             Edit(0.7f, 0.6f, "ModiGlass", "HoleXInput", "100", "HoleRadiusInput", "50");
-            CircleHole hole = Assert.Single(Part<Glass>(1).CircleHoleList);
+            Glass glass = Part<Glass>(1);
+            CircleHole hole = Assert.Single(glass.CircleHoleList);
             Assert.Equal(50f, hole.RadiusMM);
             Assert.Equal(100f, hole.OffsetMM.x);
+            Cmd(CommandType.Undo);
+            Assert.Empty(glass.CircleHoleList);
+            Assert.Null(glass.AttachObject.transform.Find("Hole0"));
+            Cmd(CommandType.Redo);
             // Saved to the selected project and opened again as its design card opens it: the replayed log draws the hole.
             Play.Do("call RootGroupObject CCCenterView.SaveCC");
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
