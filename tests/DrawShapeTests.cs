@@ -161,12 +161,8 @@ namespace Tests
         public void An_unfilled_corner_cuts_the_frame_bars()
         {
             FrameUC frame = Draw<FrameUC>(FrameType.UnfilledCornerFrame);
-            var para = new UIFrameUCParameter { type = CommandType.Update_FrameUC, TargetID = 0 };
-            para.PreData = new UIFrameUCParaDetile { P2MM = new Vector2(1500, 1200) };
-            para.CurrentData = new UIFrameUCParaDetile { P2MM = new Vector2(1500, 1200) };
-            para.CurrentData.RightUpUnfilledCorner = new UIUnfilledCornerParaDetile { widthM = 0.3f, heightM = 0.2f, unfilledCornerType = UnfilledCornerType.Rectangle };
-            para.CurrentData.LeftDownUnfilledCorner = new UIUnfilledCornerParaDetile { widthM = 0.2f, heightM = 0.2f, unfilledCornerType = UnfilledCornerType.Bevel };
-            Send(para);
+            DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameUC", "RightUpTypeInput", "Rectangle", "RightUpWidthInput", "300", "RightUpHeightInput", "200",
+                "LeftDownTypeInput", "Bevel", "LeftDownWidthInput", "200", "LeftDownHeightInput", "200");
             Assert.Equal(3, frame.CornerBarList.Count);
             Near(1200, 1200, frame.topBar.P2MM);
             Near(1500, 1000, frame.rightBar.P2MM);

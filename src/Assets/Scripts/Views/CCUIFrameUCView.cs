@@ -6,7 +6,8 @@ using UnityEngine.UI;
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Edit panel of a frame with unfilled corners: size and wall height; the corners stay as they are.
+    /// Edit panel of a frame with unfilled corners: size, wall height, and each corner's kind (None, Rectangle or
+    /// Bevel), width and height.
     /// </summary>
     public class CCUIFrameUCView : CCUIPanelView
     {
@@ -14,6 +15,18 @@ namespace Assets.Scripts.Views
         public InputField WidthInput;
         public InputField HeightInput;
         public InputField WallHeightInput;
+        public InputField LeftDownTypeInput;
+        public InputField LeftDownWidthInput;
+        public InputField LeftDownHeightInput;
+        public InputField LeftUpTypeInput;
+        public InputField LeftUpWidthInput;
+        public InputField LeftUpHeightInput;
+        public InputField RightDownTypeInput;
+        public InputField RightDownWidthInput;
+        public InputField RightDownHeightInput;
+        public InputField RightUpTypeInput;
+        public InputField RightUpWidthInput;
+        public InputField RightUpHeightInput;
         private FrameUC frameUC;
 
         public void SetFrameUC(FrameUC frameUC)
@@ -26,6 +39,10 @@ namespace Assets.Scripts.Views
             WidthInput.text = frameUC.WidthMM.ToString();
             HeightInput.text = frameUC.HeightMM.ToString();
             WallHeightInput.text = frameUC.WallHeightMM.ToString();
+            Show(frameUC.uCorner0, LeftDownTypeInput, LeftDownWidthInput, LeftDownHeightInput);
+            Show(frameUC.uCorner1, LeftUpTypeInput, LeftUpWidthInput, LeftUpHeightInput);
+            Show(frameUC.uCorner2, RightDownTypeInput, RightDownWidthInput, RightDownHeightInput);
+            Show(frameUC.uCorner3, RightUpTypeInput, RightUpWidthInput, RightUpHeightInput);
         }
 
         protected override void Submit()
@@ -41,7 +58,23 @@ namespace Assets.Scripts.Views
             para.CurrentData = para.PreData;
             para.CurrentData.WallHeightMM = Number(WallHeightInput);
             para.CurrentData.P2MM = frameUC.P1MM + new Vector2(Number(WidthInput), Number(HeightInput));
+            para.CurrentData.LeftDownUnfilledCorner = Corner(LeftDownTypeInput, LeftDownWidthInput, LeftDownHeightInput);
+            para.CurrentData.LeftUpUnfilledCorner = Corner(LeftUpTypeInput, LeftUpWidthInput, LeftUpHeightInput);
+            para.CurrentData.RightDownUnfilledCorner = Corner(RightDownTypeInput, RightDownWidthInput, RightDownHeightInput);
+            para.CurrentData.RightUpUnfilledCorner = Corner(RightUpTypeInput, RightUpWidthInput, RightUpHeightInput);
             ClickSignal.Dispatch(para);
+        }
+
+        static void Show(UnfilledCorner corner, InputField type, InputField width, InputField height)
+        {
+            type.text = corner.unfilledCornerType.ToString();
+            width.text = corner.WidthMM.ToString();
+            height.text = corner.HeightMM.ToString();
+        }
+
+        static UIUnfilledCornerParaDetile Corner(InputField type, InputField width, InputField height)
+        {
+            return new UIUnfilledCornerParaDetile { unfilledCornerType = Pick<UnfilledCornerType>(type), widthM = Number(width) * 0.001f, heightM = Number(height) * 0.001f };
         }
 
         static UIUnfilledCornerParaDetile Corner(UnfilledCorner corner)
