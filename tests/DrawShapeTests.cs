@@ -99,6 +99,8 @@ namespace Tests
             Send(para);
             Near(1800, 1600, MaxMM());
             Near(0, 1000, frame.topBar.P1MM);
+            // The label of the sloped top shows the slope's length.
+            Assert.Equal(Mathf.Sqrt(1800 * 1800 + 600 * 600), frame.hUpInfoLabel.ValueMM, 1);
             Assert.Contains("SlopeTopFrame", Saved());
             Undone(1500, 1200);
         }

@@ -88,18 +88,11 @@ namespace Assets.Scripts.Comm
         }
 
         /// <summary>
-        /// 标注的数值（毫米）
+        /// 标注的数值（毫米）：两点间的长度
         /// </summary>
         public float ValueMM
         {
-            get
-            {
-                if (_infoDir == InfoLabelDirection.VerticalLeft || _infoDir == InfoLabelDirection.VerticalRight)
-                {
-                    return P2MM.y - P1MM.y;
-                }
-                return P2MM.x - P1MM.x;
-            }
+            get { return Vector2.Distance(P1MM, P2MM); }
         }
     }
 }
