@@ -85,7 +85,6 @@ namespace Tests
                 {
                     File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
                     File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
-                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339" + tail), "{}");
                 }
             });
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
@@ -232,9 +231,22 @@ namespace Tests
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 0));
         }
 
+        // A factory design on the server: its record and the zip of its files, as a factory account's save leaves them.
         private void FactoryDesign()
         {
             server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "FactoryMaps-2019-0108-143339" }));
+            string zip = server.Store.ObjectPath("your-bucket-name", "MobileCC/Maps/xge/FactoryMaps-2019-0108-143339.zip");
+            Directory.CreateDirectory(Path.GetDirectoryName(zip));
+            using (var archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+            {
+                foreach (string tail in new[] { "", ".png", "L.png", "CCData", "WHData" })
+                {
+                    using (var writer = new StreamWriter(archive.CreateEntry("FactoryMaps-2019-0108-143339" + tail).Open()))
+                    {
+                        writer.Write("{}");
+                    }
+                }
+            }
         }
 
         [Fact]
@@ -242,7 +254,7 @@ namespace Tests
         {
             FactoryDesign();
             StartMain();
-            Assert.True(Play.Until(() => VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].productList.Count == 1));
+            Assert.True(Play.Until(() => File.Exists(VirtualCCHelper.JsonFolderPath + "FactoryMaps-2019-0108-143339CCData")), string.Join("\n", Engine.Log));
             QRGenerate.Instance.Generate("FactoryMaps-2019-0108-143339");
             Play.Do("call GUI CCMainView.onOpenCameraClicked");
             Assert.True(Play.Until(() => View<QRScaner>().resultObj.activeSelf));

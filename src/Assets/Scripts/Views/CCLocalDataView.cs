@@ -277,7 +277,7 @@ namespace Assets.Scripts.Views
                         VirtualCCHelper.SyncServerLoadingValue = 100;
                         yield break;
                     }
-                    var remoteFolder = "http://cdn.example/MobileCC/Maps/factory/";
+                    var remoteFolder = "http://cdn.example/MobileCC/Maps/xge/";
                     VirtualCCHelper.RemoteData.ForEach((item) =>
                     {
                         // Names are URL-escaped because they are used as path segments under the
