@@ -148,6 +148,7 @@ namespace Tests
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
             string copy = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
             Assert.Equal("李四-2026-1213-100001", copy);
+            Assert.Contains(copy, Config("ProjectCategoryJson"));
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "WHData"));
             Play.Do("wait 0.1");
             Play.Do("click ProjectDB/TargetGroup/Item-1");

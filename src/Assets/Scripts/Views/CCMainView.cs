@@ -801,8 +801,7 @@ namespace Assets.Scripts.Views
                         mapInfo.selected = false;
                     }
 
-                    // This path adds entries without calling SyncProjectCategory, so the copies
-                    // are persisted only when some later action syncs.
+                    VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
                     ProjectDataLoad.Dispatch();
                 }
                 else
@@ -1035,8 +1034,8 @@ namespace Assets.Scripts.Views
                 item1.MapName = availableName;
                 item1.isProject = true;
                 item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                // No sync call follows, so this copy is persisted only by a later sync.
                 VirtualCCHelper.currentProjectCategory.productList.Add(item1);
+                VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
 
 
                 mapInfo.selected = false;
