@@ -764,12 +764,9 @@ namespace Assets.Scripts.Views
                     foreach (var mapInfo in selectedMapInfos)
                     {
 
-                        // The source path is built at the JsonFolderPath root, while the
-                        // uniqueness check and the target use the project subfolder. The source
-                        // file therefore has to exist at the root.
                         string refMapName = mapInfo.MapName;
-                        string refFilePath = VirtualCCHelper.JsonFolderPath + refMapName;
                         string subDirName = VirtualCCHelper.currentProjectCategory.getSubDirName();
+                        string refFilePath = VirtualCCHelper.JsonFolderPath + subDirName + "/" + refMapName;
                         // Copies reuse the source name plus a numeric suffix, for example "A-3"
                         // becomes "A-4", rather than a new timestamp.
                         string availableName = getAvailableName(VirtualCCHelper.JsonFolderPath + subDirName + "/", refMapName);
