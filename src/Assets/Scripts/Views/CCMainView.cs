@@ -1100,8 +1100,6 @@ namespace Assets.Scripts.Views
                 }
                 else if (VirtualCCHelper.type == 2)
                 {
-                    // subDirName is computed but not used in this branch.
-                    string subDirName = VirtualCCHelper.currentProjectCategory.getSubDirName();
                     var availableName = getAvailableName(VirtualCCHelper.JsonFolderPath, value);
 
                     mapInfo.location = availableName;
