@@ -231,6 +231,7 @@ namespace Assets.Scripts.Views
                         // from the old place, so the in-memory list matches the disk for every
                         // fully handled layout.
                         mapInfo.MapName = mapNameDest;
+                        mapInfo.selected = false;
 
                         VirtualCCHelper.currentProjectCategory.productList.Remove(mapInfo);
                         preProjectCategoryInfo.productList.Add(mapInfo);
@@ -281,6 +282,7 @@ namespace Assets.Scripts.Views
 
 
                         mapInfo.MapName = mapNameDest;
+                        mapInfo.selected = false;
 
                         VirtualCCHelper.currentProductCategory.productList.Remove(mapInfo);
                         preProductCategoryInfo.productList.Add(mapInfo);
