@@ -178,6 +178,7 @@ namespace Tests
             string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
             Assert.Contains("加急", sent);
             Assert.Contains("\"count\":2", sent);
+            Assert.Contains(server.Hits, h => h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
             Assert.Contains("李四", Config("MainOrderInfoJson"));
             Assert.Contains("\"OrderStatus\":1", Config("OrderInfoJson"));
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path.EndsWith("李四-2026-1213-100000L.png"));

@@ -270,12 +270,10 @@ namespace Assets.Scripts.Views
                         {
                             cc_Customer_Design_Attr.value = item2.value;
                         }
-                        if (item2.label.CompareTo("总高")==0)
+                        if (item2.label.CompareTo("总宽")==0)
                         {
-                            // Same crossover as in the send paths: "总高" goes to width and "总宽" to
-                            // height.
                             customerDesignData.width = double.Parse(item2.value);
-                        }else if (item2.label.CompareTo("总宽") == 0)
+                        }else if (item2.label.CompareTo("总高") == 0)
                         {
                             customerDesignData.height = double.Parse(item2.value);
                         }
@@ -522,14 +520,12 @@ namespace Assets.Scripts.Views
                         {
                             cc_Customer_Design_Attr.value = item2.value;
                         }
-                        // Note the crossover: the "总高" attribute fills width and "总宽" fills
-                        // height; double.Parse throws on a non-numeric value and ends the whole
-                        // send.
-                        if (item2.label.CompareTo("总高") == 0)
+                        // double.Parse throws on a non-numeric value and ends the whole send.
+                        if (item2.label.CompareTo("总宽") == 0)
                         {
                             customerDesignData.width = double.Parse(item2.value);
                         }
-                        else if (item2.label.CompareTo("总宽") == 0)
+                        else if (item2.label.CompareTo("总高") == 0)
                         {
                             customerDesignData.height = double.Parse(item2.value);
                         }
@@ -682,11 +678,11 @@ namespace Assets.Scripts.Views
                         {
                             cc_Customer_Design_Attr.value = item2.value;
                         }
-                        if (item2.label.CompareTo("总高") == 0)
+                        if (item2.label.CompareTo("总宽") == 0)
                         {
                             customerDesignData.width = double.Parse(item2.value);
                         }
-                        else if (item2.label.CompareTo("总宽") == 0)
+                        else if (item2.label.CompareTo("总高") == 0)
                         {
                             customerDesignData.height = double.Parse(item2.value);
                         }
