@@ -163,9 +163,9 @@ namespace Tests
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag));
             Assert.False(View<CCMainView>().sendOrderBtn.interactable);
             Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
-            Play.Do("call orderUIGameObject/TargetGroup/Item-7 CCOrderDetailItemView.onProductSelected 0");
-            Play.Do("type Item-7/countInputField 2");
-            Play.Do("type Item-7/otherInfoInputField 加急");
+            Play.Do("call orderUIGameObject/TargetGroup/Item-0 CCOrderDetailItemView.onProductSelected 0");
+            Play.Do("type Item-0/countInputField 2");
+            Play.Do("type Item-0/otherInfoInputField 加急");
             return View<CCUISaveView>();
         }
 

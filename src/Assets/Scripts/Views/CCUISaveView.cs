@@ -58,8 +58,8 @@ namespace Assets.Scripts.Views
         private int SelectID;
         private bool addUserFlag = true;
         private Dictionary<MCCMapInfo, ProductInfoKS> selectedMapInfosDic =new Dictionary<MCCMapInfo, ProductInfoKS>();
-        private Dictionary<int, int> countDic = new Dictionary<int, int>();
-        private Dictionary<int, string> otherInfoDic = new Dictionary<int, string>();
+        private Dictionary<MCCMapInfo, int> countDic = new Dictionary<MCCMapInfo, int>();
+        private Dictionary<MCCMapInfo, string> otherInfoDic = new Dictionary<MCCMapInfo, string>();
         public List<MCCMapInfo> selectedMapInfos;
         private HttpClient httpClient;
         private UnityEngine.Object _itemPrefab;
@@ -234,18 +234,18 @@ namespace Assets.Scripts.Views
                 CustomerDesignData customerDesignData = new CustomerDesignData();
                 // Every design gets the fixed id 10; the send paths do the same.
                 customerDesignData.id = 10;
-                if (countDic.ContainsKey(item.MapID))
+                if (countDic.ContainsKey(item))
                 {
-                    customerDesignData.count =countDic[item.MapID];
+                    customerDesignData.count =countDic[item];
                 }
                 else
                 {
                     customerDesignData.count = 1;
                 }
 
-                if (otherInfoDic.ContainsKey(item.MapID))
+                if (otherInfoDic.ContainsKey(item))
                 {
-                    customerDesignData.note = otherInfoDic[item.MapID];
+                    customerDesignData.note = otherInfoDic[item];
                 }
 
                 customerDesignData.DesignAttrList = new List<cc_customer_design_attr>();
@@ -489,12 +489,12 @@ namespace Assets.Scripts.Views
                 customerDesignData.id = 10;
                 customerDesignData.guid = item.GuidString;
                 // Count defaults to 1 when the user never changed it for this design.
-                customerDesignData.count = countDic.ContainsKey(item.MapID) ? countDic[item.MapID] : 1;
+                customerDesignData.count = countDic.ContainsKey(item) ? countDic[item] : 1;
                 customerDesignData.location = item.location;
 
-                if (otherInfoDic.ContainsKey(item.MapID))
+                if (otherInfoDic.ContainsKey(item))
                 {
-                    customerDesignData.note = otherInfoDic[item.MapID];
+                    customerDesignData.note = otherInfoDic[item];
                 }
                 customerDesignData.DesignAttrList = new List<cc_customer_design_attr>();
                 if (selectedMapInfosDic.ContainsKey(item))
@@ -650,10 +650,10 @@ namespace Assets.Scripts.Views
                 CustomerDesignData customerDesignData = new CustomerDesignData();
                 customerDesignData.id = 10;
                 customerDesignData.guid = item.GuidString;
-                customerDesignData.count = countDic.ContainsKey(item.MapID) ? countDic[item.MapID] : 1;
-                if (otherInfoDic.ContainsKey(item.MapID))
+                customerDesignData.count = countDic.ContainsKey(item) ? countDic[item] : 1;
+                if (otherInfoDic.ContainsKey(item))
                 {
-                    customerDesignData.note = otherInfoDic[item.MapID];
+                    customerDesignData.note = otherInfoDic[item];
                 }
 
                 customerDesignData.DesignAttrList = new List<cc_customer_design_attr>();
@@ -940,7 +940,7 @@ namespace Assets.Scripts.Views
         }
         /// <summary>
         /// Rebuilds one detail row per selected design; the edit dictionaries below are keyed by
-        /// MapID or by the design and are not cleared, so old edits carry over to designs shown
+        /// the design and are not cleared, so old edits carry over to designs shown
         /// again.
         /// </summary>
         private void InitProduce()
@@ -956,7 +956,7 @@ namespace Assets.Scripts.Views
             foreach (MCCMapInfo mapInfo in this.selectedMapInfos)
             {
                 GameObject obj = UnityEngine.Object.Instantiate(_itemPrefab) as GameObject;
-                obj.name = "Item-" + mapInfo.MapID.ToString();
+                obj.name = "Item-" + seq;
                 obj.transform.SetParent(this.TargetGroup.transform);
                 obj.transform.localScale = Vector3.one;
 
@@ -976,20 +976,20 @@ namespace Assets.Scripts.Views
                 orderDesignView.onCountChanged += (int count) =>
                 {
 
-                    if (countDic.ContainsKey(mapInfo.MapID))
+                    if (countDic.ContainsKey(mapInfo))
                     {
-                        countDic.Remove(mapInfo.MapID);
+                        countDic.Remove(mapInfo);
                     }
-                    countDic.Add(mapInfo.MapID, count);
+                    countDic.Add(mapInfo, count);
                 };
 
                 orderDesignView.onOtherInfoChanged += (string otherInfo) =>
                 {
-                    if (otherInfoDic.ContainsKey(mapInfo.MapID))
+                    if (otherInfoDic.ContainsKey(mapInfo))
                     {
-                        otherInfoDic.Remove(mapInfo.MapID);
+                        otherInfoDic.Remove(mapInfo);
                     }
-                    otherInfoDic.Add(mapInfo.MapID, otherInfo);
+                    otherInfoDic.Add(mapInfo, otherInfo);
                 };
                 // initItem runs after the handlers are attached, so any change it raises during
                 // setup is still recorded.
