@@ -140,7 +140,7 @@ public class LoginIdentify : MonoBehaviour
             //获取上次登录信息，是否超过30天时间
             string username = PlayerPrefs.GetString("username","11111");
             string password = PlayerPrefs.GetString("password","111111");
-            string loginTime = PlayerPrefs.GetString("lastLoginTime", string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now));
+            string loginTime = PlayerPrefs.GetString("lastLoginTime", string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now));
             DateTime dateTime = Convert.ToDateTime(loginTime);
             DateTime theDateTime = DateTime.Now;
             TimeSpan timeSpan = theDateTime.Subtract(dateTime);
@@ -268,7 +268,7 @@ public class LoginIdentify : MonoBehaviour
             PlayerPrefs.SetInt("rememberPassword", 1);
             //最后一次登录的账户名和密码
             PlayerPrefs.SetString("password", _password);
-            PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now));
+            PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now));
         }
         else
         {

@@ -129,7 +129,7 @@ namespace Tests
             {
                 PlayerPrefs.SetString("username", "shop");
                 PlayerPrefs.SetString("password", "shop123");
-                PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now.AddDays(-5)));
+                PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now.AddDays(-5)));
             };
             Play.Start(0, hosts, offline: true, seed: () => { SavedServer(); saved(); });
             Play.Do("click Login/LoginBtn");
@@ -140,7 +140,7 @@ namespace Tests
             {
                 SavedServer();
                 saved();
-                PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now));
+                PlayerPrefs.SetString("lastLoginTime", string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now));
             });
             Play.Do("type LoginBtn/Password other");
             Play.Do("click Login/LoginBtn");
