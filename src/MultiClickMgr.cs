@@ -12,6 +12,7 @@ public class MultiClickMgr : MonoBehaviour
     void Awake()
     {
         VirtualCCHelper.LocalLanguage = PlayerPrefs.GetString("LocalLanguage", "Chinese");
+        isChinese = VirtualCCHelper.LocalLanguage == "Chinese";
         if (setLanguage == null)
         {
             GameObject obj = GameObject.Find("I2Languages");
