@@ -257,6 +257,7 @@ namespace Tests
             FactoryDesign();
             StartMain();
             Assert.True(Play.Until(() => File.Exists(VirtualCCHelper.JsonFolderPath + "FactoryMaps-2019-0108-143339CCData")), string.Join("\n", Engine.Log));
+            Assert.True(Play.Until(() => VirtualCCHelper.IsSyncServerData && Engine.Find("SyncServerData").Count == 0));
             QRGenerate.Instance.Generate("FactoryMaps-2019-0108-143339");
             Play.Do("call GUI CCMainView.onOpenCameraClicked");
             Assert.True(Play.Until(() => View<QRScaner>().resultObj.activeSelf));
@@ -274,7 +275,12 @@ namespace Tests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "{\"kjl\":1}");
             StartMain();
+            // The panel opens again once closed.
             Play.Do("call GUI CCMainView.DoLoadRemoteData");
+            Play.Do("wait 0.1");
+            Play.Do("click remoteDataMgr/closeBtn");
+            Play.Do("call GUI CCMainView.DoLoadRemoteData");
+            Play.Do("wait 0.1");
             Play.Do("type remoteDataMgr/inputField http://" + server.Address + "/kjl/design1.json");
             Play.Do("click remoteDataMgr/loadBtn");
             Assert.True(Play.Until(() => VirtualCCHelper.KJLData), string.Join("\n", Engine.Log));

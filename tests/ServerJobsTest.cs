@@ -135,6 +135,8 @@ namespace Tests
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>() != null, 60));
             Assert.Equal(new[] { "http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/W1L.png" },
                 UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
+            Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
+            Assert.Empty(Engine.Find("myorderListViewGameObject"));
         }
     }
 }

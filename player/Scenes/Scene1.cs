@@ -12,7 +12,12 @@ namespace Player
     {
         public static void Fill()
         {
-            Engine.Scenes[1] = Build;
+            Engine.Scenes[1] = () =>
+            {
+                Build();
+                // The factory library sync's progress screen: scene 1 only, as a factory user's scene 3 runs no sync.
+                Engine.Root("SyncServerData", typeof(Canvas), typeof(SyncServerData));
+            };
         }
 
         // Scene 3, the factory form of the main scene, holds the same objects.
@@ -34,8 +39,13 @@ namespace Player
             Child<CCFactoryMapDBView>(main.mapGameObject, "FactoryMapDB");
             CCMineView mine = main.mineViewGameObject.AddComponent<CCMineView>();
             Hidden(mine.orderListViewGameObject, typeof(CCOrderListView));
-            Hidden(mine.myorderListViewGameObject, typeof(CCMainOrderListView));
+            var mainOrders = (CCMainOrderListView)Hidden(mine.myorderListViewGameObject, typeof(CCMainOrderListView));
             Hidden(mine.settingViewGameObject, typeof(CCSettingView));
+            // A field that shows or hides a page or a panel is that page.
+            Same(ref mainOrders.mainOrderObject, mainOrders.gameObject);
+            var order = (CCUISaveView)Hidden(main.orderUIGameObject, typeof(CCUISaveView));
+            Same(ref order.orderListViewGameObject, mine.orderListViewGameObject);
+            Same(ref main.remoteGameObject, main.remoteDataMgr.gameObject);
             Child<CCLocalDataView>(root, "LocalData");
             Child<CCInfoCenterView>(root, "InfoCenter");
             OwnButtons(main);
@@ -65,11 +75,18 @@ namespace Player
             }
         }
 
-        // A page that the mine menu shows: its view registers when it is first shown.
-        private static void Hidden(GameObject go, System.Type view)
+        // A page that a button shows: its view registers when it is first shown.
+        private static Component Hidden(GameObject go, System.Type view)
         {
             go.SetActive(false);
-            go.AddComponent(view);
+            return go.AddComponent(view);
+        }
+
+        // A field whose placeholder stands beside the scene's object gets that object.
+        private static void Same(ref GameObject field, GameObject scene)
+        {
+            Object.DestroyImmediate(field);
+            field = scene;
         }
     }
 }
