@@ -87,7 +87,6 @@ namespace Tests
                 {
                     File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
                     File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
-                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "FactoryMaps-2019-0108-143339" + tail), "{}");
                 }
             };
             if (signIn)
@@ -165,6 +164,7 @@ namespace Tests
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
             string copy = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
             Assert.Equal("李四-2026-1213-100001", copy);
+            Assert.Contains(copy, Config("ProjectCategoryJson"));
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "WHData"));
             Play.Do("wait 0.1");
             Play.Do("click ProjectDB/TargetGroup/Item-1");
@@ -179,9 +179,9 @@ namespace Tests
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag));
             Assert.False(View<CCMainView>().sendOrderBtn.interactable);
             Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
-            Play.Do("call orderUIGameObject/TargetGroup/Item-7 CCOrderDetailItemView.onProductSelected 0");
-            Play.Do("type Item-7/countInputField 2");
-            Play.Do("type Item-7/otherInfoInputField 加急");
+            Play.Do("call orderUIGameObject/TargetGroup/Item-0 CCOrderDetailItemView.onProductSelected 0");
+            Play.Do("type Item-0/countInputField 2");
+            Play.Do("type Item-0/otherInfoInputField 加急");
             return View<CCUISaveView>();
         }
 
@@ -194,6 +194,7 @@ namespace Tests
             string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
             Assert.Contains("加急", sent);
             Assert.Contains("\"count\":2", sent);
+            Assert.Contains(server.Hits, h => h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
             Assert.Contains("李四", Config("MainOrderInfoJson"));
             Assert.Contains("\"OrderStatus\":1", Config("OrderInfoJson"));
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path.EndsWith("李四-2026-1213-100000L.png"));
@@ -248,9 +249,22 @@ namespace Tests
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 0));
         }
 
+        // A factory design on the server: its record and the zip of its files, as a factory account's save leaves them.
         private void FactoryDesign()
         {
             server.Store.Save("design_mobile", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["design_name"] = "FactoryMaps-2019-0108-143339" }));
+            string zip = server.Store.ObjectPath("your-bucket-name", "MobileCC/Maps/xge/FactoryMaps-2019-0108-143339.zip");
+            Directory.CreateDirectory(Path.GetDirectoryName(zip));
+            using (var archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+            {
+                foreach (string tail in new[] { "", ".png", "L.png", "CCData", "WHData" })
+                {
+                    using (var writer = new StreamWriter(archive.CreateEntry("FactoryMaps-2019-0108-143339" + tail).Open()))
+                    {
+                        writer.Write("{}");
+                    }
+                }
+            }
         }
 
         [Fact]
@@ -258,7 +272,8 @@ namespace Tests
         {
             FactoryDesign();
             StartMain();
-            Assert.True(Play.Until(() => VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].productList.Count == 1));
+            Assert.True(Play.Until(() => File.Exists(VirtualCCHelper.JsonFolderPath + "FactoryMaps-2019-0108-143339CCData")), string.Join("\n", Engine.Log));
+            Assert.True(Play.Until(() => VirtualCCHelper.IsSyncServerData && Engine.Find("SyncServerData").Count == 0));
             QRGenerate.Instance.Generate("FactoryMaps-2019-0108-143339");
             Play.Do("call GUI CCMainView.onOpenCameraClicked");
             Assert.True(Play.Until(() => View<QRScaner>().resultObj.activeSelf));
@@ -276,7 +291,12 @@ namespace Tests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "{\"kjl\":1}");
             StartMain();
+            // The panel opens again once closed.
             Play.Do("call GUI CCMainView.DoLoadRemoteData");
+            Play.Do("wait 0.1");
+            Play.Do("click remoteDataMgr/closeBtn");
+            Play.Do("call GUI CCMainView.DoLoadRemoteData");
+            Play.Do("wait 0.1");
             // A named host: the code's own HEAD request (HttpWebRequest) reaches the server through the default proxy.
             Play.Do("type remoteDataMgr/inputField http://cdn.example/kjl/design1.json");
             Play.Do("click remoteDataMgr/loadBtn");

@@ -764,12 +764,9 @@ namespace Assets.Scripts.Views
                     foreach (var mapInfo in selectedMapInfos)
                     {
 
-                        // The source path is built at the JsonFolderPath root, while the
-                        // uniqueness check and the target use the project subfolder. The source
-                        // file therefore has to exist at the root.
                         string refMapName = mapInfo.MapName;
-                        string refFilePath = VirtualCCHelper.JsonFolderPath + refMapName;
                         string subDirName = VirtualCCHelper.currentProjectCategory.getSubDirName();
+                        string refFilePath = VirtualCCHelper.JsonFolderPath + subDirName + "/" + refMapName;
                         // Copies reuse the source name plus a numeric suffix, for example "A-3"
                         // becomes "A-4", rather than a new timestamp.
                         string availableName = getAvailableName(VirtualCCHelper.JsonFolderPath + subDirName + "/", refMapName);
@@ -801,8 +798,7 @@ namespace Assets.Scripts.Views
                         mapInfo.selected = false;
                     }
 
-                    // This path adds entries without calling SyncProjectCategory, so the copies
-                    // are persisted only when some later action syncs.
+                    VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
                     ProjectDataLoad.Dispatch();
                 }
                 else
@@ -1035,8 +1031,8 @@ namespace Assets.Scripts.Views
                 item1.MapName = availableName;
                 item1.isProject = true;
                 item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                // No sync call follows, so this copy is persisted only by a later sync.
                 VirtualCCHelper.currentProjectCategory.productList.Add(item1);
+                VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
 
 
                 mapInfo.selected = false;
@@ -1104,8 +1100,6 @@ namespace Assets.Scripts.Views
                 }
                 else if (VirtualCCHelper.type == 2)
                 {
-                    // subDirName is computed but not used in this branch.
-                    string subDirName = VirtualCCHelper.currentProjectCategory.getSubDirName();
                     var availableName = getAvailableName(VirtualCCHelper.JsonFolderPath, value);
 
                     mapInfo.location = availableName;
