@@ -855,6 +855,7 @@ namespace Assets.Scripts.Views
                         mapInfo.selected = false;
                     }
 
+                    VirtualCCHelper.ProductCategoryInfoData.SyncProductCategory();
                     ProductDataLoad.Dispatch();
 
                 }
@@ -1059,6 +1060,7 @@ namespace Assets.Scripts.Views
                 item1.isProject = false;
                 item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
                 VirtualCCHelper.currentProductCategory.productList.Add(item1);
+                VirtualCCHelper.ProductCategoryInfoData.SyncProductCategory();
 
                 mapInfo.selected = false;
 
