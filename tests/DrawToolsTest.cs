@@ -26,7 +26,7 @@ namespace Tests
             Engine.Frame();
         }
 
-        internal static Frame DrawFrame(string hosts = null)
+        internal static Frame DrawFrame(string hosts = null, string tool = "FrameTool")
         {
             // The main scene's selected project, to which the design is saved.
             Play.Start(2, hosts, seed: () =>
@@ -38,8 +38,8 @@ namespace Tests
                 VirtualCCHelper.JsonFileName = null;
                 VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" };
             });
-            Click("FrameTool", 0, 0);
-            return VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single();
+            Click(tool, 0, 0);
+            return VirtualCCHelper.ReleationMap.Values.Single() as Frame;
         }
 
         [Fact]
@@ -111,15 +111,19 @@ namespace Tests
         [Fact]
         public void Render_hands_the_outline_to_the_cc_url()
         {
-            DrawFrame();
+            DrawFrame(tool: "ArcFrameTool");
             Play.Do("call RootGroupObject CCCenterView.DoRender");
             string url = Engine.Log.Single(x => x.StartsWith("OpenURL cc://")).Substring("OpenURL ".Length);
             var data = Newtonsoft.Json.Linq.JObject.Parse(System.Uri.UnescapeDataString(url.Substring("cc://".Length)));
-            // The frame's outline, scaled to its size: four corners of the unit square, and its four edge bars.
+            // The arch's outline, scaled to its 1500 mm square and turned upside down: the seven points of the arc through
+            // its bottom corners and its top middle (the circle of radius 937.5 mm about (750, 562.5)); its bottom bar and arc bar.
             Assert.Equal(1500f, (float)data["setting"]["totalWidth"], 1);
-            string[] corners = ((string)data["shelter"]).Split(';');
-            Assert.Equal(new[] { "0", "1", "1", "0" }, corners.Select(x => x.Split(',')[0]));
-            Assert.Equal(4, data["barArea"].Count());
+            Vector2[] shelter = ((string)data["shelter"]).Split(';').Select(x => x.Split(',')).Select(x => new Vector2(float.Parse(x[0]), float.Parse(x[1]))).ToArray();
+            Assert.Equal(7, shelter.Length);
+            Assert.All(shelter, x => Assert.Equal(0.625f, Vector2.Distance(x, new Vector2(0.5f, 0.625f)), 0.005f));
+            Assert.Contains(shelter, x => Vector2.Distance(x, new Vector2(0.5f, 0)) < 0.01f);
+            Assert.Single(data["barArea"]);
+            Assert.Single(data["arcBarArea"]);
         }
     
         [Fact]
