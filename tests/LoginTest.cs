@@ -130,7 +130,13 @@ namespace Tests
         [Fact]
         public void AFactoryAccountGoesToTheFactoryMainSceneThroughTheLoadingBar()
         {
-            SignIn("factory", "factory123", () => SceneManager.GetActiveScene().buildIndex == 3);
+            // The loading bar shows and fills a step a frame, its text telling the percentage; when full the scene loads.
+            SignIn("factory", "factory123", () => UnityEngine.Object.FindObjectOfType<LoadingScene>().processBar.fillAmount is > 0 and < 1);
+            LoadingScene loading = UnityEngine.Object.FindObjectOfType<LoadingScene>();
+            Assert.True(loading.GetComponent<Canvas>().enabled);
+            Assert.Equal($"加载进度：{Mathf.RoundToInt(loading.processBar.fillAmount * 100)}%", loading.infoObject.GetComponent<Text>().text);
+            Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+            Assert.True(Play.Until(() => SceneManager.GetActiveScene().buildIndex == 3));
             Assert.True(VirtualCCHelper.IsFactoryUser);
             Assert.Equal("示例工厂", VirtualCCHelper.FactoryName);
             Assert.DoesNotContain(server.Hits, h => h.Path.EndsWith("accessToken"));
@@ -149,6 +155,10 @@ namespace Tests
             Play.Do("click Login/LoginBtn");
             Assert.True(Play.Until(() => Popup() != null));
             Assert.Equal("当前离线登录已过期,请在线登录", Popup());
+            // Its OK hides it.
+            GameObject popup = UnityEngine.Object.FindObjectOfType<IdentifyConfirmManager>().gameObject;
+            Assert.Equal("", Play.Do("click " + popup.name + "/button_Ok"));
+            Assert.True(Play.Until(() => !popup.activeSelf, 2));
 
             Play.Start(0, hosts, offline: true, seed: () =>
             {
