@@ -160,11 +160,16 @@ namespace Tests
             Transform beyond = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().AttachObject.transform;
             Play.Do("click ShowMode/LoadCorner");
             Assert.Equal(90f, beyond.rotation.eulerAngles.y, 1);
-            Play.Do("click ShowMode/ThreeObject");
-            Assert.Equal(ShowMode.ThreeDMode, VirtualCCHelper.MCCShowMode);
-            Play.Do("wait 0.1");
-            Play.Do("click ShowMode/TwoObject");
-            Assert.Equal(ShowMode.TwoDMode, VirtualCCHelper.MCCShowMode);
+            // 3D: the 3D camera on, the bars in their 3D material, their outlines off; 2D: the other way round.
+            GameObject bar = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().First().leftBar.AttachObject;
+            foreach (bool three in new[] { true, false })
+            {
+                Play.Do(three ? "click ShowMode/ThreeObject" : "click ShowMode/TwoObject");
+                Play.Do("wait 0.1");
+                Assert.Equal(three, VirtualCCHelper.TDCameraObject.activeSelf);
+                Assert.Equal(three ? "BarThree" : "Bar", bar.GetComponent<MeshRenderer>().sharedMaterial.name);
+                Assert.Equal(!three, bar.transform.Find("LineFrame").GetComponent<LineRenderer>().enabled);
+            }
         }
 
         [Fact]
