@@ -74,8 +74,7 @@ namespace Tests
             Assert.Null(glass.AttachObject.transform.Find("Hole0"));
             Cmd(CommandType.Redo);
             // Saved to the selected project and opened again as its design card opens it: the replayed log draws the hole.
-            Play.Do("call RootGroupObject CCCenterView.SaveCC");
-            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
+            DrawToolsTest.Save();
             VirtualCCHelper.JsonFileName = VirtualCCHelper.currentProjectCategory.productList[0].MapName;
             UnityEngine.SceneManagement.SceneManager.LoadScene(2);
             Assert.True(Play.Until(() => StandIn.Engine.Find("Glass1/Hole0").Count == 1));

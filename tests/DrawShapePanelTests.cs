@@ -15,8 +15,11 @@ namespace Tests
             DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameTR", "TriangleHeightInput", "400", "WallHeightInput", "2500");
             Assert.Equal(400f, frame.TriagnelHeightMM, 1);
             Assert.Equal(2500f, frame.WallHeightMM, 1);
+            // The roof's apex rises above the middle of the frame's 1200 mm top.
+            Near(750, 1600, ((FoldingBar)frame.topBar).TopPtM * 1000);
             Cmd(CommandType.Undo);
             Assert.Equal(before, frame.TriagnelHeightMM, 1);
+            Assert.Contains("TriagnelHeightMM\\\":400", DrawShapeTests.Saved());
         }
     }
 }

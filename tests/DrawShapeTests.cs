@@ -1,20 +1,18 @@
 using System.IO;
-using System.Reflection;
 using Assets.Scripts.Comm;
 using Assets.Scripts.Interface;
-using Assets.Scripts.Views;
 using UnityEngine;
 using Xunit;
 using static Tests.DrawModelTests;
 
 namespace Tests
 {
-    // Job 21: each frame shape drawn in scene 2, its shape value updated and the update undone.
+    // Job 21: each frame shape drawn in scene 2, its shape value updated, the update undone and redone, and the design saved.
     public class DrawShapeTests
     {
         internal static T Draw<T>(FrameType type) where T : CCBase
         {
-            Play.Start(2);
+            DrawToolsTest.Start();
             Send(new FrameParameter(Vector2.zero, 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, type, DoorWindowType.Null));
             return Part<T>(0);
         }
@@ -27,13 +25,11 @@ namespace Tests
             return new Vector2(maxX, maxY) * 1000;
         }
 
-        // The CCData file the save writes for the design.
-        static string Saved()
+        // The update redone, the CCData file that the save button writes for the design.
+        internal static string Saved()
         {
-            string dir = Application.persistentDataPath + "/";
-            typeof(CCCenterView).GetMethod("SaveCCData", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Object.FindObjectOfType<CCCenterView>(), new object[] { dir, "shape" });
-            return File.ReadAllText(dir + "shapeCCData");
+            Cmd(CommandType.Redo);
+            return File.ReadAllText(DrawToolsTest.Save() + "CCData");
         }
 
         static void Undone(float x, float y)
@@ -66,11 +62,12 @@ namespace Tests
             Assert.Equal(1500f, frame.ArcBarOut.P2MM.x, 1);
             Assert.Equal(500f, frame.InFrameVariableBarList[0].P1MM.x, 1);
             Assert.NotNull(frame.ArcBarIn.AttachObject);
-            Assert.Contains("ArcFrame", Saved());
-            Assert.Contains("ArcCount\\\":3", Saved());
             Undone(1500, 1200);
             Assert.Empty(frame.InFrameVariableBarList);
             Assert.Null(frame.ArcBarIn);
+            string saved = Saved();
+            Assert.Contains("ArcFrame", saved);
+            Assert.Contains("ArcCount\\\":3", saved);
         }
 
         [Fact]
@@ -83,10 +80,10 @@ namespace Tests
             Send(para);
             Assert.Equal(3, frame.DivideBarList.Count);
             Near(1000, 1200, frame.LeftBar.P2MM);
-            Assert.Contains("Width1MM\\\":500", Saved());
             Undone(1500, 1200);
             Assert.Empty(frame.DivideBarList);
             Near(750, 1200, frame.LeftBar.P2MM);
+            Assert.Contains("Width1MM\\\":500", Saved());
         }
 
         [Fact]
@@ -101,22 +98,8 @@ namespace Tests
             Near(0, 1000, frame.topBar.P1MM);
             // The label of the sloped top shows the slope's length.
             Assert.Equal(Mathf.Sqrt(1800 * 1800 + 600 * 600), frame.hUpInfoLabel.ValueMM, 1);
-            Assert.Contains("SlopeTopFrame", Saved());
             Undone(1500, 1200);
-        }
-
-        [Fact]
-        public void A_triangle_roof_rises_above_the_frame()
-        {
-            FrameTR frame = Draw<FrameTR>(FrameType.TriangleRoofFrame);
-            var para = new UIFrameTRParameter { type = CommandType.Update_FrameTR, TargetID = 0 };
-            para.PreData = new UIFrameTRParaDetile { TriagnelHeightMM = frame.TriagnelHeightMM };
-            para.CurrentData = new UIFrameTRParaDetile { TriagnelHeightMM = 400 };
-            Send(para);
-            Near(1500, 1600, MaxMM());
-            Near(750, 1600, ((FoldingBar)frame.topBar).TopPtM * 1000);
-            Assert.Contains("TriagnelHeightMM\\\":400", Saved());
-            Undone(1500, 1500);
+            Assert.Contains("SlopeTopFrame", Saved());
         }
 
         [Fact]
@@ -129,8 +112,8 @@ namespace Tests
             Send(para);
             Near(1500, 1700, MaxMM());
             Assert.Equal(500f, ((ArcBar)sa.topBar).ArcHeightMM, 1);
-            Assert.Contains("SegmentArcFrame", Saved());
             Undone(1500, 1500);
+            Assert.Contains("SegmentArcFrame", Saved());
 
             FrameCA ca = Draw<FrameCA>(FrameType.CircleArcFrame);
             var caPara = new UIFrameCAParameter { type = CommandType.Update_FrameCA, TargetID = 0 };
@@ -153,10 +136,10 @@ namespace Tests
             Near(1500, 1700, MaxMM());
             Assert.Equal(3, frame.InFrameVariableBarList.Count);
             Assert.IsType<ArcBar>(frame.InFrameFixedBarList[1]);
-            Assert.Contains("UniformCount\\\":3", Saved());
             Undone(1500, 1500);
             Assert.Empty(frame.InFrameVariableBarList);
             Assert.Single(frame.InFrameFixedBarList);
+            Assert.Contains("UniformCount\\\":3", Saved());
         }
 
         [Fact]
@@ -169,10 +152,10 @@ namespace Tests
             Near(1200, 1200, frame.topBar.P2MM);
             Near(1500, 1000, frame.rightBar.P2MM);
             Near(1200, 1000, frame.uCorner3.rectangleHBar.P1MM);
-            Assert.Contains("UnfilledCornerFrame", Saved());
             Undone(1500, 1200);
             Assert.Empty(frame.CornerBarList);
             Near(1500, 1200, frame.topBar.P2MM);
+            Assert.Contains("UnfilledCornerFrame", Saved());
         }
     }
 }

@@ -26,9 +26,9 @@ namespace Tests
             Engine.Frame();
         }
 
-        internal static Frame DrawFrame(string hosts = null, string tool = "FrameTool")
+        // The draw scene as the main scene opens it for a new design of its selected project, to which the design is saved.
+        internal static void Start(string hosts = null)
         {
-            // The main scene's selected project, to which the design is saved.
             Play.Start(2, hosts, seed: () =>
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
@@ -38,6 +38,11 @@ namespace Tests
                 VirtualCCHelper.JsonFileName = null;
                 VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" };
             });
+        }
+
+        internal static Frame DrawFrame(string hosts = null, string tool = "FrameTool")
+        {
+            Start(hosts);
             Click(tool, 0, 0);
             return VirtualCCHelper.ReleationMap.Values.Single() as Frame;
         }
@@ -82,14 +87,12 @@ namespace Tests
             DrawFrame();
             Click("VBarTool", 0.75f, 0.6f);
             Click("GlassTool", 1.0f, 0.6f);
-            Save();
-            string name = VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
-            string folder = VirtualCCHelper.JsonFolderPath + "1_1/" + name;
+            string folder = Save();
             Assert.All(new[] { "", "CCData", "WHData", ".png", "L.png" }, x => Assert.True(File.Exists(folder + x), x));
             string log = File.ReadAllText(folder);
 
             // Opening the design card names it and loads the draw scene, whose CCInitCommand replays the log.
-            VirtualCCHelper.JsonFileName = name;
+            VirtualCCHelper.JsonFileName = VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
             UnityEngine.SceneManagement.SceneManager.LoadScene(2);
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
             Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().VBarList);
@@ -102,10 +105,12 @@ namespace Tests
             Assert.Equal(log, File.ReadAllText(folder));
         }
 
-        static void Save()
+        // The save button, which goes back to the main scene; answers the path of the saved design's files.
+        internal static string Save()
         {
             Play.Do("call RootGroupObject CCCenterView.SaveCC");
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
+            return VirtualCCHelper.JsonFolderPath + "1_1/" + VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
         }
     
         [Fact]
