@@ -6,7 +6,7 @@ using static Tests.DrawModelTests;
 
 namespace Tests
 {
-    // Jobs 18 and 20: leaves, sashes, fold leaves and joined frames drawn in scene 2 through MS_CommandCtr.
+    // Jobs 18 and 20: leaves, sashes and joined frames drawn in scene 2 through MS_CommandCtr.
     public class DrawLeafTests
     {
         [Fact]
@@ -83,52 +83,6 @@ namespace Tests
             Assert.Equal(1827.5f, Part<JoinBar>(1).P1MM.x, 1);
             Cmd(CommandType.Undo);
             Assert.Equal(1555f, Part<Frame>(2).P1MM.x, 1);
-        }
-
-        [Fact]
-        public void A_fold_leaf_lays_out_its_left_and_right_leaves()
-        {
-            DrawFrame();
-            Send(new FoldLeafParameter(CommandType.Create_FoldLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
-            FoldLeaf fold = Part<FoldLeaf>(1);
-            var para = new UIFoldLeafParameter { type = CommandType.Update_FoldLeaf, TargetID = 1 };
-            para.PreData.leftCount = 2;
-            para.PreData.rightCount = 2;
-            para.CurrentData.leftCount = 1;
-            para.CurrentData.rightCount = 3;
-            para.CurrentData.existJointBar = true;
-            Send(para);
-            Assert.Equal(4, fold._leafElementList.Count);
-            Assert.Equal(LeafOpenWay.InwardLeft, fold._leafElementList[0].LeafOpenWay);
-            Assert.Equal(LeafOpenWay.InwardRight, fold._leafElementList[1].LeafOpenWay);
-            // The joint bar (a mullion's width) stands between the left leaf and the right ones.
-            Assert.Equal(60 + (1380 - 80) / 4f, fold._leafElementList[0].P2MM.x, 1);
-            Assert.Equal(fold._leafElementList[0].P2MM.x + 80, fold._leafElementList[1].P1MM.x, 1);
-            Assert.Equal(1440f, fold._leafElementList[3].P2MM.x, 1);
-            Cmd(CommandType.Undo);
-            Assert.Equal(2, fold.LeftCount);
-            Assert.Equal(LeafOpenWay.InwardLeft, fold._leafElementList[1].LeafOpenWay);
-        }
-
-        [Fact]
-        public void An_open_way_update_turns_the_leaf_and_undo_turns_it_back()
-        {
-            DrawFrame();
-            Send(new LeafParameter(CommandType.Create_GlassLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
-            Leaf leaf = Part<Leaf>(1);
-            var para = new UIGlassLeafParameter { type = CommandType.Update_GlassLeaf, TargetID = 1 };
-            para.PreData._leafOpenWay = leaf.LeafOpenWay;
-            para.CurrentData._leafOpenWay = LeafOpenWay.OutwardRight;
-            para.CurrentData._angle = 30;
-            Send(para);
-            Transform body = leaf.AttachObject.transform.Find("LeafBody");
-            // The hinge (the body's pivot) is on the right edge now.
-            Assert.Equal(LeafOpenWay.OutwardRight, leaf.LeafOpenWay);
-            Assert.Equal(30, leaf.Angle);
-            Assert.Equal(leaf.WidthM * 0.5f, body.localPosition.x, 3);
-            Cmd(CommandType.Undo);
-            Assert.Equal(para.PreData._leafOpenWay, leaf.LeafOpenWay);
-            Assert.Equal(-leaf.WidthM * 0.5f, body.localPosition.x, 3);
         }
     }
 }

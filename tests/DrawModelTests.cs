@@ -164,22 +164,5 @@ namespace Tests
             Cmd(CommandType.Redo);
             Assert.True(Part<Bar>(1).IsHorizontal());
         }
-
-        [Fact]
-        public void A_bar_update_moves_the_mullion_and_undo_moves_it_back()
-        {
-            DrawFrame();
-            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
-            Bar(CommandType.Create_HBar, 0.3f, 0.6f);
-            var para = new UIBarParameter { type = CommandType.Update_Bar, TargetID = 1 };
-            para.CurrentData.Offset = 100;
-            para.CurrentData.RefBar = RefBarPos.Left;
-            Send(para);
-            Assert.Equal(850f, Part<Bar>(1).P1MM.x, 1);
-            // The horizontal bar in the left cell now ends at the moved bar.
-            Assert.Equal(810f, Part<Bar>(2).P2MM.x, 1);
-            Cmd(CommandType.Undo);
-            Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
-        }
     }
 }

@@ -10,7 +10,8 @@ namespace Tests
     public class DrawPanelTests
     {
         // Opens the part's panel by a double click where the world point shows on screen (tried again when a
-        // slow machine lets more than the double click's 0.25 s pass), types the values into its fields and submits.
+        // slow machine lets more than the double click's 0.25 s pass), types the values into its fields (toggles
+        // its toggles on or off) and submits.
         internal static void Edit(float x, float y, string panel, params string[] fields)
         {
             string at = At(x, y);
@@ -24,7 +25,7 @@ namespace Tests
             }
             Assert.True(modi.activeSelf, "" + VirtualCCHelper.CurrentGameObject);
             for (int i = 0; i < fields.Length; i += 2)
-                Play.Do($"type {panel}/{fields[i]} {fields[i + 1]}");
+                Play.Do($"{(fields[i + 1] is "on" or "off" ? "toggle" : "type")} {panel}/{fields[i]} {fields[i + 1]}");
             Play.Do($"click {panel}/SubmitBtn");
             Assert.False(modi.activeSelf);
         }
@@ -53,8 +54,11 @@ namespace Tests
         {
             DrawFrame();
             Bar(CommandType.Create_VBar, 0.75f, 0.6f);
+            Bar(CommandType.Create_HBar, 0.3f, 0.6f);
             Edit(0.75f, 0.3f, "ModiBar", "PositionInput", "850");
             Assert.Equal(850f, Part<Bar>(1).P1MM.x, 1);
+            // The horizontal bar in the left cell now ends at the moved bar.
+            Assert.Equal(810f, Part<Bar>(2).P2MM.x, 1);
             Cmd(CommandType.Undo);
             Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
         }
@@ -90,8 +94,12 @@ namespace Tests
             Edit(0.7f, 0.6f, "ModiLeaf", "OpenWayInput", "OutwardRight", "AngleInput", "30");
             Assert.Equal(LeafOpenWay.OutwardRight, leaf.LeafOpenWay);
             Assert.Equal(30, leaf.Angle);
+            // The hinge (the body's pivot) is on the right edge now.
+            Transform body = leaf.AttachObject.transform.Find("LeafBody");
+            Assert.Equal(leaf.WidthM * 0.5f, body.localPosition.x, 3);
             Cmd(CommandType.Undo);
             Assert.Equal(before, leaf.LeafOpenWay);
+            Assert.Equal(-leaf.WidthM * 0.5f, body.localPosition.x, 3);
         }
 
         [Fact]
@@ -124,11 +132,18 @@ namespace Tests
             DrawFrame();
             Send(new FoldLeafParameter(CommandType.Create_FoldLeaf, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
             FoldLeaf fold = Part<FoldLeaf>(1);
-            Edit(0.4f, 0.6f, "ModiFoldLeaf", "LeftCountInput", "1", "RightCountInput", "3");
+            Edit(0.4f, 0.6f, "ModiFoldLeaf", "LeftCountInput", "1", "RightCountInput", "3", "JointBarToggle", "on");
             Assert.Equal(4, fold._leafElementList.Count);
             Assert.Equal(1, fold.LeftCount);
+            // The left leaf opens to the left, the right ones to the right, with the joint bar (a mullion's width) between them.
+            Assert.Equal(LeafOpenWay.InwardLeft, fold._leafElementList[0].LeafOpenWay);
+            Assert.Equal(LeafOpenWay.InwardRight, fold._leafElementList[1].LeafOpenWay);
+            Assert.Equal(60 + (1380 - 80) / 4f, fold._leafElementList[0].P2MM.x, 1);
+            Assert.Equal(fold._leafElementList[0].P2MM.x + 80, fold._leafElementList[1].P1MM.x, 1);
+            Assert.Equal(1440f, fold._leafElementList[3].P2MM.x, 1);
             Cmd(CommandType.Undo);
             Assert.Equal(2, fold.LeftCount);
+            Assert.Equal(LeafOpenWay.InwardLeft, fold._leafElementList[1].LeafOpenWay);
         }
 
         [Fact]
