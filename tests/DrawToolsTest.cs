@@ -26,9 +26,9 @@ namespace Tests
             Engine.Frame();
         }
 
-        internal static Frame DrawFrame(string hosts = null)
+        // The draw scene as the main scene opens it for a new design of its selected project, to which the design is saved.
+        internal static void Start(string hosts = null)
         {
-            // The main scene's selected project, to which the design is saved.
             Play.Start(2, hosts, seed: () =>
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
@@ -38,8 +38,13 @@ namespace Tests
                 VirtualCCHelper.JsonFileName = null;
                 VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" };
             });
-            Click("FrameTool", 0, 0);
-            return VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single();
+        }
+
+        internal static Frame DrawFrame(string hosts = null, string tool = "FrameTool")
+        {
+            Start(hosts);
+            Click(tool, 0, 0);
+            return VirtualCCHelper.ReleationMap.Values.Single() as Frame;
         }
 
         [Fact]
@@ -82,14 +87,12 @@ namespace Tests
             DrawFrame();
             Click("VBarTool", 0.75f, 0.6f);
             Click("GlassTool", 1.0f, 0.6f);
-            Save();
-            string name = VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
-            string folder = VirtualCCHelper.JsonFolderPath + "1_1/" + name;
+            string folder = Save();
             Assert.All(new[] { "", "CCData", "WHData", ".png", "L.png" }, x => Assert.True(File.Exists(folder + x), x));
             string log = File.ReadAllText(folder);
 
             // Opening the design card names it and loads the draw scene, whose CCInitCommand replays the log.
-            VirtualCCHelper.JsonFileName = name;
+            VirtualCCHelper.JsonFileName = VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
             UnityEngine.SceneManagement.SceneManager.LoadScene(2);
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
             Assert.Single(VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().VBarList);
@@ -102,24 +105,30 @@ namespace Tests
             Assert.Equal(log, File.ReadAllText(folder));
         }
 
-        static void Save()
+        // The save button, which goes back to the main scene; answers the path of the saved design's files.
+        internal static string Save()
         {
             Play.Do("call RootGroupObject CCCenterView.SaveCC");
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1));
+            return VirtualCCHelper.JsonFolderPath + "1_1/" + VirtualCCHelper.currentProjectCategory.productList.Single().MapName;
         }
     
         [Fact]
         public void Render_hands_the_outline_to_the_cc_url()
         {
-            DrawFrame();
+            DrawFrame(tool: "ArcFrameTool");
             Play.Do("call RootGroupObject CCCenterView.DoRender");
             string url = Engine.Log.Single(x => x.StartsWith("OpenURL cc://")).Substring("OpenURL ".Length);
             var data = Newtonsoft.Json.Linq.JObject.Parse(System.Uri.UnescapeDataString(url.Substring("cc://".Length)));
-            // The frame's outline, scaled to its size: four corners of the unit square, and its four edge bars.
+            // The arch's outline, scaled to its 1500 mm square and turned upside down: the seven points of the arc through
+            // its bottom corners and its top middle (the circle of radius 937.5 mm about (750, 562.5)); its bottom bar and arc bar.
             Assert.Equal(1500f, (float)data["setting"]["totalWidth"], 1);
-            string[] corners = ((string)data["shelter"]).Split(';');
-            Assert.Equal(new[] { "0", "1", "1", "0" }, corners.Select(x => x.Split(',')[0]));
-            Assert.Equal(4, data["barArea"].Count());
+            Vector2[] shelter = ((string)data["shelter"]).Split(';').Select(x => x.Split(',')).Select(x => new Vector2(float.Parse(x[0]), float.Parse(x[1]))).ToArray();
+            Assert.Equal(7, shelter.Length);
+            Assert.All(shelter, x => Assert.Equal(0.625f, Vector2.Distance(x, new Vector2(0.5f, 0.625f)), 0.005f));
+            Assert.Contains(shelter, x => Vector2.Distance(x, new Vector2(0.5f, 0)) < 0.01f);
+            Assert.Single(data["barArea"]);
+            Assert.Single(data["arcBarArea"]);
         }
     
         [Fact]
@@ -156,11 +165,16 @@ namespace Tests
             Transform beyond = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().AttachObject.transform;
             Play.Do("click ShowMode/LoadCorner");
             Assert.Equal(90f, beyond.rotation.eulerAngles.y, 1);
-            Play.Do("click ShowMode/ThreeObject");
-            Assert.Equal(ShowMode.ThreeDMode, VirtualCCHelper.MCCShowMode);
-            Play.Do("wait 0.1");
-            Play.Do("click ShowMode/TwoObject");
-            Assert.Equal(ShowMode.TwoDMode, VirtualCCHelper.MCCShowMode);
+            // 3D: the 3D camera on, the bars in their 3D material, their outlines off; 2D: the other way round.
+            GameObject bar = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().First().leftBar.AttachObject;
+            foreach (bool three in new[] { true, false })
+            {
+                Play.Do(three ? "click ShowMode/ThreeObject" : "click ShowMode/TwoObject");
+                Play.Do("wait 0.1");
+                Assert.Equal(three, VirtualCCHelper.TDCameraObject.activeSelf);
+                Assert.Equal(three ? "BarThree" : "Bar", bar.GetComponent<MeshRenderer>().sharedMaterial.name);
+                Assert.Equal(!three, bar.transform.Find("LineFrame").GetComponent<LineRenderer>().enabled);
+            }
         }
 
         [Fact]
