@@ -57,21 +57,6 @@ namespace Tests
         }
 
         [Fact]
-        public void A_frame_is_drawn_from_its_parameter()
-        {
-            Frame frame = DrawFrame();
-            Assert.NotNull(frame);
-            Assert.Equal(1500f, frame.WidthMM, 1);
-            Assert.Equal(1200f, frame.HeightMM, 1);
-            Assert.Equal(4, frame.FrameBarList.Count);
-            Near(0, 1200, frame.leftBar.P2MM);
-            Assert.Same(VirtualCCHelper.RootGroupObject.transform, frame.AttachObject.transform.parent);
-            Assert.Same(frame, VirtualCCHelper.ObjectScript[frame.AttachObject]);
-            Assert.NotNull(VirtualCCHelper.GetBoTree(0));
-            Assert.Equal(1500f, frame.hDownInfoLabel.ValueMM, 1);
-        }
-
-        [Fact]
         public void Mullions_split_the_frame_into_cells()
         {
             Frame frame = DrawFrame();
@@ -92,42 +77,6 @@ namespace Tests
             Assert.True(frame.GetCell(new Vector2(0.3f, 0.3f), out c1, out c2));
             Assert.Equal(hBar.P1MM.y - 40f, c2.y * 1000, 1);
             Assert.Equal(2, frame.VBarInfoList.Count);
-        }
-
-        [Fact]
-        public void Cell_parts_fill_the_cell_they_are_put_in()
-        {
-            DrawFrame();
-            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
-            Send(new GlassParameter(CommandType.Create_Glass, 0, null, Vector3.zero, new Vector3(1.0f, 0.6f, 0)));
-            Glass glass = Part<Glass>(2);
-            Near(790, 60, glass.P1MM);
-            Near(1440, 1140, glass.P2MM);
-            Assert.Equal(4, glass.Vertices.Length);
-            Send(new SecurityParameter { type = CommandType.Create_SecurityFrame, OwnID = 0, WorldPos = new Vector3(0.3f, 0.6f, 0), Count = 3 });
-            SecurityFrame security = Part<SecurityFrame>(3);
-            Assert.Equal(3, security._AntiTheftBarElementList.Count);
-            Near(710, 1140, security.P2MM);
-            Assert.True(VirtualCCHelper.GetBoTree(0).ReleationData.Any(x => x.Data == 3));
-        }
-
-        [Fact]
-        public void Undo_redo_and_delete_take_parts_away_and_back()
-        {
-            DrawFrame();
-            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
-            Cmd(CommandType.Undo);
-            Assert.Null(Part<Bar>(1));
-            Assert.Empty((VirtualCCHelper.ReleationMap[0] as Frame).VBarList);
-            Cmd(CommandType.Redo);
-            Assert.NotNull(Part<Bar>(1));
-            Send(new FlyScreenParameter(CommandType.Create_FlyScreen, 0, null, Vector3.zero, new Vector3(0.3f, 0.6f, 0)));
-            FlyScreen screen = Part<FlyScreen>(2);
-            VirtualCCHelper.CurrentGameObject = screen.AttachObject;
-            Cmd(CommandType.Delete);
-            Assert.Null(Part<FlyScreen>(2));
-            Cmd(CommandType.Undo);
-            Near(60, 60, Part<FlyScreen>(2).P1MM);
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using Assets.Scripts.Comm;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Tests.DrawModelTests;
 
 namespace Tests
 {
@@ -14,16 +15,6 @@ namespace Tests
         public void Dispose()
         {
             VirtualCCHelper.CmdType = CommandType.None;
-        }
-
-        // Arms a tool and clicks where the world point (metres, on the drawing plane) shows on screen.
-        static void Click(string tool, float x, float y)
-        {
-            Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 6));
-            Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, 6));
-            Play.Do("click " + tool);
-            Play.Do($"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click");
-            Engine.Frame();
         }
 
         // The draw scene as the main scene opens it for a new design of its selected project, to which the design is saved.
@@ -55,16 +46,30 @@ namespace Tests
             Assert.Equal(1500f, frame.HeightMM, 1);
             Assert.InRange(frame.P1MM.x, -10f, 10f);
             Assert.InRange(frame.P1MM.y, -10f, 10f);
+            Assert.Equal(4, frame.FrameBarList.Count);
+            Near(frame.P1MM.x, frame.P1MM.y + 1500, frame.leftBar.P2MM);
+            Assert.Same(VirtualCCHelper.RootGroupObject.transform, frame.AttachObject.transform.parent);
+            Assert.Same(frame, VirtualCCHelper.ObjectScript[frame.AttachObject]);
+            Assert.Equal(1500f, frame.hDownInfoLabel.ValueMM, 1);
         }
 
+        // Glass fills the cell right of a mullion; the security frame (three bars, as the scene sets it) the left one.
         [Fact]
-        public void The_glass_tool_fills_the_clicked_cell()
+        public void The_cell_tools_fill_the_clicked_cell()
         {
-            DrawFrame();
+            Frame frame = DrawFrame();
             Click("VBarTool", 0.75f, 0.6f);
             Click("GlassTool", 1.0f, 0.6f);
+            float bar = frame.VBarList.Single().P1MM.x;
             Glass glass = VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single();
-            Assert.True(glass.P1MM.x > 750f);
+            Near(bar + 40, frame.P1MM.y + 60, glass.P1MM);
+            Near(frame.P1MM.x + 1440, frame.P1MM.y + 1440, glass.P2MM);
+            Assert.Equal(4, glass.Vertices.Length);
+            Click("SecurityFrameTool", 0.3f, 0.6f);
+            SecurityFrame security = VirtualCCHelper.ReleationMap.Values.OfType<SecurityFrame>().Single();
+            Assert.Equal(3, security._AntiTheftBarElementList.Count);
+            Near(bar - 40, frame.P1MM.y + 1440, security.P2MM);
+            Assert.Contains(VirtualCCHelper.GetBoTree(frame.OwnID).ReleationData, x => x.Data == security.OwnID);
         }
 
         [Fact]
@@ -76,9 +81,13 @@ namespace Tests
             Assert.Empty(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
             Play.Do("click RedoBtn");
             Glass glass = VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single();
+            Vector2 p1MM = glass.P1MM;
             VirtualCCHelper.CurrentGameObject = glass.AttachObject;
             Play.Do("click DeleteBtn");
             Assert.Empty(VirtualCCHelper.ReleationMap.Values.OfType<Glass>());
+            // Undo of the delete puts the part back where it was.
+            Play.Do("click UndoBtn");
+            Near(p1MM.x, p1MM.y, VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().P1MM);
         }
     
         [Fact]
