@@ -284,12 +284,20 @@ namespace Tests
             Assert.Contains(copy, Config("ProjectCategoryJson"));
         }
 
+        // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750 and glass in the right cell (millimetres, from the frame).
+        private const string KJLExport = """
+            {"paramModel":[{"modelName":"窗","absRotation":{"x":0,"y":0,"z":0},"subModels":[
+            {"modelName":"窗框","absposition":{"x":1000,"y":0,"z":0},"size":{"x":1500,"y":60,"z":1200},"parameters":[{"name":"DJFL","value":"Frame"}]},
+            {"modelName":"竖梃","absposition":{"x":1730,"y":0,"z":60},"size":{"x":40,"y":60,"z":1080},"parameters":[{"name":"DJFL","value":"Mullion"},{"name":"type","value":"竖"}]},
+            {"modelName":"玻璃","absposition":{"x":1790,"y":0,"z":60},"size":{"x":650,"y":20,"z":1080},"parameters":[{"name":"DJFL","value":"Glass"}]}]}]}
+            """;
+
         [Fact]
         public void RemoteDataIsDownloadedAndOpenedInTheEditor()
         {
             string file = server.Store.ObjectPath("media", "kjl/design1.json");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, "{\"kjl\":1}");
+            File.WriteAllText(file, KJLExport);
             StartMain();
             // The panel opens again once closed.
             Play.Do("call GUI CCMainView.DoLoadRemoteData");
@@ -300,9 +308,13 @@ namespace Tests
             // A named host: the code's own HEAD request (HttpWebRequest) reaches the server through the default proxy.
             Play.Do("type remoteDataMgr/inputField http://cdn.example/kjl/design1.json");
             Play.Do("click remoteDataMgr/loadBtn");
-            Assert.True(Play.Until(() => VirtualCCHelper.KJLData), string.Join("\n", Engine.Log));
-            Assert.Equal("{\"kjl\":1}", File.ReadAllText(VirtualCCHelper.KJLDataPath));
-            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2
+                && VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Any()), string.Join("\n", Engine.Log));
+            Assert.Equal(1500f, VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().WidthMM, 1);
+            Bar mullion = VirtualCCHelper.ReleationMap.Values.OfType<Bar>().Single();
+            Assert.True(mullion.IsVertical());
+            Assert.Equal(750f, mullion.P1MM.x, 1);
+            Assert.Equal(790f, VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().P1MM.x, 1);
         }
     }
 }
