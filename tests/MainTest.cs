@@ -185,19 +185,38 @@ namespace Tests
             return View<CCUISaveView>();
         }
 
+        // The agent's order: its main and child order ids and status come back from the server and are saved;
+        // the main-orders page shows the child order's status and the confirmation's images.
         [Fact]
         public void AnOrderIsSentWithItsProductCountAndNote()
         {
-            OpenOrder();
+            OpenOrder(true);
             Play.Do("click orderUIGameObject/SendBtnObj");
-            Assert.True(Play.Until(() => VirtualCCHelper.OrderDB.LocalOrderList.Any(o => o.OrderStatus == CCOrderStatus.SendSuccess)), string.Join("\n", Engine.Log));
+            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any()), string.Join("\n", Engine.Log));
+            Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
+            MCCOrderInfo order = VirtualCCHelper.OrderDB.LocalOrderList.Single();
+            Assert.Equal(CCOrderStatus.SendSuccess, order.OrderStatus);
+            Assert.Equal("100001-1", order.CCOrderID);
+            Assert.Contains("100001-1", Config("OrderInfoJson"));
+            Assert.Contains("100001", Config("MainOrderInfoJson"));
             string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
             Assert.Contains("加急", sent);
             Assert.Contains("\"count\":2", sent);
-            Assert.Contains(server.Hits, h => h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
-            Assert.Contains("李四", Config("MainOrderInfoJson"));
-            Assert.Contains("\"OrderStatus\":1", Config("OrderInfoJson"));
-            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path.EndsWith("李四-2026-1213-100000L.png"));
+            Assert.Contains(server.Hits, h => h.Body.Contains("\"agency_id\":5") && h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
+            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/李四-2026-1213-100000L.png");
+
+            Play.Do("call GUI CCMainView.onShowMineViewButtonClicked");
+            Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("Item-0/StatusBtn").Count == 1));
+            Play.Do("click Item-0/StatusBtn");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<CCChildOrderItem>().Any()), string.Join("\n", Engine.Log));
+            Assert.Equal("子单号:100001-1\n状态:待审核", UnityEngine.Object.FindObjectOfType<CCChildOrderItem>().statusText.text);
+            Play.Do("click Item-0/ConfirmBtn");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>() != null));
+            Assert.Equal(new[] { "http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/李四-2026-1213-100000L.png" },
+                UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
+            Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
+            Assert.Empty(Engine.Find("myorderListViewGameObject"));
         }
 
         // The price button shows for the boss role, which the shop account's sign-in sets.

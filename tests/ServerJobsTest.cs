@@ -97,46 +97,5 @@ namespace Tests
             Assert.Empty(VirtualCCHelper.FactoryMaps.productList);
             Assert.Equal("[]", File.ReadAllText(Path.Combine(server.Store.Root, "design_mobile.json")));
         }
-
-        [Fact]
-        public void AnOrderIsPostedAndItsStatusAndImagesAreReadBack()
-        {
-            Start(1, 5, false);
-            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag, 60));
-            var project = new MCCProjectCategoryInfo { Id = 1, Name = "张三", Telephone = "13800000000", Address = "示例路1号" };
-            var map = new MCCMapInfo { MapName = "W1", MapID = 1 };
-            project.productList.Add(map);
-            VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Add(project);
-            VirtualCCHelper.currentProjectCategory = project;
-            VirtualCCHelper.type = 1;
-            string folder = VirtualCCHelper.JsonFolderPath + "/" + project.getSubDirName() + "/";
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(folder + "W1CCData", "{\"frames\":1}");
-            File.WriteAllBytes(folder + "W1L.png", new Texture2D(4, 4).EncodeToPNG());
-
-            // The send-order button stays off for the default space: its handler is called behind the gate.
-            Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
-            Play.Do("click SendBtnObj");
-            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any(), 60));
-            Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
-            MCCOrderInfo order = VirtualCCHelper.OrderDB.LocalOrderList.Single(o => o.OrderName == "W1");
-            Assert.Equal(CCOrderStatus.SendSuccess, order.OrderStatus);
-            Assert.Equal("100001-1", order.CCOrderID);
-            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/W1L.png");
-            Assert.Contains(map.GuidString, File.ReadAllText(Path.Combine(server.Store.Root, "orders.json")));
-
-            Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");
-            Assert.True(Play.Until(() => Engine.Find("Item-0/StatusBtn").Count == 1, 10));
-            Play.Do("click Item-0/StatusBtn");
-            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<CCChildOrderItem>().Any(), 60));
-            Assert.Equal("子单号:100001-1\n状态:待审核", UnityEngine.Object.FindObjectOfType<CCChildOrderItem>().statusText.text);
-
-            Play.Do("click Item-0/ConfirmBtn");
-            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>() != null, 60));
-            Assert.Equal(new[] { "http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/W1L.png" },
-                UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
-            Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
-            Assert.Empty(Engine.Find("myorderListViewGameObject"));
-        }
     }
 }
