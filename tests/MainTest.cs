@@ -36,6 +36,8 @@ namespace Tests
             VirtualCCHelper.currentProjectCategory = null;
             VirtualCCHelper.currentProductCategory = null;
             VirtualCCHelper.ProductInfoData = null;
+            VirtualCCHelper.DesignCatelogDataList = null;
+            VirtualCCHelper.DesignDataList = null;
             VirtualCCHelper.OrderDB = null;
             VirtualCCHelper.MainOrderDB = null;
             VirtualCCHelper.SettingDB = null;
@@ -106,12 +108,17 @@ namespace Tests
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
         }
 
+        // After the sign-in, the products are the agent 5's (its own two and the one of every agent).
         [Fact]
         public void StartLoadsTheConfigFilesAndTheServerProducts()
         {
-            StartMain();
-            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null), string.Join("\n", Engine.Log));
+            StartMain(true);
+            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null
+                && VirtualCCHelper.DesignDataList != null), string.Join("\n", Engine.Log));
+            Assert.Equal(new[] { 1, 2, 3 }, VirtualCCHelper.ProductInfoData.ProductInfoList.Select(p => p.Id).ToArray());
             Assert.Contains("阳光房工厂款", Config("ProduceJson"));
+            Assert.Equal(2, VirtualCCHelper.DesignCatelogDataList.Count);
+            Assert.Equal(3, VirtualCCHelper.DesignDataList.Count);
             Assert.Equal("FactoryMaps", VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].Name);
             Assert.True(File.Exists(VirtualCCHelper.ConfigFolderPath + "SettingJson"));
             Assert.Equal("李四", VirtualCCHelper.currentProjectCategory.Name);

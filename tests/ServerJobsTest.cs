@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The main and factory scenes' jobs that go through the stand-in server (jobs 6, 13, 16).
+    // The factory library's job through the stand-in server (job 16).
     public class ServerJobsTest : IDisposable
     {
         private readonly StandInServer.Server server;
@@ -51,20 +51,6 @@ namespace Tests
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
                 PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
             });
-        }
-
-        [Fact]
-        public void TheMainSceneLoadsTheAgentsProductsAndTheDesignLibrary()
-        {
-            string data = Start(1, 6, false);
-            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignDataList != null
-                && VirtualCCHelper.DesignCatelogDataList != null, 60));
-            Assert.Equal(new[] { 2, 3 }, VirtualCCHelper.ProductInfoData.ProductInfoList.Select(p => p.Id).ToArray());
-            Assert.Equal("推拉门90系列", VirtualCCHelper.GetProductInfo(2).Name);
-            Assert.Contains(server.Hits, h => h.Path.EndsWith("/api/product/byagent/6"));
-            Assert.Equal(3, VirtualCCHelper.DesignDataList.Count);
-            Assert.Equal(2, VirtualCCHelper.DesignCatelogDataList.Count);
-            Assert.Contains("推拉门90系列", File.ReadAllText(Path.Combine(data, "Config", VirtualCCHelper.LocalProduceFileName)));
         }
 
         [Fact]
