@@ -133,11 +133,14 @@ namespace Tests
             Play.Do("type projectInfoViewGameObject/telephoneInputFieldGameObject 13800000000");
             Play.Do("type projectInfoViewGameObject/addressInputFieldGameObject 青岛");
             Play.Do("call projectInfoViewGameObject CCMainProjectInfoView.onOkButtonClicked");
-            var created = VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三");
-            Assert.Equal(2, created.Id);
-            Assert.Contains("青岛", Config("ProjectCategoryJson"));
-            Assert.True(Directory.Exists(VirtualCCHelper.JsonFolderPath + created.getSubDirName()));
+            Assert.Equal(2, VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三").Id);
             Assert.Single(Engine.Find("ProjectsMgr/TargetGroup/Item-2"));
+            // The next start reads the saved project, which names the folder made for its designs.
+            FreshData();
+            Play.Do("scene 1");
+            var saved = VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三");
+            Assert.Equal("青岛", saved.Address);
+            Assert.True(Directory.Exists(VirtualCCHelper.JsonFolderPath + saved.getSubDirName()));
         }
 
         [Fact]
