@@ -36,6 +36,8 @@ namespace Tests
             VirtualCCHelper.currentProjectCategory = null;
             VirtualCCHelper.currentProductCategory = null;
             VirtualCCHelper.ProductInfoData = null;
+            VirtualCCHelper.DesignCatelogDataList = null;
+            VirtualCCHelper.DesignDataList = null;
             VirtualCCHelper.OrderDB = null;
             VirtualCCHelper.MainOrderDB = null;
             VirtualCCHelper.SettingDB = null;
@@ -106,12 +108,17 @@ namespace Tests
             Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1), string.Join("\n", Engine.Log));
         }
 
+        // After the sign-in, the products are the agent 5's (its own two and the one of every agent).
         [Fact]
         public void StartLoadsTheConfigFilesAndTheServerProducts()
         {
-            StartMain();
-            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null), string.Join("\n", Engine.Log));
+            StartMain(true);
+            Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag && VirtualCCHelper.DesignCatelogDataList != null
+                && VirtualCCHelper.DesignDataList != null), string.Join("\n", Engine.Log));
+            Assert.Equal(new[] { 1, 2, 3 }, VirtualCCHelper.ProductInfoData.ProductInfoList.Select(p => p.Id).ToArray());
             Assert.Contains("阳光房工厂款", Config("ProduceJson"));
+            Assert.Equal(2, VirtualCCHelper.DesignCatelogDataList.Count);
+            Assert.Equal(3, VirtualCCHelper.DesignDataList.Count);
             Assert.Equal("FactoryMaps", VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].Name);
             Assert.True(File.Exists(VirtualCCHelper.ConfigFolderPath + "SettingJson"));
             Assert.Equal("李四", VirtualCCHelper.currentProjectCategory.Name);
@@ -126,11 +133,14 @@ namespace Tests
             Play.Do("type projectInfoViewGameObject/telephoneInputFieldGameObject 13800000000");
             Play.Do("type projectInfoViewGameObject/addressInputFieldGameObject 青岛");
             Play.Do("call projectInfoViewGameObject CCMainProjectInfoView.onOkButtonClicked");
-            var created = VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三");
-            Assert.Equal(2, created.Id);
-            Assert.Contains("青岛", Config("ProjectCategoryJson"));
-            Assert.True(Directory.Exists(VirtualCCHelper.JsonFolderPath + created.getSubDirName()));
+            Assert.Equal(2, VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三").Id);
             Assert.Single(Engine.Find("ProjectsMgr/TargetGroup/Item-2"));
+            // The next start reads the saved project, which names the folder made for its designs.
+            FreshData();
+            Play.Do("scene 1");
+            var saved = VirtualCCHelper.ProjectCategoryInfoData.ProjectCategoryInfoList.Single(p => p.Name == "张三");
+            Assert.Equal("青岛", saved.Address);
+            Assert.True(Directory.Exists(VirtualCCHelper.JsonFolderPath + saved.getSubDirName()));
         }
 
         [Fact]
@@ -185,19 +195,38 @@ namespace Tests
             return View<CCUISaveView>();
         }
 
+        // The agent's order: its main and child order ids and status come back from the server and are saved;
+        // the main-orders page shows the child order's status and the confirmation's images.
         [Fact]
         public void AnOrderIsSentWithItsProductCountAndNote()
         {
-            OpenOrder();
+            OpenOrder(true);
             Play.Do("click orderUIGameObject/SendBtnObj");
-            Assert.True(Play.Until(() => VirtualCCHelper.OrderDB.LocalOrderList.Any(o => o.OrderStatus == CCOrderStatus.SendSuccess)), string.Join("\n", Engine.Log));
+            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any()), string.Join("\n", Engine.Log));
+            Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
+            MCCOrderInfo order = VirtualCCHelper.OrderDB.LocalOrderList.Single();
+            Assert.Equal(CCOrderStatus.SendSuccess, order.OrderStatus);
+            Assert.Equal("100001-1", order.CCOrderID);
+            Assert.Contains("100001-1", Config("OrderInfoJson"));
+            Assert.Contains("100001", Config("MainOrderInfoJson"));
             string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
             Assert.Contains("加急", sent);
             Assert.Contains("\"count\":2", sent);
-            Assert.Contains(server.Hits, h => h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
-            Assert.Contains("李四", Config("MainOrderInfoJson"));
-            Assert.Contains("\"OrderStatus\":1", Config("OrderInfoJson"));
-            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path.EndsWith("李四-2026-1213-100000L.png"));
+            Assert.Contains(server.Hits, h => h.Body.Contains("\"agency_id\":5") && h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
+            Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/李四-2026-1213-100000L.png");
+
+            Play.Do("call GUI CCMainView.onShowMineViewButtonClicked");
+            Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("Item-0/StatusBtn").Count == 1));
+            Play.Do("click Item-0/StatusBtn");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<CCChildOrderItem>().Any()), string.Join("\n", Engine.Log));
+            Assert.Equal("子单号:100001-1\n状态:待审核", UnityEngine.Object.FindObjectOfType<CCChildOrderItem>().statusText.text);
+            Play.Do("click Item-0/ConfirmBtn");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>() != null));
+            Assert.Equal(new[] { "http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/李四-2026-1213-100000L.png" },
+                UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
+            Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
+            Assert.Empty(Engine.Find("myorderListViewGameObject"));
         }
 
         // The price button shows for the boss role, which the shop account's sign-in sets.
@@ -284,12 +313,20 @@ namespace Tests
             Assert.Contains(copy, Config("ProjectCategoryJson"));
         }
 
+        // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750 and glass in the right cell (millimetres, from the frame).
+        private const string KJLExport = """
+            {"paramModel":[{"modelName":"窗","absRotation":{"x":0,"y":0,"z":0},"subModels":[
+            {"modelName":"窗框","absposition":{"x":1000,"y":0,"z":0},"size":{"x":1500,"y":60,"z":1200},"parameters":[{"name":"DJFL","value":"Frame"}]},
+            {"modelName":"竖梃","absposition":{"x":1730,"y":0,"z":60},"size":{"x":40,"y":60,"z":1080},"parameters":[{"name":"DJFL","value":"Mullion"},{"name":"type","value":"竖"}]},
+            {"modelName":"玻璃","absposition":{"x":1790,"y":0,"z":60},"size":{"x":650,"y":20,"z":1080},"parameters":[{"name":"DJFL","value":"Glass"}]}]}]}
+            """;
+
         [Fact]
         public void RemoteDataIsDownloadedAndOpenedInTheEditor()
         {
             string file = server.Store.ObjectPath("media", "kjl/design1.json");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, "{\"kjl\":1}");
+            File.WriteAllText(file, KJLExport);
             StartMain();
             // The panel opens again once closed.
             Play.Do("call GUI CCMainView.DoLoadRemoteData");
@@ -300,9 +337,13 @@ namespace Tests
             // A named host: the code's own HEAD request (HttpWebRequest) reaches the server through the default proxy.
             Play.Do("type remoteDataMgr/inputField http://cdn.example/kjl/design1.json");
             Play.Do("click remoteDataMgr/loadBtn");
-            Assert.True(Play.Until(() => VirtualCCHelper.KJLData), string.Join("\n", Engine.Log));
-            Assert.Equal("{\"kjl\":1}", File.ReadAllText(VirtualCCHelper.KJLDataPath));
-            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
+            Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2
+                && VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Any()), string.Join("\n", Engine.Log));
+            Assert.Equal(1500f, VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Single().WidthMM, 1);
+            Bar mullion = VirtualCCHelper.ReleationMap.Values.OfType<Bar>().Single();
+            Assert.True(mullion.IsVertical());
+            Assert.Equal(750f, mullion.P1MM.x, 1);
+            Assert.Equal(790f, VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().P1MM.x, 1);
         }
     }
 }
