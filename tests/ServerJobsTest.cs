@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Assets.Scripts.Comm;
-using Assets.Scripts.Interface;
 using StandIn;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -34,33 +33,27 @@ namespace Tests
             VirtualCCHelper.Access_token = string.Empty;
         }
 
-        // The stores that the main scene keeps when their files are missing start empty.
-        private string Start(int scene, int agencyId, bool factory)
+        // The factory account signs in, draws from its library, and its save uploads the design.
+        [Fact]
+        public void AFactoryDesignIsPostedListedDownloadedAndDeleted()
         {
-            VirtualCCHelper.AgencyId = agencyId;
-            VirtualCCHelper.IsFactoryUser = factory;
-            VirtualCCHelper.OrderDB = null;
-            VirtualCCHelper.MainOrderDB = null;
+            // The statics of a fresh program.
             VirtualCCHelper.FactoryMaps = null;
-            VirtualCCHelper.LoadProductFlag = false;
-            VirtualCCHelper.ProductInfoData = null;
-            VirtualCCHelper.DesignDataList = null;
             VirtualCCHelper.RemoteData = null;
-            return Play.Start(scene, hosts, seed: () =>
+            VirtualCCHelper.JsonFileName = null;
+            string data = Play.Start(0, hosts, seed: () =>
             {
                 PlayerPrefs.SetString("ServerIP", "127.0.0.1");
                 PlayerPrefs.SetString("ServerName", "Wincc_zhucekongjian024");
             });
-        }
-
-        [Fact]
-        public void AFactoryDesignIsPostedListedDownloadedAndDeleted()
-        {
-            string data = Start(2, 21, true);
-            VirtualCCHelper.FactoryMaps = new FactoryMaps();
-            VirtualCCHelper.JsonFileName = null;
-            Engine.Run(0.5f);
-            DrawModelTests.Send(new FrameParameter(Vector2.zero, 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null));
+            Play.Do("type LoginBtn/User factory");
+            Play.Do("type LoginBtn/Password factory123");
+            Play.Do("click Login/LoginBtn");
+            Assert.True(Play.Until(() => SceneManager.GetActiveScene().buildIndex == 3, 60), string.Join("\n", Engine.Log));
+            Play.Do("call GUI CCMainView.onType2ButtonClicked");
+            Assert.Equal("", Play.Do("call FactoryMapDB CCFactoryMapDBView.DoDraw"));
+            Assert.True(Play.Until(() => SceneManager.GetActiveScene().buildIndex == 2, 60), string.Join("\n", Engine.Log));
+            DrawModelTests.Click("FrameTool", 0, 0);
             Play.Do("call RootGroupObject CCCenterView.SaveCC");
             Assert.True(Play.Until(() => SceneManager.GetActiveScene().buildIndex == 3, 60));
             string name = VirtualCCHelper.FactoryMaps.productList.Single().MapName;
