@@ -233,8 +233,8 @@ namespace Assets.Scripts.Views
 
             yield return StartCoroutine(request);
 
-            // If the request timed out or failed to connect, Response may be null.
-            if (request.Response.IsSuccess)
+            // If the request timed out or failed to connect, Response is null: the sync ends as on an error.
+            if (request.Response != null && request.Response.IsSuccess)
             {
                 string respCont = request.Response.DataAsText;
                 VirtualCCHelper.RemoteData = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<cc_design_mobile>>(respCont);
