@@ -61,6 +61,11 @@ namespace Tests
             Assert.Equal(810f, Part<Bar>(2).P2MM.x, 1);
             Cmd(CommandType.Undo);
             Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
+            // In a frame whose left edge is at 2000 the position is taken from that edge.
+            Send(new FrameParameter(new Vector2(2000, 0), 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null));
+            Send(new BarParameter(CommandType.Create_VBar, 3, null, Vector3.zero, new Vector3(2.75f, 0.6f, 0), BarPosition.Vertical));
+            Edit(2.75f, 0.3f, "ModiBar", "PositionInput", "850");
+            Assert.Equal(2850f, Part<Bar>(4).P1MM.x, 1);
         }
 
         [Fact]

@@ -40,7 +40,8 @@ namespace Assets.Scripts.Views
 
         private float Position()
         {
-            return bar.IsVertical() ? bar.P1MM.x : bar.P1MM.y;
+            Vector2 fromFrame = bar.P1MM - bar.OwnFrame.P1MM;
+            return bar.IsVertical() ? fromFrame.x : fromFrame.y;
         }
     }
 }
