@@ -20,6 +20,8 @@ public class CCModificationMgrView : View {
     public GameObject ModiFrameBEW;
     //TR窗户 修改入口
     public GameObject ModiFrameTR;
+    //SA窗户 修改入口
+    public GameObject ModiFrameSA;
     //CA窗户 修改入口
     public GameObject ModiFrameCA;
     //CAS窗户 修改入口
@@ -60,6 +62,8 @@ public class CCModificationMgrView : View {
     public GameObject ModiFrameBEWAncillary;
     // FrameTRAncillary附件修改入口
     public GameObject ModiFrameTRAncillary;
+    // FrameSAAncillary附件修改入口
+    public GameObject ModiFrameSAAncillary;
     // FrameCAAncillary附件修改入口
     public GameObject ModiFrameCAAncillary;
     // FrameCASAncillary附件修改入口
@@ -99,6 +103,8 @@ public class CCModificationMgrView : View {
 
         ModiFrameTR.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameTR.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameTR.SetActive(false); });
 
+        ModiFrameSA.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameSA.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameSA.SetActive(false); });
+
         ModiFrameCA.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameCA.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameCA.SetActive(false); });
 
         ModiBar.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiBar.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiBar.SetActive(false); });
@@ -125,6 +131,8 @@ public class CCModificationMgrView : View {
         ModiFrameBEWAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameBEWAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameBEWAncillary.SetActive(false); });
 
         ModiFrameTRAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameTRAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameTRAncillary.SetActive(false); });
+
+        ModiFrameSAAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameSAAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameSAAncillary.SetActive(false); });
 
         ModiFrameCAAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiFrameCAAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiFrameCAAncillary.SetActive(false); });
 
@@ -283,6 +291,19 @@ public class CCModificationMgrView : View {
                         ModiFrameTR.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiFrameTR.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
                         CCUIFrameTRView ccFrame = ModiFrameTR.GetComponent<CCUIFrameTRView>();
                         ccFrame.SetFrame(frameTR);
+                        ccFrame.Refresh();
+                        backGround.SetActive(true);
+                    }
+                }
+
+                //SA方案
+                if (ccbase.TypeName == "FrameSA") {
+                    FrameSA frameSA = ccbase as FrameSA;
+                    if (frameSA != null) {
+                        ModiFrameSA.SetActive(true);
+                        ModiFrameSA.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiFrameSA.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
+                        CCUIFrameSAView ccFrame = ModiFrameSA.GetComponent<CCUIFrameSAView>();
+                        ccFrame.SetFrame(frameSA);
                         ccFrame.Refresh();
                         backGround.SetActive(true);
                     }
@@ -577,15 +598,14 @@ public class CCModificationMgrView : View {
                 if (bReturn)
                     break;
             }
-            // This is reached when no frame owns the label, or when only FrameSA matched, because
-            // there is no panel branch for FrameSA below.
+            // This is reached when no frame owns the label.
             if (ccbase == null) {
                 Debug.Log("CCModificationMgrView  GetBaseFrame Error!");
                 return;
             }
 
 
-            // Frame, BEW, TR, CA and CAS open their ancillary panel. TF, A and UC below reuse
+            // Frame, BEW, TR, SA, CA and CAS open their ancillary panel. TF, A and UC below reuse
             // their main frame panel instead.
             if (ccbase.TypeName == "Frame") {
                 Frame frame = ccbase as Frame;
@@ -613,6 +633,16 @@ public class CCModificationMgrView : View {
                     ModiFrameTRAncillary.SetActive(true);
                     ModiFrameTRAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiFrameTRAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
                     CCUIFrameTRAncillaryView ccFrame = ModiFrameTRAncillary.GetComponent<CCUIFrameTRAncillaryView>();
+                    ccFrame.SetFrame(frame);
+                    ccFrame.Refresh();
+                    backGround.SetActive(true);
+                }
+            } else if (ccbase.TypeName == "FrameSA") {
+                FrameSA frame = ccbase as FrameSA;
+                if (frame != null) {
+                    ModiFrameSAAncillary.SetActive(true);
+                    ModiFrameSAAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiFrameSAAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
+                    CCUIFrameSAAncillaryView ccFrame = ModiFrameSAAncillary.GetComponent<CCUIFrameSAAncillaryView>();
                     ccFrame.SetFrame(frame);
                     ccFrame.Refresh();
                     backGround.SetActive(true);

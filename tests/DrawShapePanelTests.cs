@@ -21,5 +21,13 @@ namespace Tests
             Assert.Equal(before, frame.TriagnelHeightMM, 1);
             Assert.Contains("TriagnelHeightMM\\\":400", DrawShapeTests.Saved());
         }
+
+        [Fact]
+        public void The_segment_arc_panel_raises_the_arc()
+        {
+            FrameSA frame = DrawShapeTests.Draw<FrameSA>(FrameType.SegmentArcFrame);
+            DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameSA", "ArcHeightInput", "500");
+            Assert.Equal(500f, ((ArcBar)frame.topBar).ArcHeightMM, 1);
+        }
     }
 }
