@@ -29,5 +29,14 @@ namespace Tests
             DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameSA", "ArcHeightInput", "500");
             Assert.Equal(500f, ((ArcBar)frame.topBar).ArcHeightMM, 1);
         }
+
+        [Fact]
+        public void The_arch_panel_adds_the_second_arc()
+        {
+            FrameA frame = DrawShapeTests.Draw<FrameA>(FrameType.ArcFrame);
+            DrawPanelTests.Edit(0.75f, 0.03f, "ModiFrameA", "SecondArcToggle", "on", "SArcWidthInput", "600", "SArcHeightInput", "300");
+            Assert.NotNull(frame.ArcBarIn);
+            Assert.Equal(300f, frame.ArcBarIn.ArcHeightMM, 1);
+        }
     }
 }

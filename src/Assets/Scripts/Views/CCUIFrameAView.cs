@@ -14,6 +14,7 @@ namespace Assets.Scripts.Views
         public InputField WidthInput;
         public InputField HeightInput;
         public InputField ArcCountInput;
+        public Toggle SecondArcToggle;
         public InputField SArcWidthInput;
         public InputField SArcHeightInput;
         private FrameA frameA;
@@ -28,6 +29,7 @@ namespace Assets.Scripts.Views
             WidthInput.text = (frameA.P2MM.x - frameA.P1MM.x).ToString();
             HeightInput.text = (frameA.P2MM.y - frameA.P1MM.y).ToString();
             ArcCountInput.text = frameA.ArcCount.ToString();
+            SecondArcToggle.isOn = frameA.SecondArc;
             SArcWidthInput.text = frameA.SArcWidthMM.ToString();
             SArcHeightInput.text = frameA.SArcHeightMM.ToString();
         }
@@ -39,6 +41,7 @@ namespace Assets.Scripts.Views
             para.CurrentData = para.PreData;
             para.CurrentData.P2MM = frameA.P1MM + new Vector2(Number(WidthInput), Number(HeightInput));
             para.CurrentData.ArcCount = (int)Number(ArcCountInput);
+            para.CurrentData.SecondArc = SecondArcToggle.isOn;
             para.CurrentData.SArcWidthMM = Number(SArcWidthInput);
             para.CurrentData.SArcHeightMM = Number(SArcHeightInput);
             ClickSignal.Dispatch(para);
