@@ -21,5 +21,22 @@ namespace Tests
             Assert.Equal(before, frame.TriagnelHeightMM, 1);
             Assert.Contains("TriagnelHeightMM\\\":400", DrawShapeTests.Saved());
         }
+
+        [Fact]
+        public void The_segment_arc_panel_raises_the_arc()
+        {
+            FrameSA frame = DrawShapeTests.Draw<FrameSA>(FrameType.SegmentArcFrame);
+            DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameSA", "ArcHeightInput", "500");
+            Assert.Equal(500f, ((ArcBar)frame.topBar).ArcHeightMM, 1);
+        }
+
+        [Fact]
+        public void The_arch_panel_adds_the_second_arc()
+        {
+            FrameA frame = DrawShapeTests.Draw<FrameA>(FrameType.ArcFrame);
+            DrawPanelTests.Edit(0.75f, 0.03f, "ModiFrameA", "SecondArcToggle", "on", "SArcWidthInput", "600", "SArcHeightInput", "300");
+            Assert.NotNull(frame.ArcBarIn);
+            Assert.Equal(300f, frame.ArcBarIn.ArcHeightMM, 1);
+        }
     }
 }
