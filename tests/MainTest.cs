@@ -313,12 +313,15 @@ namespace Tests
             Assert.Contains(copy, Config("ProjectCategoryJson"));
         }
 
-        // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750 and glass in the right cell (millimetres, from the frame).
+        // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750, glass in the right cell and a screen leaf
+        // opening outward left (KCFX 左开, NW 外开) in the left one (millimetres, from the frame).
         private const string KJLExport = """
             {"paramModel":[{"modelName":"窗","absRotation":{"x":0,"y":0,"z":0},"subModels":[
             {"modelName":"窗框","absposition":{"x":1000,"y":0,"z":0},"size":{"x":1500,"y":60,"z":1200},"parameters":[{"name":"DJFL","value":"Frame"}]},
             {"modelName":"竖梃","absposition":{"x":1730,"y":0,"z":60},"size":{"x":40,"y":60,"z":1080},"parameters":[{"name":"DJFL","value":"Mullion"},{"name":"type","value":"竖"}]},
-            {"modelName":"玻璃","absposition":{"x":1790,"y":0,"z":60},"size":{"x":650,"y":20,"z":1080},"parameters":[{"name":"DJFL","value":"Glass"}]}]}]}
+            {"modelName":"玻璃","absposition":{"x":1790,"y":0,"z":60},"size":{"x":650,"y":20,"z":1080},"parameters":[{"name":"DJFL","value":"Glass"}]},
+            {"modelName":"纱扇","absposition":{"x":1060,"y":0,"z":60},"size":{"x":670,"y":40,"z":1080},"parameters":[{"name":"DJFL","value":"leafscreen"},
+            {"name":"开启方向","simpleName":"KCFX","value":"1","optionValues":[{"name":"右开"},{"name":"左开"}]},{"name":"内外开","simpleName":"NW","value":"0","optionValues":[{"name":"外开"}]}]}]}]}
             """;
 
         [Fact]
@@ -344,6 +347,15 @@ namespace Tests
             Assert.True(mullion.IsVertical());
             Assert.Equal(750f, mullion.P1MM.x, 1);
             Assert.Equal(790f, VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().P1MM.x, 1);
+            // Saved into the project and opened again from its design card, the screen leaf keeps its open way.
+            Assert.True(Play.Until(() => VirtualCCHelper.ReleationMap.Values.OfType<Leaf>().Any(x => x.LeafOpenWay == LeafOpenWay.OutwardLeft)));
+            Leaf imported = VirtualCCHelper.ReleationMap.Values.OfType<Leaf>().Single();
+            Play.Do("call RootGroupObject CCCenterView.SaveCC");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
+            Play.Do("wait 0.1");
+            Play.Do("call ProjectDB/TargetGroup/Item-1 MapMgr.SingleClick");
+            Assert.True(Play.Until(() => VirtualCCHelper.ReleationMap.Values.OfType<Leaf>().Any(x => x != imported)));
+            Assert.Equal(LeafOpenWay.OutwardLeft, VirtualCCHelper.ReleationMap.Values.OfType<Leaf>().Single().LeafOpenWay);
         }
     }
 }

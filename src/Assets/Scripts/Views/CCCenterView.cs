@@ -3783,9 +3783,7 @@ namespace Assets.Scripts.Views
                 yield return new WaitForSeconds(delayTime);
                 Leaf targetLeaf = VirtualCCHelper.ReleationMap.Values.LastOrDefault() as Leaf;
                 UIGlassLeafParameter uiGlassLeafParameter = new UIGlassLeafParameter();
-                // Update_ScreenLeaf is not in DoCommandCtr's update list, so this parameter takes
-                // the Create branch.
-                uiGlassLeafParameter.type = CommandType.Update_ScreenLeaf;
+                uiGlassLeafParameter.type = CommandType.Update_GlassLeaf;
                 uiGlassLeafParameter.GlassLeaf = targetLeaf;
                 uiGlassLeafParameter.PreData._angle = targetLeaf.Angle;
                 uiGlassLeafParameter.PreData._leafOpenWay = targetLeaf.LeafOpenWay;
