@@ -85,10 +85,11 @@ namespace Tests
                 File.WriteAllText(Path.Combine(folder, "CategoryJson"), JsonUtility.ToJson(categories));
                 string dir = Path.Combine(Settings.DataPath, "LocalDB", project.getSubDirName());
                 Directory.CreateDirectory(dir);
+                // The design is 1500 x 1500 mm and the library map 5349 x 1500 mm (their WHData, as the draw scene saves it).
                 foreach (string tail in new[] { "", ".png", "L.png", "CCData", "WHData" })
                 {
-                    File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), "{}");
-                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), "{}");
+                    File.WriteAllText(Path.Combine(dir, "李四-2026-1213-100000" + tail), tail == "WHData" ? "{\"totalWidthMM\":1500,\"totalHeightMM\":1500}" : "{}");
+                    File.WriteAllText(Path.Combine(Settings.DataPath, "LocalDB", "平开-1" + tail), tail == "WHData" ? "{\"totalWidthMM\":5349,\"totalHeightMM\":1500}" : "{}");
                 }
             };
             if (signIn)
@@ -182,14 +183,33 @@ namespace Tests
             Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2));
         }
     
+        private static void ImportMap()
+        {
+            Play.Do("call GUI CCMainView.onImportButtonClicked");
+            Play.Do("call importGameObject/leftTargetGroup/Item-101 CCLeftMgrItemView.onItemButtonClicked");
+            Play.Do("wait 0.1");
+            Play.Do("call importGameObject/rightTargetGroup/Item-0 CCMapItemView.onSelectedPanelClicked");
+            Play.Do("call importGameObject CCMainImportView.onOkButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
+        }
+
         // The send-order button stays off for the default space: its handler is called behind the gate.
-        private CCUISaveView OpenOrder(bool signIn = false)
+        // With twoDesigns, the library map is imported first and takes the same product.
+        private CCUISaveView OpenOrder(bool signIn = false, bool twoDesigns = false)
         {
             StartMain(signIn);
+            if (twoDesigns)
+            {
+                ImportMap();
+            }
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag));
             Assert.False(View<CCMainView>().sendOrderBtn.interactable);
             Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
             Play.Do("call orderUIGameObject/TargetGroup/Item-0 CCOrderDetailItemView.onProductSelected 0");
+            if (twoDesigns)
+            {
+                Play.Do("call orderUIGameObject/TargetGroup/Item-1 CCOrderDetailItemView.onProductSelected 0");
+            }
             Play.Do("type Item-0/countInputField 2");
             Play.Do("type Item-0/otherInfoInputField 加急");
             return View<CCUISaveView>();
@@ -200,11 +220,11 @@ namespace Tests
         [Fact]
         public void AnOrderIsSentWithItsProductCountAndNote()
         {
-            OpenOrder(true);
+            OpenOrder(true, true);
             Play.Do("click orderUIGameObject/SendBtnObj");
             Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any()), string.Join("\n", Engine.Log));
             Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
-            MCCOrderInfo order = VirtualCCHelper.OrderDB.LocalOrderList.Single();
+            MCCOrderInfo order = VirtualCCHelper.OrderDB.LocalOrderList[0];
             Assert.Equal(CCOrderStatus.SendSuccess, order.OrderStatus);
             Assert.Equal("100001-1", order.CCOrderID);
             Assert.Contains("100001-1", Config("OrderInfoJson"));
@@ -212,7 +232,9 @@ namespace Tests
             string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
             Assert.Contains("加急", sent);
             Assert.Contains("\"count\":2", sent);
-            Assert.Contains(server.Hits, h => h.Body.Contains("\"agency_id\":5") && h.Body.Contains("\"width\":1500.0,\"height\":1200.0"));
+            // Each design is posted at its own size, though both take the product of 1500 x 1200.
+            Assert.Contains(server.Hits, h => h.Body.Contains("\"agency_id\":5") && h.Body.Contains("\"width\":1500.0,\"height\":1500.0")
+                && h.Body.Contains("\"width\":5349.0,\"height\":1500.0"));
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/李四-2026-1213-100000L.png");
 
             Play.Do("call GUI CCMainView.onShowMineViewButtonClicked");
@@ -223,7 +245,7 @@ namespace Tests
             Assert.Equal("子单号:100001-1\n状态:待审核", UnityEngine.Object.FindObjectOfType<CCChildOrderItem>().statusText.text);
             Play.Do("click Item-0/ConfirmBtn");
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>() != null));
-            Assert.Equal(new[] { "http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/李四-2026-1213-100000L.png" },
+            Assert.Contains("http://your-bucket-name.oss-cn-qingdao.aliyuncs.com/MobileCC/SendMaps/李四-2026-1213-100000L.png",
                 UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
             Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
             Assert.Empty(Engine.Find("myorderListViewGameObject"));
@@ -247,12 +269,7 @@ namespace Tests
         public void AMapIsImportedFromTheLibraryIntoTheProject()
         {
             StartMain();
-            Play.Do("call GUI CCMainView.onImportButtonClicked");
-            Play.Do("call importGameObject/leftTargetGroup/Item-101 CCLeftMgrItemView.onItemButtonClicked");
-            Play.Do("wait 0.1");
-            Play.Do("call importGameObject/rightTargetGroup/Item-0 CCMapItemView.onSelectedPanelClicked");
-            Play.Do("call importGameObject CCMainImportView.onOkButtonClicked");
-            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-1").Count == 1));
+            ImportMap();
             string imported = VirtualCCHelper.currentProjectCategory.productList[1].MapName;
             Assert.StartsWith("李四-", imported);
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + imported + "CCData"));

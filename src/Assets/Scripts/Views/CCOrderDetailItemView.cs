@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Comm;
@@ -19,6 +20,7 @@ namespace Assets.Scripts.Views
         public event Action<ProductInfoKS> onProductInfoKSChanged;
         public event Action<int> onCountChanged;
         public event Action<string> onOtherInfoChanged;
+        private string mapPath;
 
         void Awake()
         {
@@ -35,18 +37,32 @@ namespace Assets.Scripts.Views
         public void initItem(MCCMapInfo mapInfo)
         {
             nameText.GetComponent<Text>().text = string.IsNullOrEmpty(mapInfo.location) ? mapInfo.MapName : mapInfo.location;
-            AsyncLoadImage.Instance.LoadRawImage(SpriteObject.GetComponent<RawImage>(), VirtualCCHelper.JsonFolderPath + string.Format("{0}/{1}", VirtualCCHelper.currentProjectCategory.getSubDirName(), mapInfo.MapName) + ".png");
+            mapPath = VirtualCCHelper.JsonFolderPath + string.Format("{0}/{1}", VirtualCCHelper.currentProjectCategory.getSubDirName(), mapInfo.MapName);
+            AsyncLoadImage.Instance.LoadRawImage(SpriteObject.GetComponent<RawImage>(), mapPath + ".png");
             productText.GetComponent<Text>().text = string.Empty;
             countInputField.GetComponent<InputField>().text = "1";
             otherInfoInputField.GetComponent<InputField>().text = string.Empty;
         }
 
         /// <summary>
-        /// The product list entry at index is the design's product (the row's product list).
+        /// The product list entry at index is the design's product (the row's product list): a copy of it,
+        /// with the design's own width and height (its WHData) as 总宽 and 总高.
         /// </summary>
         public void onProductSelected(int index)
         {
-            ProductInfoKS productInfoKS = VirtualCCHelper.ProductInfoData.ProductInfoList[index];
+            ProductInfoKS productInfoKS = VirtualCCHelper.GetProductInfo(VirtualCCHelper.ProductInfoData.ProductInfoList[index].Id);
+            DrawPictureParameter drawPara = JsonUtility.FromJson<DrawPictureParameter>(File.ReadAllText(mapPath + "WHData"));
+            foreach (ProductOrderFormat format in productInfoKS.OrderFormats)
+            {
+                if (format.label.CompareTo("总宽") == 0)
+                {
+                    format.value = drawPara.totalWidthMM.ToString();
+                }
+                else if (format.label.CompareTo("总高") == 0)
+                {
+                    format.value = drawPara.totalHeightMM.ToString();
+                }
+            }
             productText.GetComponent<Text>().text = productInfoKS.Name;
             if (onProductInfoKSChanged != null)
             {
