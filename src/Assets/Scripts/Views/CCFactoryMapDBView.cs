@@ -80,7 +80,7 @@ namespace Assets.Scripts.Views
             request.Send();
             yield return StartCoroutine(request);
 
-            if (request.Response.IsSuccess)
+            if (request.Response != null && request.Response.IsSuccess)
             {
                 var dataString = request.Response.DataAsText;
                 VirtualCCHelper.RemoteData = JsonConvert.DeserializeObject<List<cc_design_mobile>>(dataString);
@@ -204,7 +204,7 @@ namespace Assets.Scripts.Views
             request.Send();
             yield return StartCoroutine(request);
 
-            if (request.Response.IsSuccess)
+            if (request.Response != null && request.Response.IsSuccess)
             {
                 var dataString = request.Response.DataAsText;
                 VirtualCCHelper.RemoteData = JsonConvert.DeserializeObject<List<cc_design_mobile>>(dataString);
@@ -375,7 +375,7 @@ namespace Assets.Scripts.Views
                         // confirms; the local entry is removed at once either way.
                         var request = new HTTPRequest(new Uri(url), HTTPMethods.Delete, (req, resp) =>
                         {
-                            if (resp.IsSuccess)
+                            if (resp != null && resp.IsSuccess)
                             {
                                 VirtualCCHelper.RemoteData.Remove(mobileItem);
                                 Debug.Log("删除成功");
