@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Scripts.Comm;
 using Assets.Scripts.Interface;
 using UnityEngine;
@@ -63,9 +64,10 @@ namespace Tests
             Assert.Equal(750f, Part<Bar>(1).P1MM.x, 1);
             // In a frame whose left edge is at 2000 the position is taken from that edge.
             Send(new FrameParameter(new Vector2(2000, 0), 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, FrameType.Normal, DoorWindowType.Null));
-            Send(new BarParameter(CommandType.Create_VBar, 3, null, Vector3.zero, new Vector3(2.75f, 0.6f, 0), BarPosition.Vertical));
+            Send(new BarParameter(CommandType.Create_VBar, VirtualCCHelper.ReleationMap.Keys.Max(), null, Vector3.zero, new Vector3(2.75f, 0.6f, 0), BarPosition.Vertical));
+            Bar bar = (Bar)VirtualCCHelper.ReleationMap.Values.Last();
             Edit(2.75f, 0.3f, "ModiBar", "PositionInput", "850");
-            Assert.Equal(2850f, Part<Bar>(4).P1MM.x, 1);
+            Assert.Equal(2850f, bar.P1MM.x, 1);
         }
 
         [Fact]
