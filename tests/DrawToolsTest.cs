@@ -68,6 +68,7 @@ namespace Tests
             Click("SecurityFrameTool", 0.3f, 0.6f);
             SecurityFrame security = VirtualCCHelper.ReleationMap.Values.OfType<SecurityFrame>().Single();
             Assert.Equal(3, security._AntiTheftBarElementList.Count);
+            Assert.True(Vector3.Distance(security.CenterPtM3, security._AntiTheftBarElementList[1].AttachObject.transform.position) < 0.001f);
             Near(bar - 40, frame.P1MM.y + 1440, security.P2MM);
             Assert.Contains(VirtualCCHelper.GetBoTree(frame.OwnID).ReleationData, x => x.Data == security.OwnID);
         }
@@ -171,11 +172,17 @@ namespace Tests
             // The corner display turns a frame drawn beyond a corner bar.
             Click("CornerBarTool", 1.4f, 0.6f);
             Click("FrameTool", 1.6f, 0.3f);
+            Click("GlassTool", 2.3f, 0.7f);
             Transform beyond = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().AttachObject.transform;
+            Transform[] parts = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().FrameBarList.Select(x => x.AttachObject)
+                .Append(VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().AttachObject).Select(x => x.transform).ToArray();
+            Vector3[] flat = parts.Select(x => x.position).ToArray();
             Play.Do("click ShowMode/LoadCorner");
             Assert.Equal(90f, beyond.rotation.eulerAngles.y, 1);
-            // 3D: the 3D camera on, the bars in their 3D material, their outlines off; 2D: the other way round.
+            // 3D: the 3D camera on, the bars in their 3D material, their outlines off, the frame beyond the corner bar
+            // and its parts turned 90° about it; 2D: the other way round, those parts where they were.
             GameObject bar = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().First().leftBar.AttachObject;
+            Vector3 corner = VirtualCCHelper.ReleationMap.Values.OfType<CornerBarGroup>().Single().CenterPtM3;
             foreach (bool three in new[] { true, false })
             {
                 Play.Do(three ? "click ShowMode/ThreeObject" : "click ShowMode/TwoObject");
@@ -183,6 +190,12 @@ namespace Tests
                 Assert.Equal(three, VirtualCCHelper.TDCameraObject.activeSelf);
                 Assert.Equal(three ? "BarThree" : "Bar", bar.GetComponent<MeshRenderer>().sharedMaterial.name);
                 Assert.Equal(!three, bar.transform.Find("LineFrame").GetComponent<LineRenderer>().enabled);
+                for (int i = 0; i < flat.Length; i++)
+                {
+                    Vector3 expected = three ? corner + Quaternion.Euler(0, 90, 0) * (flat[i] - corner) : flat[i];
+                    Assert.True(Vector3.Distance(expected, parts[i].position) < 0.001f, expected + " " + parts[i].position);
+                    Assert.Equal(three ? 90f : 0f, parts[i].rotation.eulerAngles.y, 1);
+                }
             }
         }
 

@@ -287,7 +287,7 @@ namespace Assets.Scripts.Comm
             {
                 return;
             }
-            AttachObject.transform.position = PosOffset3M;
+            AttachObject.transform.localPosition = PosOffset3M;
             DesignCanvas.ApplyMesh(AttachObject, _vertices, _triangles, _normals, _uvs,
                 VirtualCCHelper.MCCShowMode == ShowMode.ThreeDMode ? "Materials/BarThree" : "Materials/Bar");
             SelfManager managedObject = AttachObject.GetComponent<SelfManager>();

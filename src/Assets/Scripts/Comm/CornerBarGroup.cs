@@ -46,7 +46,7 @@ namespace Assets.Scripts.Comm
             LineVertices = _bar.Vertices;
             if (AttachObject == null) return;
             Transform side = DesignCanvas.Child<Transform>(AttachObject, "SideCorner");
-            side.position = CenterPtM3;
+            side.localPosition = CenterPtM3;
             Frame frame = OwnFrame as Frame;
             float angle = frame != null && frame.CornerBarLeftList.Contains(this) ? -CornerAngle : CornerAngle;
             side.localRotation = Quaternion.Euler(0, VirtualCCHelper.MCCShowMode == ShowMode.ThreeDMode ? angle : 0, 0);

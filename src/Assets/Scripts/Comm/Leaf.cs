@@ -52,7 +52,7 @@ namespace Assets.Scripts.Comm
             _frame = LayoutFrame(_frame, Vector2.zero, P2M - P1M, w, BarJoinType);
             LineVertices = Quad((P2M - P1M) * 0.5f - new Vector2(w, w));
             if (AttachObject == null) return;
-            AttachObject.transform.position = CenterPtM3;
+            AttachObject.transform.localPosition = CenterPtM3;
             GameObject owner = OwnElement != null && OwnElement.AttachObject != null ? OwnElement.AttachObject : AttachObject;
             BuildBody(AttachObject, "LeafBody", owner, (P1M - P2M) * 0.5f, _frame, LeafOpenWay, Angle, FillMaterial);
         }

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Comm
             _childFrame = Leaf.LayoutFrame(_childFrame, inset, size - inset, w, _frameJoinType);
             LineVertices = Leaf.Quad(size * 0.5f - inset * 2);
             if (AttachObject == null) return;
-            AttachObject.transform.position = CenterPtM3;
+            AttachObject.transform.localPosition = CenterPtM3;
             Leaf.BuildBody(AttachObject, "LeafBody", AttachObject, -size * 0.5f, _frame, LeafOpenWay, Angle, null);
             LeafOpenWay childWay = LeafInLeafOpenMethod == LeafOpenMethod.Inward ? LeafOpenWay.InwardDown : LeafOpenWay.OutwardUp;
             Leaf.BuildBody(AttachObject, "ChildBody", AttachObject, -size * 0.5f, _childFrame, childWay, Angle, "Materials/Glass");

@@ -61,7 +61,8 @@ namespace Assets.Scripts.Comm
             {
                 Bar bar = _AntiTheftBarElementList[i];
                 float x = P1M.x + step * (i + 1);
-                bar.UpdateBar(new Vector2(x, P1M.y), new Vector2(x, P2M.y));
+                // 杆的 GameObject 挂在本部件（位于中心点）下，杆的点相对中心点
+                bar.UpdateBar(new Vector2(x, P1M.y) - CenterPtM, new Vector2(x, P2M.y) - CenterPtM);
                 bar.ReCal();
             }
         }
