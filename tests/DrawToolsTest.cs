@@ -227,6 +227,8 @@ namespace Tests
                 // The next visit of the draw scene reads the cached swatches; one applied colours the materials.
                 UnityEngine.SceneManagement.SceneManager.LoadScene(2);
                 Play.Do("wait 1");
+                // The cache loads 0.5 s after the scene starts, one swatch a frame or more on a slow machine.
+                Assert.True(Play.Until(() => VirtualCCHelper.TextureDicDB.Count == 3, 10));
                 Play.Do("call LeftMenu CCLeftMenuMgrView.DoColorTool");
                 Assert.True(Play.Until(() => Engine.Find("ColorTool/1").Count == 1, 10));
                 Play.Do("click ColorTool/1");
