@@ -144,7 +144,7 @@ namespace Tests
         [Fact]
         public void Capture_uploads_the_render_and_hands_it_off()
         {
-            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
+            var server = Play.Server(out _);
             try
             {
                 DrawFrame("*=" + server.Address);
@@ -173,8 +173,9 @@ namespace Tests
             Click("CornerBarTool", 1.4f, 0.6f);
             Click("FrameTool", 1.6f, 0.3f);
             Click("GlassTool", 2.3f, 0.7f);
-            Transform beyond = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().AttachObject.transform;
-            Transform[] parts = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last().FrameBarList.Select(x => x.AttachObject)
+            Frame beyondFrame = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last();
+            Transform beyond = beyondFrame.AttachObject.transform;
+            Transform[] parts = beyondFrame.FrameBarList.Select(x => x.AttachObject)
                 .Append(VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().AttachObject).Select(x => x.transform).ToArray();
             Vector3[] flat = parts.Select(x => x.position).ToArray();
             Play.Do("click ShowMode/LoadCorner");
@@ -215,11 +216,11 @@ namespace Tests
         [Fact]
         public void The_colour_card_is_synced_cached_and_applied()
         {
-            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + System.Guid.NewGuid().ToString("N"))).Start();
+            var server = Play.Server(out string hosts);
             try
             {
                 // The shop account's sign-in sets the token that the sync needs; the draw scene loads behind it.
-                Play.SignIn("127.0.0.1:8089=" + server.Address + ",*=" + server.Address);
+                Play.SignIn(hosts);
                 Play.Do("scene 2");
                 Assert.True(Play.Until(() => Engine.Log.Contains("Color DownLoad Success"), 20), string.Join("\n", Engine.Log.TakeLast(20)));
                 Assert.Equal(3, Directory.GetFiles(VirtualCCHelper.JsonFolderPath + "ColorCache").Length);
@@ -238,9 +239,7 @@ namespace Tests
             }
             finally
             {
-                VirtualCCHelper.Access_token = string.Empty;
-                VirtualCCHelper.Role = null;
-                VirtualCCHelper.AgencyId = 0;
+                Play.SignOut();
                 server.Stop();
             }
         }

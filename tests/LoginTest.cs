@@ -18,18 +18,13 @@ namespace Tests
 
         public LoginTest()
         {
-            server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
-            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+            server = Play.Server(out hosts);
         }
 
-        // The sign-in's statics go back to their start values, as the next test's program starts.
         public void Dispose()
         {
             server.Stop();
-            VirtualCCHelper.Role = null;
-            VirtualCCHelper.AgencyId = 0;
-            VirtualCCHelper.IsFactoryUser = false;
-            VirtualCCHelper.Access_token = string.Empty;
+            Play.SignOut();
         }
 
         private static GameObject Find(string path)

@@ -18,8 +18,7 @@ namespace Tests
 
         public MainTest()
         {
-            server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
-            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+            server = Play.Server(out hosts);
         }
 
         public void Dispose()

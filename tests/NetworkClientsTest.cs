@@ -100,7 +100,7 @@ namespace Tests
         [Fact]
         public void TheWebSocketSampleOpensSendsGetsTheEchoAndCloses()
         {
-            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
+            var server = Play.Server(out _);
             try
             {
                 Play.Start(0, "127.0.0.1:8089=" + server.Address);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Assets.Scripts.Comm;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -27,6 +28,23 @@ namespace Tests
             seed?.Invoke();
             Player.Program.Start(scene);
             return folder;
+        }
+
+        // A stand-in server on a fresh folder; `hosts` sends the sign-in's address and every other host to it.
+        public static StandInServer.Server Server(out string hosts)
+        {
+            var server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
+            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+            return server;
+        }
+
+        // The sign-in's statics go back to their start values, as the next test's program starts.
+        public static void SignOut()
+        {
+            VirtualCCHelper.Role = null;
+            VirtualCCHelper.AgencyId = 0;
+            VirtualCCHelper.IsFactoryUser = false;
+            VirtualCCHelper.Access_token = string.Empty;
         }
 
         // The seeded shop account signs in at scene 0 on the default space and ends at the licence

@@ -17,20 +17,15 @@ namespace Tests
 
         public ServerJobsTest()
         {
-            server = new StandInServer.Server(Path.Combine(Path.GetTempPath(), "cc-server-" + Guid.NewGuid().ToString("N"))).Start();
-            hosts = "127.0.0.1:8089=" + server.Address + ",*=" + server.Address;
+            server = Play.Server(out hosts);
             // OssApi makes its bucket once a process; a real store keeps it for the next test's server.
             Directory.CreateDirectory(server.Store.BucketPath("your-bucket-name"));
         }
 
-        // The sign-in's statics go back to their start values, as the next test's program starts.
         public void Dispose()
         {
             server.Stop();
-            VirtualCCHelper.Role = null;
-            VirtualCCHelper.AgencyId = 0;
-            VirtualCCHelper.IsFactoryUser = false;
-            VirtualCCHelper.Access_token = string.Empty;
+            Play.SignOut();
         }
 
         // The factory account signs in, draws from its library, and its save uploads the design.
