@@ -23,11 +23,14 @@ namespace Tests
         }
 
         [Fact]
-        public void The_segment_arc_panel_raises_the_arc()
+        public void The_segment_arc_panel_raises_the_arc_and_undo_lowers_it()
         {
             FrameSA frame = DrawShapeTests.Draw<FrameSA>(FrameType.SegmentArcFrame);
             DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrameSA", "ArcHeightInput", "500");
             Assert.Equal(500f, ((ArcBar)frame.topBar).ArcHeightMM, 1);
+            Near(1500, 1700, DrawShapeTests.MaxMM());
+            DrawShapeTests.Undone(1500, 1500);
+            Assert.Contains("SegmentArcFrame", DrawShapeTests.Saved());
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace Tests
         }
 
         // The outline's right and top edges in mm, as GetMinMaxXY reports them.
-        static Vector2 MaxMM()
+        internal static Vector2 MaxMM()
         {
             float minX = float.MaxValue, maxX = float.MinValue, minY = float.MaxValue, maxY = float.MinValue;
             VirtualCCHelper.GetMinMaxXY(ref minX, ref maxX, ref minY, ref maxY);
@@ -32,7 +32,7 @@ namespace Tests
             return File.ReadAllText(DrawToolsTest.Save() + "CCData");
         }
 
-        static void Undone(float x, float y)
+        internal static void Undone(float x, float y)
         {
             Cmd(CommandType.Undo);
             Near(x, y, MaxMM());
@@ -103,18 +103,8 @@ namespace Tests
         }
 
         [Fact]
-        public void Arc_tops_rise_by_their_arc_height()
+        public void A_circle_arc_top_rises_by_its_arc_height()
         {
-            FrameSA sa = Draw<FrameSA>(FrameType.SegmentArcFrame);
-            var para = new UIFrameSAParameter { type = CommandType.Update_FrameSA, TargetID = 0 };
-            para.PreData = new UIFrameSAParaDetile { ArcHeightMM = sa.ArcHeightMM };
-            para.CurrentData = new UIFrameSAParaDetile { ArcHeightMM = 500 };
-            Send(para);
-            Near(1500, 1700, MaxMM());
-            Assert.Equal(500f, ((ArcBar)sa.topBar).ArcHeightMM, 1);
-            Undone(1500, 1500);
-            Assert.Contains("SegmentArcFrame", Saved());
-
             FrameCA ca = Draw<FrameCA>(FrameType.CircleArcFrame);
             var caPara = new UIFrameCAParameter { type = CommandType.Update_FrameCA, TargetID = 0 };
             caPara.PreData = new UIFrameCAParaDetile { ArcHeightMM = ca.ArcHeightMM };
