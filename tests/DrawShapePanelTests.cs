@@ -34,12 +34,23 @@ namespace Tests
         }
 
         [Fact]
-        public void The_arch_panel_adds_the_second_arc()
+        public void The_arch_panel_sets_the_arcs_and_the_second_arc_and_undo_restores_them()
         {
             FrameA frame = DrawShapeTests.Draw<FrameA>(FrameType.ArcFrame);
-            DrawPanelTests.Edit(0.75f, 0.03f, "ModiFrameA", "SecondArcToggle", "on", "SArcWidthInput", "600", "SArcHeightInput", "300");
-            Assert.NotNull(frame.ArcBarIn);
+            DrawPanelTests.Edit(0.75f, 0.03f, "ModiFrameA", "HeightInput", "1500", "ArcCountInput", "3",
+                "SecondArcToggle", "on", "SArcWidthInput", "600", "SArcHeightInput", "300");
+            Near(1500, 1500, DrawShapeTests.MaxMM());
+            Assert.Equal(2, frame.InFrameVariableBarList.Count);
+            Assert.Equal(1500f, frame.ArcBarOut.P2MM.x, 1);
+            Assert.Equal(500f, frame.InFrameVariableBarList[0].P1MM.x, 1);
+            Assert.NotNull(frame.ArcBarIn.AttachObject);
             Assert.Equal(300f, frame.ArcBarIn.ArcHeightMM, 1);
+            DrawShapeTests.Undone(1500, 1200);
+            Assert.Empty(frame.InFrameVariableBarList);
+            Assert.Null(frame.ArcBarIn);
+            string saved = DrawShapeTests.Saved();
+            Assert.Contains("ArcFrame", saved);
+            Assert.Contains("ArcCount\\\":3", saved);
         }
     }
 }

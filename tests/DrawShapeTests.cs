@@ -50,27 +50,6 @@ namespace Tests
         }
 
         [Fact]
-        public void An_arch_frame_gets_its_arcs_and_divide_bars()
-        {
-            FrameA frame = Draw<FrameA>(FrameType.ArcFrame);
-            var para = new UIFrameAParameter { type = CommandType.Update_FrameA, TargetID = 0 };
-            para.PreData = new UIFrameAParaDetile { P2MM = new Vector2(1500, 1200), ArcCount = 1 };
-            para.CurrentData = new UIFrameAParaDetile { P2MM = new Vector2(1500, 1500), ArcCount = 3, SecondArc = true, SArcWidthMM = 600, SArcHeightMM = 300 };
-            Send(para);
-            Near(1500, 1500, MaxMM());
-            Assert.Equal(2, frame.InFrameVariableBarList.Count);
-            Assert.Equal(1500f, frame.ArcBarOut.P2MM.x, 1);
-            Assert.Equal(500f, frame.InFrameVariableBarList[0].P1MM.x, 1);
-            Assert.NotNull(frame.ArcBarIn.AttachObject);
-            Undone(1500, 1200);
-            Assert.Empty(frame.InFrameVariableBarList);
-            Assert.Null(frame.ArcBarIn);
-            string saved = Saved();
-            Assert.Contains("ArcFrame", saved);
-            Assert.Contains("ArcCount\\\":3", saved);
-        }
-
-        [Fact]
         public void A_triangle_frame_is_divided_under_its_apex()
         {
             FrameTF frame = Draw<FrameTF>(FrameType.TriangleFrame);
