@@ -42,8 +42,10 @@ namespace Tests
         public void The_clicked_shape_tool_alone_draws_its_shape()
         {
             Play.Start(2);
-            Click("TriangleRoofFrameTool", 0.5f, 0.5f);
-            Assert.IsType<FrameTR>(Part<CCBase>(0));
+            Click("ArcFrameTool", 0.5f, 0.5f);
+            Assert.IsType<FrameA>(Part<CCBase>(0));
+            // A second release inside the arch, its tool still armed, draws nothing over it.
+            Click("ArcFrameTool", 1f, 1f);
             Click("FrameTool", 3f, 0.5f);
             Assert.IsType<Frame>(Part<CCBase>(1));
             Assert.Null(Part<CCBase>(2));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.Comm;
 using Assets.Scripts.Interface;
 using strange.extensions.mediation.impl;
@@ -42,7 +43,9 @@ namespace Assets.Scripts.Views
             Frame frame;
             Vector3 worldPos;
             bool inFrame = CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos);
-            if (type == CommandType.Create_Frame && !inFrame)
+            // An arch or TF frame is no Frame: a release inside one (its double click too) draws nothing over it either.
+            if (type == CommandType.Create_Frame && !inFrame && !VirtualCCHelper.ReleationMap.Values.Any(part => (part is FrameA || part is FrameTF)
+                && VirtualCCHelper.CheckPtIn(part.P1M3, part.P2M3, DesignCanvas.ScreenToDrawPlane(Input.mousePosition, part.AttachObject))))
             {
                 Vector3 pt = CCOpeEleView.PlanePoint(VirtualCCHelper.RootGroupObject.transform.position.z) * 1000f;
                 int dependOnID;
