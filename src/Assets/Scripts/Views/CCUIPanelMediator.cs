@@ -5,8 +5,8 @@ using strange.extensions.mediation.impl;
 namespace Assets.Scripts.Views
 {
     /// <summary>
-    /// Relays an edit panel as CCUIBaseSashMediator does: its edit as a command, background click
-    /// as cancel, return as submit.
+    /// Relays an edit panel: its edit as a command, background click as cancel, return as submit.
+    /// A background click cancels the panel rather than submitting it.
     /// </summary>
     public abstract class CCUIPanelMediator : Mediator
     {
