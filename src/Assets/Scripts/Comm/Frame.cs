@@ -193,6 +193,16 @@ namespace Assets.Scripts.Comm
         }
 
         /// <summary>
+        /// 形状框的顶梁（弧、人字梁）换下矩形的顶梁
+        /// </summary>
+        protected void ReplaceTopBar(Bar bar)
+        {
+            bar.OwnFrame = this;
+            FrameBarList[FrameBarList.IndexOf(topBar)] = bar;
+            topBar = bar;
+        }
+
+        /// <summary>
         /// 边框梁跟随外形；45度拼角两端都内缩，其它拼法横梁夹在竖梁之间
         /// </summary>
         protected virtual void LayoutFrameBars()
@@ -394,8 +404,16 @@ namespace Assets.Scripts.Comm
         /// </summary>
         public override bool CheckIn(Vector3 touchPt)
         {
-            Vector3 pt = DesignCanvas.ScreenToDrawPlane(touchPt, AttachObject);
-            return VirtualCCHelper.CheckPtIn(P1M3, P2M3, pt);
+            return InOutline(this, touchPt);
+        }
+
+        /// <summary>
+        /// 屏幕点是否落在某框（也是不属 Frame 的拱形框、三角框）P1M、P2M 的矩形内
+        /// </summary>
+        internal static bool InOutline(CCBase frame, Vector3 touchPt)
+        {
+            Vector3 pt = DesignCanvas.ScreenToDrawPlane(touchPt, frame.AttachObject);
+            return VirtualCCHelper.CheckPtIn(frame.P1M3, frame.P2M3, pt);
         }
     }
 }

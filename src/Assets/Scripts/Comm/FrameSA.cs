@@ -42,10 +42,7 @@ namespace Assets.Scripts.Comm
         {
             TypeName = "FrameSA";
             arcHeightM = Math.Min(widthM, heightM) * 0.25f;
-            ArcBar arc = new ArcBar(BarPosition.Top, new Vector2(P1M.x, P2M.y), P2M, frameWidthM, arcHeightM);
-            arc.OwnFrame = this;
-            FrameBarList[FrameBarList.IndexOf(topBar)] = arc;
-            topBar = arc;
+            ReplaceTopBar(new ArcBar(BarPosition.Top, new Vector2(P1M.x, P2M.y), P2M, frameWidthM, arcHeightM));
         }
 
 

@@ -40,10 +40,7 @@ namespace Assets.Scripts.Comm
         {
             TypeName = "FrameTR";
             triagnelHeightM = Math.Min(widthM, heightM) * 0.25f;
-            FoldingBar roof = new FoldingBar(new Vector2(P1M.x, P2M.y), P2M, ApexM, frameWidthM);
-            roof.OwnFrame = this;
-            FrameBarList[FrameBarList.IndexOf(topBar)] = roof;
-            topBar = roof;
+            ReplaceTopBar(new FoldingBar(new Vector2(P1M.x, P2M.y), P2M, ApexM, frameWidthM));
         }
 
         private Vector2 ApexM

@@ -44,8 +44,8 @@ namespace Assets.Scripts.Views
             Vector3 worldPos;
             bool inFrame = CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos);
             // An arch or TF frame is no Frame: a release inside one (its double click too) draws nothing over it either.
-            if (type == CommandType.Create_Frame && !inFrame && !VirtualCCHelper.ReleationMap.Values.Any(part => (part is FrameA || part is FrameTF)
-                && VirtualCCHelper.CheckPtIn(part.P1M3, part.P2M3, DesignCanvas.ScreenToDrawPlane(Input.mousePosition, part.AttachObject))))
+            if (type == CommandType.Create_Frame && !inFrame
+                && !VirtualCCHelper.ReleationMap.Values.Any(part => (part is FrameA || part is FrameTF) && Frame.InOutline(part, Input.mousePosition)))
             {
                 Vector3 pt = CCOpeEleView.PlanePoint(VirtualCCHelper.RootGroupObject.transform.position.z) * 1000f;
                 int dependOnID;
