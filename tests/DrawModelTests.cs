@@ -32,12 +32,18 @@ namespace Tests
         // The user's click: arm the tool, then press and release the mouse where the world point shows on screen.
         internal static void Click(string tool, float x, float y)
         {
+            Play.Do("click " + tool);
+            Play.Do(At(x, y));
+            StandIn.Engine.Frame();
+        }
+
+        // The mouse click where the world point shows on screen.
+        internal static string At(float x, float y)
+        {
             const float depth = 6f;
             Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
             Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, depth));
-            Play.Do("click " + tool);
-            Play.Do($"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click");
-            StandIn.Engine.Frame();
+            return $"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click";
         }
 
         internal static void Cmd(CommandType type)

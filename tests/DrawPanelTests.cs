@@ -31,15 +31,6 @@ namespace Tests
             Assert.False(modi.activeSelf);
         }
 
-        // The mouse click where the world point shows on screen.
-        static string At(float x, float y)
-        {
-            const float depth = 6f;
-            Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, depth));
-            Vector3 b = Camera.main.ScreenToWorldPoint(new Vector3(1920, 1080, depth));
-            return $"mouse {(int)((x - a.x) / (b.x - a.x) * 1920)} {(int)((y - a.y) / (b.y - a.y) * 1080)} click";
-        }
-
         [Fact]
         public void The_frame_panel_resizes_the_frame_and_undo_restores_it()
         {
