@@ -80,6 +80,9 @@ public class CCModificationMgrView : View {
     // 安全锁集合 修改入口
     public GameObject ModiSecurityFrame;
 
+    // 墙 修改入口
+    public GameObject ModiWall;
+
     // 初始化显示
     private void InitUI() {
         // The tween is near-instant, so all panels are parked off-screen and deactivated almost at
@@ -151,6 +154,8 @@ public class CCModificationMgrView : View {
         ModiGlass.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiGlass.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiGlass.SetActive(false); });
 
         ModiSecurityFrame.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiSecurityFrame.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiSecurityFrame.SetActive(false); });
+
+        ModiWall.transform.GetComponent<RectTransform>().DOMoveX(Screen.width + ModiWall.GetComponent<RectTransform>().sizeDelta.x * 0.5f + 10, moveTime).OnComplete(() => { ModiWall.SetActive(false); });
 
         #endregion
     }
@@ -413,6 +418,14 @@ public class CCModificationMgrView : View {
                     CCUISecurityFrameView ccSecurityFrameView = ModiSecurityFrame.GetComponent<CCUISecurityFrameView>();
                     ccSecurityFrameView.SetSecurityFrame(securityFrame);
                     ccSecurityFrameView.Refresh();
+                    backGround.SetActive(true);
+                }
+
+                // A wall's panel reads the wall from the current object.
+                if (ccbase as Wall != null) {
+                    ModiWall.SetActive(true);
+                    ModiWall.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiWall.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
+                    ModiWall.GetComponent<CCUIWallView>().Refresh();
                     backGround.SetActive(true);
                 }
 

@@ -157,6 +157,20 @@ namespace Tests
         }
 
         [Fact]
+        public void The_wall_panel_attaches_the_wall_to_the_frame_side_and_undo_detaches_it()
+        {
+            DrawFrame();
+            Send(new WallParameter(CommandType.Create_Wall, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
+            Wall wall = Part<Wall>(1);
+            float inner = wall.P1MM.x;
+            Edit(0.7f, 0.6f, "ModiWall", "LeftToggle", "on");
+            Assert.True(wall.LeftAttach);
+            Assert.Equal(0f, wall.P1MM.x, 1);
+            Cmd(CommandType.Undo);
+            Assert.Equal(inner, wall.P1MM.x, 1);
+        }
+
+        [Fact]
         public void The_gap_label_of_mullions_shows_the_gap_and_its_panel_sets_it_and_undo_restores_it()
         {
             Frame frame = DrawFrame();
