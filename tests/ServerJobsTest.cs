@@ -70,6 +70,15 @@ namespace Tests
             Assert.True(Play.Until(() => VirtualCCHelper.RemoteData.Count == 0, 60));
             Assert.Empty(VirtualCCHelper.FactoryMaps.productList);
             Assert.Equal("[]", File.ReadAllText(Path.Combine(server.Store.Root, "design_mobile.json")));
+
+            // With the server down the save says so and stays in the drawing.
+            Play.Do("call FactoryMapDB CCFactoryMapDBView.DoDraw");
+            Assert.True(Play.Until(() => SceneManager.GetActiveScene().buildIndex == 2, 60));
+            DrawModelTests.Click("FrameTool", 0, 0);
+            server.Stop();
+            Play.Do("call RootGroupObject CCCenterView.SaveCC");
+            Assert.True(Play.Until(() => GameObject.Find("DrawInfoCenter")?.GetComponent<Assets.Scripts.Views.CCDrawInfoCenterView>().contents.text == "网络异常：上传图库失败", 60), string.Join("\n", Engine.Log));
+            Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         }
     }
 }

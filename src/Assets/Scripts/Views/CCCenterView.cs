@@ -2817,7 +2817,7 @@ namespace Assets.Scripts.Views
                 {
                     StartCoroutine(CallRemote(_fileName, response =>
                     {
-                        if (!response.IsSuccess)
+                        if (response == null || !response.IsSuccess)
                         {
                             InfoSignal.Dispatch("网络异常：上传图库失败");
                             return;
@@ -2848,8 +2848,7 @@ namespace Assets.Scripts.Views
             request.Timeout = TimeSpan.FromSeconds(3);
             request.Send();
             yield return StartCoroutine(request);
-            // On a timeout or connection failure, Response can be null, and the caller reads
-            // IsSuccess on it.
+            // On a timeout or connection failure, Response is null, and the caller takes it as a failure.
             _action(request.Response);
             yield break;
         }
