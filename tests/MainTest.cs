@@ -220,6 +220,9 @@ namespace Tests
         public void AnOrderIsSentWithItsProductCountAndNote()
         {
             OpenOrder(true, true);
+            // As saved with SaveToLocal off, the design has no WHData: its product, chosen again, keeps the catalogue size.
+            File.Delete(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/李四-2026-1213-100000WHData");
+            Play.Do("call orderUIGameObject/TargetGroup/Item-0 CCOrderDetailItemView.onProductSelected 0");
             Play.Do("click orderUIGameObject/SendBtnObj");
             Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Any()), string.Join("\n", Engine.Log));
             Assert.Equal("100001", VirtualCCHelper.MainOrderDB.LocalMainOrderList.Single().orderID);
@@ -231,8 +234,8 @@ namespace Tests
             string sent = File.ReadAllText(VirtualCCHelper.OrderFolderPath + "李四-2026-1213-100000");
             Assert.Contains("加急", sent);
             Assert.Contains("\"count\":2", sent);
-            // Each design is posted at its own size, though both take the product of 1500 x 1200.
-            Assert.Contains(server.Hits, h => h.Body.Contains("\"agency_id\":5") && h.Body.Contains("\"width\":1500.0,\"height\":1500.0")
+            // The library map is posted at its own size, the design with no WHData at its product's, 1500 x 1200.
+            Assert.Contains(server.Hits, h => h.Body.Contains("\"agency_id\":5") && h.Body.Contains("\"width\":1500.0,\"height\":1200.0")
                 && h.Body.Contains("\"width\":5349.0,\"height\":1500.0"));
             Assert.Contains(server.Hits, h => h.Method == "PUT" && h.Path == "/your-bucket-name/MobileCC/SendMaps/李四-2026-1213-100000L.png");
 

@@ -46,21 +46,25 @@ namespace Assets.Scripts.Views
 
         /// <summary>
         /// The product list entry at index is the design's product (the row's product list): a copy of it,
-        /// with the design's own width and height (its WHData) as 总宽 and 总高.
+        /// with the design's own width and height (its WHData, where it has one) as 总宽 and 总高.
         /// </summary>
         public void onProductSelected(int index)
         {
             ProductInfoKS productInfoKS = VirtualCCHelper.GetProductInfo(VirtualCCHelper.ProductInfoData.ProductInfoList[index].Id);
-            DrawPictureParameter drawPara = JsonUtility.FromJson<DrawPictureParameter>(File.ReadAllText(mapPath + "WHData"));
-            foreach (ProductOrderFormat format in productInfoKS.OrderFormats)
+            // A design saved with no WHData (SaveToLocal off) keeps the product's catalogue 总宽 and 总高.
+            if (File.Exists(mapPath + "WHData"))
             {
-                if (format.label.CompareTo("总宽") == 0)
+                DrawPictureParameter drawPara = JsonUtility.FromJson<DrawPictureParameter>(File.ReadAllText(mapPath + "WHData"));
+                foreach (ProductOrderFormat format in productInfoKS.OrderFormats)
                 {
-                    format.value = drawPara.totalWidthMM.ToString();
-                }
-                else if (format.label.CompareTo("总高") == 0)
-                {
-                    format.value = drawPara.totalHeightMM.ToString();
+                    if (format.label.CompareTo("总宽") == 0)
+                    {
+                        format.value = drawPara.totalWidthMM.ToString();
+                    }
+                    else if (format.label.CompareTo("总高") == 0)
+                    {
+                        format.value = drawPara.totalHeightMM.ToString();
+                    }
                 }
             }
             productText.GetComponent<Text>().text = productInfoKS.Name;
