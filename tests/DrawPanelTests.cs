@@ -35,10 +35,19 @@ namespace Tests
         public void The_frame_panel_resizes_the_frame_and_undo_restores_it()
         {
             Frame frame = DrawFrame();
+            Bar(CommandType.Create_VBar, 1.0f, 0.6f);
+            Send(new GlassParameter(CommandType.Create_Glass, 0, null, Vector3.zero, new Vector3(0.5f, 0.6f, 0)));
+            Send(new LeafParameter(CommandType.Create_GlassLeaf, 0, null, Vector3.zero, new Vector3(1.3f, 0.6f, 0)));
             Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1800", "HeightInput", "1000");
             Near(1800, 1000, frame.P2MM);
             Cmd(CommandType.Undo);
             Near(1500, 1200, frame.P2MM);
+            // Shrunk past the point the leaf was placed at, the leaf still fills the right cell; undo puts it back.
+            Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1200");
+            Near(1140, 1140, Part<Leaf>(3).P2MM);
+            Near(960, 1140, Part<Glass>(2).P2MM);
+            Cmd(CommandType.Undo);
+            Near(1440, 1140, Part<Leaf>(3).P2MM);
         }
     
         [Fact]
