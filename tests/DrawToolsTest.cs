@@ -90,6 +90,21 @@ namespace Tests
             // Undo of the delete puts the part back where it was.
             Play.Do("click UndoBtn");
             Near(p1MM.x, p1MM.y, VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().P1MM);
+            // Frame 0 grown, the frame beyond its corner bar deleted and the delete undone: the bar stays where the growth put it.
+            Click("CornerBarTool", 1.4f, 0.6f);
+            Click("FrameTool", 1.6f, 0.3f);
+            CornerBarGroup corner = VirtualCCHelper.ReleationMap.Values.OfType<CornerBarGroup>().Single();
+            DrawPanelTests.Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1800");
+            float x = corner.P1MM.x;
+            // A click on the left bar of the frame beyond selects it.
+            Frame beyond = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last();
+            Play.Do(At(beyond.P1M.x + 0.03f, 0.6f));
+            Play.Do("click DeleteBtn");
+            Play.Do("click UndoBtn");
+            Assert.Equal(x, corner.P1MM.x, 1);
+            // Undo of the growth then takes it back by the 300 mm it moved.
+            Play.Do("click UndoBtn");
+            Assert.Equal(x - 300, corner.P1MM.x, 1);
         }
     
         [Fact]

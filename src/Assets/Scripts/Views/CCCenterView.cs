@@ -1248,6 +1248,9 @@ namespace Assets.Scripts.Views
                 int id = _ticmd.GetCmdID();
                 if (id >= 500 && id < 600) //updateCmds  
                 {
+                    // As Undo does: the neighbours the update moved go back first, ReExecuteCmd moves them again
+                    if (id != 522)
+                        UndoUpdateFrame(_ticmd.GetCCBase());
                     _ticmd.Undo();
                 }
             });
@@ -4257,7 +4260,7 @@ namespace Assets.Scripts.Views
         /// Replays one history entry while a delete is being undone. A create runs only if its
         /// object is not already in ReleationMap and every object it depends on is there again, so
         /// nothing is created twice or without its parent. Updates always run and move neighbours
-        /// again.
+        /// again, from where OnDelUndo has moved them back.
         /// </summary>
         private void ReExecuteCmd(int x)
         {
