@@ -185,17 +185,20 @@ namespace Tests
         public void The_mode_buttons_switch_between_2D_and_3D()
         {
             DrawFrame();
-            // The corner display turns a frame drawn beyond a corner bar.
+            // The corner display turns a frame drawn beyond a corner bar, and a frame joined to it by a join bar on its top.
             Click("CornerBarTool", 1.4f, 0.6f);
             Click("FrameTool", 1.6f, 0.3f);
             Click("GlassTool", 2.3f, 0.7f);
-            Frame beyondFrame = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Last();
+            Click("JoinBarTool", 2.3f, 1.4f);
+            Click("FrameTool", 2.3f, 1.6f);
+            Frame beyondFrame = Part<Frame>(2);
             Transform beyond = beyondFrame.AttachObject.transform;
-            Transform[] parts = beyondFrame.FrameBarList.Select(x => x.AttachObject)
-                .Append(VirtualCCHelper.ReleationMap.Values.OfType<Glass>().Single().AttachObject).Select(x => x.transform).ToArray();
+            Transform[] parts = beyondFrame.FrameBarList.Concat(Part<Frame>(5).FrameBarList).Select(x => x.AttachObject)
+                .Append(Part<Glass>(3).AttachObject).Append(Part<JoinBar>(4).AttachObject).Select(x => x.transform).ToArray();
             Vector3[] flat = parts.Select(x => x.position).ToArray();
             Play.Do("click ShowMode/LoadCorner");
             Assert.Equal(90f, beyond.rotation.eulerAngles.y, 1);
+            Assert.All(parts, x => Assert.Equal(90f, x.rotation.eulerAngles.y, 1));
             // 3D: the 3D camera on, the bars in their 3D material, their outlines off, the frame beyond the corner bar
             // and its parts turned 90° about it; 2D: the other way round, those parts where they were.
             GameObject bar = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().First().leftBar.AttachObject;
