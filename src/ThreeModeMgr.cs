@@ -13,9 +13,12 @@ public class ThreeModeMgr : MonoBehaviour {
     private float t1;
 
     private float t2;
+    // 场景放置的位置：三维双击把根节点移到点中处，二维时放回，部件与工具取的点一致
+    private Vector3 home;
     // Use this for initialization
     void Start () {
         this.cameraTarget = VirtualCCHelper.TDCameraObject.GetComponent<Camera>();
+        this.home = this.transform.localPosition;
 	}
 	
 	// Update is called once per frame
@@ -37,6 +40,10 @@ public class ThreeModeMgr : MonoBehaviour {
                 }
                 t1 = t2;
             }
+        }
+        else
+        {
+            this.transform.localPosition = this.home;
         }
 	}
 }

@@ -216,6 +216,15 @@ namespace Tests
                     Assert.True(Vector3.Distance(expected, parts[i].position) < 0.001f, expected + " " + parts[i].position);
                     Assert.Equal(three ? 90f : 0f, parts[i].rotation.eulerAngles.y, 1);
                 }
+                // A double click in 3D moves the model to the point clicked; back in 2D (the next round) the parts are where they were drawn.
+                Transform root = VirtualCCHelper.RootGroupObject.transform;
+                for (int i = 0; three && i < 5 && root.position == Vector3.zero; i++)
+                {
+                    Play.Do(At(0.03f, 0.6f));
+                    Play.Do(At(0.03f, 0.6f));
+                }
+                Play.Do("wait 0.6");
+                Assert.Equal(three, Vector2.Distance(new Vector2(0.03f, 0.6f), root.position) < 0.05f);
             }
         }
 
