@@ -184,9 +184,12 @@ namespace StandIn
             }
         }
 
-        // One frame: posted actions, Start, Update, invokes, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene load.
+        // One frame: what was destroyed since the last, posted actions, Start, Update, invokes, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene load.
         public static void Frame()
         {
+            // What an action or a scene load between frames destroyed goes first: in Unity it was asked within a frame,
+            // which ends it, so no coroutine of the next frame still finds it.
+            DestroyDoomed();
             double now = Clock.Elapsed.TotalSeconds;
             float dt = Math.Min(Math.Max((float)(now - _lastFrame), 1f / 60), 1f / 3);
             _lastFrame = now;
@@ -249,6 +252,12 @@ namespace StandIn
             ImGui.Pass(Behaviours.ToArray());
             StepCoroutines(true);
             Guard(() => FrameEnded?.Invoke());
+            DestroyDoomed();
+            LoadPending();
+        }
+
+        private static void DestroyDoomed()
+        {
             foreach (KeyValuePair<UnityEngine.Object, float> doomed in Doomed.ToArray())
             {
                 if (doomed.Value <= TimeNow)
@@ -257,7 +266,6 @@ namespace StandIn
                     Guard(() => UnityEngine.Object.DestroyImmediate(doomed.Key));
                 }
             }
-            LoadPending();
         }
 
         internal static void LoadPending()
