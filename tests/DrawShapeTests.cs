@@ -49,6 +49,12 @@ namespace Tests
             Click("FrameTool", 3f, 0.5f);
             Assert.IsType<Frame>(Part<CCBase>(1));
             Assert.Null(Part<CCBase>(2));
+            // Nor does a double click on a segment-arc top above its rectangle: it opens the frame's panel. The frame after
+            // the sent one comes late, as on a busy machine; the arc bar's collider, put back by a coroutine, is there.
+            Send(new FrameParameter(new Vector2(5000, 0), 1500f, 1200f, FrameJoinType.Null, FrameJoinPos.Null, FrameType.SegmentArcFrame, DoorWindowType.Null));
+            System.Threading.Thread.Sleep(150);
+            DrawPanelTests.Edit(5.75f, 1.35f, "ModiFrameSA");
+            Assert.Null(Part<CCBase>(3));
         }
 
         [Fact]

@@ -52,6 +52,12 @@ namespace Tests
             Assert.Same(VirtualCCHelper.RootGroupObject.transform, frame.AttachObject.transform.parent);
             Assert.Same(frame, VirtualCCHelper.ObjectScript[frame.AttachObject]);
             Assert.Equal(1500f, frame.hDownInfoLabel.ValueMM, 1);
+            // Released on a join bar, it draws a frame against it; released there again, twice as a double click, nothing.
+            Click("JoinBarTool", 1.4f, 0.6f);
+            Click("FrameTool", 1.52f, 0.3f);
+            Click("FrameTool", 1.52f, 0.3f);
+            Click("FrameTool", 1.52f, 0.3f);
+            Assert.Equal(2, VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Count());
         }
 
         // Glass fills the cell right of a mullion; the security frame (three bars, as the scene sets it) the left one.

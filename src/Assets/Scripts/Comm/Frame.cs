@@ -408,12 +408,20 @@ namespace Assets.Scripts.Comm
         }
 
         /// <summary>
-        /// 屏幕点是否落在某框（也是不属 Frame 的拱形框、三角框）P1M、P2M 的矩形内
+        /// 屏幕点是否落在某框（也是不属 Frame 的拱形框、三角框）P1M、P2M 的矩形内；topM 为矩形上再高出的一段
         /// </summary>
-        internal static bool InOutline(CCBase frame, Vector3 touchPt)
+        internal static bool InOutline(CCBase frame, Vector3 touchPt, float topM = 0)
         {
             Vector3 pt = DesignCanvas.ScreenToDrawPlane(touchPt, frame.AttachObject);
-            return VirtualCCHelper.CheckPtIn(frame.P1M3, frame.P2M3, pt);
+            return VirtualCCHelper.CheckPtIn(frame.P1M3, frame.P2M3 + new Vector3(0, topM, 0), pt);
+        }
+
+        /// <summary>
+        /// 弧顶、人字顶高出 P2M 的高度（矩形的顶为 0）
+        /// </summary>
+        internal float TopRiseM
+        {
+            get { return topBar is ArcBar ? ((ArcBar)topBar).ArcHeightM : topBar is FoldingBar ? ((FoldingBar)topBar).TopPtM.y - P2M.y : 0; }
         }
     }
 }

@@ -11,8 +11,8 @@ namespace Assets.Scripts.Views
 {
     /// <summary>
     /// Tool button that arms frame creation: a frame of the tool's size where the mouse is released outside
-    /// the frames, or against a join bar or corner bar released on; a join bar or corner bar on the side of the
-    /// frame nearest to a release inside it.
+    /// the frames, or against a join bar or corner bar released on whose outer side is free; a join bar or corner
+    /// bar on the side of the frame nearest to a release inside it.
     /// </summary>
     public class CCOpeEleFrameView : View
     {
@@ -43,13 +43,18 @@ namespace Assets.Scripts.Views
             Frame frame;
             Vector3 worldPos;
             bool inFrame = CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos);
-            // An arch or TF frame is no Frame: a release inside one (its double click too) draws nothing over it either.
+            // An arch or TF frame is no Frame, and an arc or roof top rises above P1..P2: a release inside either (its
+            // double click too) draws nothing over it.
             if (type == CommandType.Create_Frame && !inFrame
-                && !VirtualCCHelper.ReleationMap.Values.Any(part => (part is FrameA || part is FrameTF) && Frame.InOutline(part, Input.mousePosition)))
+                && !VirtualCCHelper.ReleationMap.Values.Any(part => (part is Frame || part is FrameA || part is FrameTF)
+                    && Frame.InOutline(part, Input.mousePosition, part is Frame ? ((Frame)part).TopRiseM : 0)))
             {
                 Vector3 pt = CCOpeEleView.PlanePoint(VirtualCCHelper.RootGroupObject.transform.position.z) * 1000f;
                 int dependOnID;
                 Vector2 p1MM = AgainstBar(new Vector2(pt.x, pt.y), out dependOnID);
+                // A join bar or corner bar whose outer side holds a frame already takes no second one.
+                if (dependOnID >= 0 && VirtualCCHelper.ReleationMap.Values.Any(part => part is Frame && ((Frame)part).DependOnID == dependOnID))
+                    return;
                 ClickSignal.Dispatch(new FrameParameter(p1MM, WidthMM, HeightMM, dependOnID < 0 ? FrameJoinType.Null : JoinType,
                     FrameJoinPos.Null, FrameType, DoorWindowType.Null, -1, dependOnID));
             }
