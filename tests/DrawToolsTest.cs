@@ -27,7 +27,6 @@ namespace Tests
                 VirtualCCHelper.IsFactoryUser = false;
                 VirtualCCHelper.type = 1;
                 VirtualCCHelper.JsonFileName = null;
-                VirtualCCHelper.CmdType = CommandType.None;
                 VirtualCCHelper.currentProjectCategory = new MCCProjectCategoryInfo { Id = 1, Name = "P", dateTime = "1" };
             });
         }

@@ -25,6 +25,8 @@ namespace Tests
             Settings.Hosts = hosts;
             Settings.Offline = offline;
             Settings.Webcam = null;
+            // No tool armed, as in a fresh program (a tool clicked in an earlier test stays armed in this static).
+            Assets.Scripts.Comm.VirtualCCHelper.CmdType = Assets.Scripts.Comm.CommandType.None;
             seed?.Invoke();
             Player.Program.Start(scene);
             return folder;
