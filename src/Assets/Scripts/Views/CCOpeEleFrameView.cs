@@ -43,9 +43,9 @@ namespace Assets.Scripts.Views
             Frame frame;
             Vector3 worldPos;
             bool inFrame = CCOpeEleView.FrameClicked(type, out ownID, out frame, out worldPos);
-            // An arch or TF frame is no Frame, and an arc or roof top rises above P1..P2: a release inside either (its
-            // double click too) draws nothing over it.
-            if (type == CommandType.Create_Frame && !inFrame
+            // A release inside any frame's outline (its double click too) draws nothing over it: an arch or TF frame's
+            // too, which is no Frame, and an arc or roof top's, which rises above P1..P2.
+            if (type == CommandType.Create_Frame
                 && !VirtualCCHelper.ReleationMap.Values.Any(part => (part is Frame || part is FrameA || part is FrameTF)
                     && Frame.InOutline(part, Input.mousePosition, part is Frame ? ((Frame)part).TopRiseM : 0)))
             {
