@@ -13,7 +13,7 @@ public class ThreeModeMgr : MonoBehaviour {
     private float t1;
 
     private float t2;
-    // 场景放置的位置：三维双击把根节点移到点中处，二维时放回，部件与工具取的点一致
+    // 场景放置的位置：三维双击把根节点移到点中处，二维时放回，部件、标注与工具取的点一致
     private Vector3 home;
     // Use this for initialization
     void Start () {
@@ -41,9 +41,12 @@ public class ThreeModeMgr : MonoBehaviour {
                 t1 = t2;
             }
         }
-        else
-        {
-            this.transform.localPosition = this.home;
-        }
 	}
+
+    // 回到二维时（重建标注之前）放回场景放置的位置，正在进行的移动也停下
+    public void GoHome()
+    {
+        this.transform.DOKill();
+        this.transform.localPosition = this.home;
+    }
 }

@@ -231,6 +231,9 @@ namespace Tests
                 Play.Do("wait 0.6");
                 Assert.Equal(three, Vector2.Distance(new Vector2(0.03f, 0.6f), root.position) < 0.05f);
             }
+            // The labels, rebuilt by the switch to 2D, stand at their parts as well.
+            InfoLabel width = VirtualCCHelper.ReleationMap.Values.OfType<Frame>().First().hDownInfoLabel;
+            Assert.True(Vector3.Distance(width.CenterPos, width.AttachObject.transform.Find("CValue").position) < 0.001f);
         }
 
         [Fact]

@@ -52,6 +52,12 @@ namespace DG.Tweening
             return true;
         }
 
+        // Drops the target's running tweens where they stand; the count dropped.
+        internal static int Kill(UnityEngine.Object target)
+        {
+            return running.RemoveAll(tween => tween.target == target);
+        }
+
         // Stepped once a frame by the stand-in engine; a reset drops the running tweens.
         static Tween()
         {
@@ -92,6 +98,11 @@ namespace DG.Tweening
         private static Tweener To(UnityEngine.Object target, float duration, Action<float> apply)
         {
             return new Tweener(target, duration, apply);
+        }
+
+        public static int DOKill(this Component target)
+        {
+            return Tween.Kill(target);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)

@@ -118,6 +118,10 @@ namespace Assets.Scripts.Views
                 mainDxfRead = ProfileGroup.GetComponent<MAINDXFREAD>();
             if (mainDxfRead != null)
                 mainDxfRead.CloseProfile();
+            // The model goes back to its scene place before the labels are rebuilt where its parts stand.
+            ThreeModeMgr threeModeMgr = VirtualCCHelper.RootGroupObject.GetComponent<ThreeModeMgr>();
+            if (threeModeMgr != null)
+                threeModeMgr.GoHome();
             UpdateUI();
             StartCoroutine(SendTwoModeMessage());
         }
