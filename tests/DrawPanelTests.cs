@@ -166,17 +166,21 @@ namespace Tests
         }
 
         [Fact]
-        public void The_wall_panel_attaches_the_wall_to_the_frame_side_and_undo_detaches_it()
+        public void The_wall_panel_attaches_the_wall_over_its_side_bars_and_undo_detaches_it()
         {
             DrawFrame();
-            Send(new WallParameter(CommandType.Create_Wall, 0, null, Vector3.zero, new Vector3(0.7f, 0.6f, 0)));
-            Wall wall = Part<Wall>(1);
-            float inner = wall.P1MM.x;
-            Edit(0.7f, 0.6f, "ModiWall", "LeftToggle", "on");
+            Bar(CommandType.Create_VBar, 0.75f, 0.6f);
+            Send(new WallParameter(CommandType.Create_Wall, 0, null, Vector3.zero, new Vector3(1.1f, 0.6f, 0)));
+            Wall wall = Part<Wall>(2);
+            Vector2 inner1 = wall.P1MM, inner2 = wall.P2MM;
+            // Beside the mullion the wall covers it up to its far face; beside the frame's bar, up to the frame's outer edge.
+            Edit(1.1f, 0.6f, "ModiWall", "LeftToggle", "on", "RightToggle", "on");
             Assert.True(wall.LeftAttach);
-            Assert.Equal(0f, wall.P1MM.x, 1);
+            Assert.Equal(710f, wall.P1MM.x, 1);
+            Assert.Equal(1500f, wall.P2MM.x, 1);
             Cmd(CommandType.Undo);
-            Assert.Equal(inner, wall.P1MM.x, 1);
+            Assert.Equal(inner1, wall.P1MM);
+            Assert.Equal(inner2, wall.P2MM);
         }
 
         [Fact]
