@@ -38,10 +38,17 @@ namespace Tests
             Bar(CommandType.Create_VBar, 1.0f, 0.6f);
             Send(new GlassParameter(CommandType.Create_Glass, 0, null, Vector3.zero, new Vector3(0.5f, 0.6f, 0)));
             Send(new LeafParameter(CommandType.Create_GlassLeaf, 0, null, Vector3.zero, new Vector3(1.3f, 0.6f, 0)));
+            // An arch against a join bar on the top goes up and down with the frame's top.
+            Click("JoinBarTool", 0.75f, 1.1f);
+            Click("ArcFrameTool", 0.75f, 1.22f);
+            FrameA arch = Part<FrameA>(5);
+            float archY = arch.P1MM.y;
             Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1800", "HeightInput", "1000");
             Near(1800, 1000, frame.P2MM);
+            Assert.Equal(archY - 200, arch.P1MM.y, 1);
             Cmd(CommandType.Undo);
             Near(1500, 1200, frame.P2MM);
+            Assert.Equal(archY, arch.P1MM.y, 1);
             // Shrunk past the point the leaf was placed at, the leaf still fills the right cell; undo puts it back.
             Edit(0.03f, 0.6f, "ModiFrame", "WidthInput", "1200");
             Near(1140, 1140, Part<Leaf>(3).P2MM);

@@ -57,6 +57,13 @@ namespace Tests
             Click("FrameTool", 1.52f, 0.3f);
             Click("FrameTool", 1.52f, 0.3f);
             Assert.Equal(2, VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Count());
+            // An arch against a join bar on the top is joined to it, so that bar takes no frame nor arch after it.
+            Click("JoinBarTool", 0.75f, 1.4f);
+            Click("ArcFrameTool", 0.75f, 1.52f);
+            Click("FrameTool", 0.75f, 1.52f);
+            Click("ArcFrameTool", 0.75f, 1.52f);
+            Assert.Equal(2, VirtualCCHelper.ReleationMap.Values.OfType<Frame>().Count());
+            Assert.Same(Part<FrameA>(4), Part<JoinBar>(3).FrameList.Single());
         }
 
         // Glass fills the cell right of a mullion; the security frame (three bars, as the scene sets it) the left one.
@@ -196,9 +203,11 @@ namespace Tests
             Click("GlassTool", 2.3f, 0.7f);
             Click("JoinBarTool", 2.3f, 1.4f);
             Click("FrameTool", 2.3f, 1.6f);
+            Click("JoinBarTool", 2.95f, 0.6f);
+            Click("ArcFrameTool", 3.12f, 0.3f);
             Frame beyondFrame = Part<Frame>(2);
             Transform beyond = beyondFrame.AttachObject.transform;
-            Transform[] parts = beyondFrame.FrameBarList.Concat(Part<Frame>(5).FrameBarList).Select(x => x.AttachObject)
+            Transform[] parts = beyondFrame.FrameBarList.Concat(Part<Frame>(5).FrameBarList).Append(Part<FrameA>(7).ArcBarOut).Select(x => x.AttachObject)
                 .Append(Part<Glass>(3).AttachObject).Append(Part<JoinBar>(4).AttachObject).Select(x => x.transform).ToArray();
             Vector3[] flat = parts.Select(x => x.position).ToArray();
             Play.Do("click ShowMode/LoadCorner");

@@ -16,7 +16,6 @@ namespace Assets.Scripts.Comm
         public int ProductID = -1;
         public FrameJoinType FrmJoinType;
         public FrameJoinPos FrmJoinPos;
-        public int DependOnID = -1;
         public BarJoinType FrameBarJoinType = BarJoinType.Straight45;
         public HBarInfoModeEnum HBarInfoMode = HBarInfoModeEnum.Left;
         public VBarInfoModeEnum VBarInfoMode = VBarInfoModeEnum.Up;

@@ -42,6 +42,7 @@ namespace Assets.Scripts.Interface
         public string TypeName;                         // 名称
         public CCBase OwnFrame;                         //  参照物
         public CCBase OwnElement;                       // 这个组件的附属（如门扇把手 就是依附在 门扇上的）
+        public int DependOnID = -1;                     // 框（含拱形框、三角形框）所靠的拼接梁或转角梁的id，-1 为不靠梁
         #endregion
         /// <summary>
         /// 获取部件唯一会话标识

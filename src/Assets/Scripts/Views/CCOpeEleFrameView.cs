@@ -52,8 +52,8 @@ namespace Assets.Scripts.Views
                 Vector3 pt = CCOpeEleView.PlanePoint(VirtualCCHelper.RootGroupObject.transform.position.z) * 1000f;
                 int dependOnID;
                 Vector2 p1MM = AgainstBar(new Vector2(pt.x, pt.y), out dependOnID);
-                // A join bar or corner bar whose outer side holds a frame already takes no second one.
-                if (dependOnID >= 0 && VirtualCCHelper.ReleationMap.Values.Any(part => part is Frame && ((Frame)part).DependOnID == dependOnID))
+                // A join bar or corner bar whose outer side holds a frame (an arch or TF frame too) takes no second one.
+                if (dependOnID >= 0 && VirtualCCHelper.ReleationMap.Values.Any(part => part.DependOnID == dependOnID))
                     return;
                 ClickSignal.Dispatch(new FrameParameter(p1MM, WidthMM, HeightMM, dependOnID < 0 ? FrameJoinType.Null : JoinType,
                     FrameJoinPos.Null, FrameType, DoorWindowType.Null, -1, dependOnID));
