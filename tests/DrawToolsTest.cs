@@ -197,7 +197,7 @@ namespace Tests
         public void The_mode_buttons_switch_between_2D_and_3D()
         {
             DrawFrame();
-            // The corner display turns a frame drawn beyond a corner bar, and a frame joined to it by a join bar on its top.
+            // The corner display turns a frame drawn beyond a corner bar, a frame joined to it by a join bar on its top and an arch by one on its right.
             Click("CornerBarTool", 1.4f, 0.6f);
             Click("FrameTool", 1.6f, 0.3f);
             Click("GlassTool", 2.3f, 0.7f);
