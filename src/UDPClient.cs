@@ -55,6 +55,9 @@ public class UDPClient
     private void InitSocket() {
         if (socketEnable == false)
             return;
+        //重连前关闭旧的客户端
+        if (udpClient != null)
+            udpClient.Close();
         udpClient = new UdpCli(new Coder(Coder.EncodingMothord.ASCII), "C:\\");
         //初始化事件
         udpClient.Resovlver = new DatagramResolver("##");
@@ -84,6 +87,7 @@ public class UDPClient
         try {
             this.udpClient.SendByte(_byteArray);
         } catch (System.IO.IOException) {
+            InitSocket();
         }
     }
 

@@ -301,7 +301,7 @@ namespace AsyncUdpFramework
 					//解析出文件名
 					string fileName=_coder.GetEncodingString(_recvDataBuffer,6,this._recvDataBuffer[1]-1);
 					//保存发送的文件
-					_coder.SaveFile(this._filePath+fileName,_recvDataBuffer);
+					_coder.SaveFile(this._filePath+Path.GetFileName(fileName),_recvDataBuffer);
 					//返回的数据包为文件接收成功
 					datagram="Receive File:"+fileName+"##";
 				}
@@ -337,8 +337,8 @@ namespace AsyncUdpFramework
 			}
 			catch(SocketException sex)
 			{
-				if(sex.ErrorCode==10054)
-				{//客户端异常退出
+				if(sex.SocketErrorCode==SocketError.ConnectionReset||sex.SocketErrorCode==SocketError.ConnectionRefused)
+				{//客户端异常退出（Windows报10054连接重置，Linux报连接被拒绝）
 					//设置退出类型
 					_session.TypeOfExit=AsyncTcpFramework.Session.ExitType.ExceptionExit;
 					//关闭当前客户
@@ -349,8 +349,8 @@ namespace AsyncUdpFramework
 					}
 					Close();
 				}
-				else
-				{
+				else if(sex.SocketErrorCode!=SocketError.OperationAborted)
+				{//关闭连接时挂起的读取被取消，不再抛出
 					throw sex;
 				}
 			}
@@ -360,7 +360,9 @@ namespace AsyncUdpFramework
 					odex=null;
 			}
 			catch(ArgumentException )
-			{}
+			{//数据包格式错误（如文件名长度为0），丢弃该包，启动下一次读取
+				_session.ClientSocket.BeginReceive(this._recvDataBuffer,0,UdpCli.DefaultBufferSize,SocketFlags.None,new AsyncCallback(RecvData),_session.ClientSocket);
+			}
 		}
 
 		/// <summary>
