@@ -50,7 +50,9 @@ public class TCPClient
 	{
 		if (!socketEnable)
 			return;
-		// A new TcpCli is built on every call, so each reconnect attaches its own handlers.
+		// A new TcpCli is built on every call; the old one is closed first, so its handlers stop.
+		if (tcpClient != null)
+			tcpClient.Close();
 		tcpClient = new TcpCli(new Coder(Coder.EncodingMothord.UTF8), "C:" + '\\');
 		// Replies end with "\r\n", and RecvData strips those two characters.
 		tcpClient.Resovlver = new DatagramResolver("\r\n");
@@ -110,6 +112,7 @@ public class TCPClient
 		}
 		catch (System.IO.IOException e)
 		{
+			InitSocket();
 		}
 	}
     //发送字符串
@@ -142,9 +145,8 @@ public class TCPClient
     private void ClientConn(object sender, NetEventArgs e) {
 		if (e.Client.TypeOfConnect == Session.ConnectType.Connect) {
 			strInfo = string.Format("A Client Session:{0}  Connect Success.", e.Client.ID);
-			// This is outside any try, so raising it with no subscriber throws from the connect
-			// callback.
-			ConnetSEvent("S");
+			if (ConnetSEvent != null)
+				ConnetSEvent("S");
 		} else {
 			strInfo = string.Format("A Client Session:{0}  Connect Failure.", e.Client.ID);
 		}

@@ -60,6 +60,8 @@ namespace Tests
                         sent += Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
                     }
                     Assert.Equal("UPlayItem(3)\r\n", sent);
+                    // The connect with no ConnetSEvent handler still logs.
+                    Assert.Contains(Engine.Log.ToArray(), line => line.StartsWith("TCP Conn: ") && line.EndsWith("Connect Success."));
 
                     // UDP: the play text and the rotation packet (the int 10, then x, y, z, w).
                     UDPClient udp = UDPClient.GetInstance();
@@ -78,6 +80,11 @@ namespace Tests
                     Assert.Equal(q.x, BitConverter.ToSingle(rotation, 4), 4);
                     Assert.Equal(q.w, BitConverter.ToSingle(rotation, 16), 4);
                     Assert.Equal("PlayItem(3)", Encoding.ASCII.GetString(udpPeer.Receive(ref from)));
+
+                    // A peer that goes away ends the UDP session as an exception exit, not the process.
+                    udpPeer.Close();
+                    udp.SendMessage("PlayItem(4)");
+                    Assert.True(Wait(() => udp.strInfo.Contains("Exception Closed")));
                 }
                 finally
                 {
