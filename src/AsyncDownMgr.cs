@@ -103,8 +103,9 @@ public class AsyncDownMgr : MonoBehaviour
                     package.Downloaded(package.URL, pathFileName);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogError(this.name + ".OnUpdate() 下载包处理失败url:" + package.URL + " " + e);
             }
         }
     }
@@ -125,6 +126,8 @@ public class AsyncDownMgr : MonoBehaviour
         using (WWW www = new WWW(package.URL))
         {
             yield return www;
+            // Released before the file is written, so a write that throws does not hold the slot.
+            coroutineCount--;
             if (www.error != null)
             {
                 Debug.LogError(this.name + ".AsynLoadingData（）下载失败url:" + package.URL);
@@ -151,8 +154,6 @@ public class AsyncDownMgr : MonoBehaviour
                 }
             }
         }
-
-        coroutineCount--;
     }
 
     public void OnRemovePackage()

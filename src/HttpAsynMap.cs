@@ -121,8 +121,9 @@ public class HttpAsynMap : MonoBehaviour
                     package.Downloaded(package.url, DBPath + GetFileName(package.url));
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                Debug.LogError(this.name + ".OnUpdate() 下载包处理失败url:" + package.url + " " + e);
             }
         }
     }
@@ -147,6 +148,8 @@ public class HttpAsynMap : MonoBehaviour
         using (WWW www = new WWW(package.url))
         {
             yield return www;
+            // Released before the file is written, so a write that throws does not hold the slot.
+            coroutineCount--;
             if (www.error != null)
             {
                 Debug.LogError(this.name + ".AsynLoadingData（）下载失败url:" + package.url);
@@ -176,7 +179,6 @@ public class HttpAsynMap : MonoBehaviour
                     }
                 }
             }
-            coroutineCount--;
         }
 
 
