@@ -140,8 +140,8 @@ public class TCPClient_Sync
 			m_nsStream.Close();
 			m_nsStream = null;
 		}
-		// The client is only cleared while it is still connected.
-		if (m_tcpClient != null && m_tcpClient.Connected)
+		// The client is closed and cleared whether or not it is still connected.
+		if (m_tcpClient != null)
 		{
 			m_tcpClient.Close();
 			m_tcpClient = null;
