@@ -332,15 +332,16 @@ namespace Tests
             Assert.Contains(copy, Config("ProjectCategoryJson"));
         }
 
-        // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750, glass in the right cell and a screen leaf
-        // opening outward left (KCFX 左开, NW 外开) in the left one (millimetres, from the frame).
+        // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750 in two pieces meeting at 600, glass in the right
+        // cell and a screen leaf opening left (KCFX 左开, with no NW: outward) in the left one (millimetres, from the frame).
         private const string KJLExport = """
             {"paramModel":[{"modelName":"窗","absRotation":{"x":0,"y":0,"z":0},"subModels":[
             {"modelName":"窗框","absposition":{"x":1000,"y":0,"z":0},"size":{"x":1500,"y":60,"z":1200},"parameters":[{"name":"DJFL","value":"Frame"}]},
-            {"modelName":"竖梃","absposition":{"x":1730,"y":0,"z":60},"size":{"x":40,"y":60,"z":1080},"parameters":[{"name":"DJFL","value":"Mullion"},{"name":"type","value":"竖"}]},
+            {"modelName":"竖梃","absposition":{"x":1730,"y":0,"z":60},"size":{"x":40,"y":60,"z":540},"parameters":[{"name":"DJFL","value":"Mullion"},{"name":"type","value":"竖"}]},
+            {"modelName":"竖梃","absposition":{"x":1730,"y":0,"z":600},"size":{"x":40,"y":60,"z":540},"parameters":[{"name":"DJFL","value":"Mullion"},{"name":"type","value":"竖"}]},
             {"modelName":"玻璃","absposition":{"x":1790,"y":0,"z":60},"size":{"x":650,"y":20,"z":1080},"parameters":[{"name":"DJFL","value":"Glass"}]},
             {"modelName":"纱扇","absposition":{"x":1060,"y":0,"z":60},"size":{"x":670,"y":40,"z":1080},"parameters":[{"name":"DJFL","value":"leafscreen"},
-            {"name":"开启方向","simpleName":"KCFX","value":"1","optionValues":[{"name":"右开"},{"name":"左开"}]},{"name":"内外开","simpleName":"NW","value":"0","optionValues":[{"name":"外开"}]}]}]}]}
+            {"name":"开启方向","simpleName":"KCFX","value":"1","optionValues":[{"name":"右开"},{"name":"左开"}]}]}]}]}
             """;
 
         [Fact]

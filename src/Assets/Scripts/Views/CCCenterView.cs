@@ -3805,8 +3805,8 @@ namespace Assets.Scripts.Views
 
         /// <summary>
         /// Maps the export's direction parameter (KCFX) and inward/outward parameter (NW) to a
-        /// LeafOpenWay. Both are looked for in parameters first and then in ignoreParameters.
-        /// InwardLeft is used when KCFX is missing.
+        /// LeafOpenWay. Both are looked for in parameters first and then in ignoreParameters, when
+        /// the export has them. InwardLeft is used when KCFX is missing.
         /// </summary>
         private LeafOpenWay GetLeafOpenWay(ParamModelItem target)
         {
@@ -3815,13 +3815,13 @@ namespace Assets.Scripts.Views
 
 
             ParametersItem kcfxItem = target.parameters.Find(tempItem => tempItem.simpleName == "KCFX");
-            if (kcfxItem == null)
+            if (kcfxItem == null && target.ignoreParameters != null)
             {
                 kcfxItem = target.ignoreParameters.Find(tempItem => tempItem.simpleName == "KCFX");
             }
 
             ParametersItem nwItem = target.parameters.Find(tempItem => tempItem.simpleName == "NW");
-            if (nwItem == null)
+            if (nwItem == null && target.ignoreParameters != null)
             {
                 nwItem = target.ignoreParameters.Find(tempItem => tempItem.simpleName == "NW");
             }
@@ -3830,11 +3830,9 @@ namespace Assets.Scripts.Views
             {
                 // value holds an index into optionValues, not the option text.
                 var kcfxValue = kcfxItem.optionValues[int.Parse(kcfxItem.value)];
-                // nwItem is read without a null check, so a leaf that has KCFX but no NW fails
-                // here.
-                var nwValue = nwItem.optionValues[int.Parse(nwItem.value)];
-                // "内开" is the inward value, and any other NW value is treated as outward.
-                if (nwValue.name == "内开")
+                var nwValue = nwItem != null ? nwItem.optionValues[int.Parse(nwItem.value)] : null;
+                // "内开" is the inward value, and any other NW value, or none, is treated as outward.
+                if (nwValue != null && nwValue.name == "内开")
                 {
                     if (kcfxValue.name == "左开")
                     {
@@ -4044,13 +4042,14 @@ namespace Assets.Scripts.Views
         /// <summary>
         /// Each round removes the mullions that no other remaining mullion touches at either end,
         /// and then repeats with the rest. Mullions removed in a round are added from the highest
-        /// index down. Two mullions that touch each other are never removed, so the recursion does
-        /// not end if such a pair is left.
+        /// index down. Mullions that touch each other are never removed by a round, so a round that
+        /// removes none adds the rest as they are and ends.
         /// </summary>
         private void RecursiveMullion(List<ParamModelItem> src, List<ParamModelItem> des)
         {
             if (src.Count > 0)
             {
+                int count = src.Count;
                 // Walked backwards so RemoveAt(i) does not shift indices that have not been
                 // visited yet. The inner loop still reads the items that are left.
                 for (int i = src.Count - 1; i >= 0; i--)
@@ -4086,6 +4085,11 @@ namespace Assets.Scripts.Views
                         des.Add(targetItem);
                         src.RemoveAt(i);
                     }
+                }
+                if (src.Count == count)
+                {
+                    des.AddRange(src);
+                    src.Clear();
                 }
                 RecursiveMullion(src, des);
             }
