@@ -122,6 +122,9 @@ namespace Tests
         [Fact]
         public void Save_writes_the_design_and_reopen_replays_it()
         {
+            // An empty drawing is saved as an empty log.
+            Start();
+            Assert.Equal("", File.ReadAllText(Save()));
             DrawFrame();
             Click("VBarTool", 0.75f, 0.6f);
             Click("GlassTool", 1.0f, 0.6f);

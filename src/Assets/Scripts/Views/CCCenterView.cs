@@ -2489,7 +2489,7 @@ namespace Assets.Scripts.Views
             // suffix to match.
             string combineUrl = _path + fileName;
             FileStream fs = new FileStream(combineUrl, FileMode.Create);
-            string str = null;
+            string str = string.Empty;
             for (int i = 0; i < undoList.Count; i++)
             {
                 // The payload must not contain a line break or "---", because Load splits on both.
@@ -2499,7 +2499,7 @@ namespace Assets.Scripts.Views
                     str += "\n";
                 }
             }
-            // If undoList is empty, str stays null, and GetBytes throws on a null string.
+            // An empty undoList writes an empty log.
             byte[] b = Encoding.UTF8.GetBytes(str);
             fs.Write(b, 0, b.Length);
             if (fs != null)
