@@ -3496,7 +3496,7 @@ namespace Assets.Scripts.Views
             }
             string combineUrl = path + "CCData1";
             FileStream fs = new FileStream(combineUrl, FileMode.Create);
-            string strObj = null;
+            string strObj = string.Empty;
             for (int i = 0; i < createCmdArray.Count; i++)
             {
                 // Same line format as SavePhotograph, so Load can replay this file.
