@@ -759,14 +759,13 @@ namespace Assets.Scripts.Views
             }
         }
         /// <summary>
-        /// Directory.Delete without recursion only removes an empty folder, so every PNG must
-        /// already be deleted.
+        /// Deletes the folder with any PNG that a failed step left in it.
         /// </summary>
         private void DelFolder()
         {
             if (Directory.Exists(FolderPath))
             {
-                Directory.Delete(FolderPath);
+                Directory.Delete(FolderPath, true);
             }
         }
         /// <summary>
