@@ -189,6 +189,12 @@ namespace Tests
                 string key = server.Hits.Single(h => h.Method == "PUT" && h.Path.EndsWith("/cc.png")).Path;
                 string url = System.Uri.UnescapeDataString(Engine.Log.Single(x => x.StartsWith("OpenURL cc://")));
                 Assert.Contains(string.Join("/", key.Split('/').TakeLast(2)) + "?Expires=", url.Replace("\\/", "/"));
+                // With the server gone the upload fails, and nothing is offered to hand off.
+                server.Stop();
+                var view = Object.FindObjectOfType<Assets.Scripts.Views.CCCaptureCameraView>();
+                Play.Do("call CaptureCamera CCCaptureCameraView.SignalRender");
+                Assert.True(Play.Until(() => view.CloseBtn.interactable));
+                Assert.False(view.SendBtnObject.activeSelf);
             }
             finally
             {

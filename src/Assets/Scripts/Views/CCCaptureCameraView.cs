@@ -498,6 +498,7 @@ namespace Assets.Scripts.Views
                     string key = string.Format("{0}/{1}", _folderName, i.ToString() + TextObjectArray[i].name + ".png");
                     // UpLoadFile has no yield before its upload call, so the upload and the path
                     // Add run inside this StartCoroutine call, before the next line.
+                    int uploaded = ossPath.Count;
                     StartCoroutine(UpLoadFile(largefullPath, key, ossPath));
                     currentAmout = 100 * (i + 1) / TextObjectArray.Length;
                     SetUI();
@@ -507,7 +508,7 @@ namespace Assets.Scripts.Views
                     {
                         File.Delete(largefullPath);
                     }
-                    MessageCenter.text += "      上传成功\n";
+                    MessageCenter.text += ossPath.Count > uploaded ? "      上传成功\n" : "      上传失败\n";
                     MessageCenter.text += "     Path：" + ossPath.LastOrDefault() + "\n";
                 }
                 catch (Exception err)
@@ -523,9 +524,11 @@ namespace Assets.Scripts.Views
             }
             // 删除中间文件
             DelFolder();
-            SendBtnObject.SetActive(true);
+            // Only a path for every texture lets the viewer be opened.
+            SendBtnObject.SetActive(ossPath.Count == TextObjectArray.Length);
             CloseBtn.interactable = true;
-            MessageCenter.text += "所有文件上传成功\n";
+            if (ossPath.Count == TextObjectArray.Length)
+                MessageCenter.text += "所有文件上传成功\n";
         }
         /// <summary>
         /// Single-image capture coroutine: the same render and read steps as the multi-texture one,
@@ -565,7 +568,7 @@ namespace Assets.Scripts.Views
                 {
                     File.Delete(largefullPath);
                 }
-                MessageCenter.text += "      上传成功\n";
+                MessageCenter.text += ossPath.Count == 1 ? "      上传成功\n" : "      上传失败\n";
                 MessageCenter.text += "     Path：" + ossPath.LastOrDefault() + "\n";
             }
             catch (Exception err)
@@ -575,9 +578,10 @@ namespace Assets.Scripts.Views
             // 删除中间文件
             DelFolder();
             barMaterial.mainTexture = barOriTexture;
-            SendBtnObject.SetActive(true);
+            SendBtnObject.SetActive(ossPath.Count == 1);
             CloseBtn.interactable = true;
-            MessageCenter.text += "所有文件上传成功\n";
+            if (ossPath.Count == 1)
+                MessageCenter.text += "所有文件上传成功\n";
         }
 
         /// <summary>
@@ -649,7 +653,7 @@ namespace Assets.Scripts.Views
 
         /// <summary>
         /// Appends the returned remote path to the list it is given; a null ossApi is logged and
-        /// nothing is added.
+        /// nothing is added, nor is anything for a failed upload.
         /// </summary>
         private IEnumerator UpLoadFile(string largefullPath, string key, List<string> ossPath)
         {
@@ -660,7 +664,11 @@ namespace Assets.Scripts.Views
             else
             {
                 string ossPathS = ossApi.UploadFile(largefullPath, key);
-                ossPath.Add(ossPathS);
+                // A failed upload answers the exception text in place of the URL.
+                if (ossPathS.StartsWith("http"))
+                {
+                    ossPath.Add(ossPathS);
+                }
             }
             yield return null;
         }
