@@ -227,7 +227,10 @@ namespace Assets.Scripts.Views
                 if (x != null)
                 {
                     Transform tmpTrans = x.AttachObject.transform.Find("SideCorner");
-                    tmpTrans.transform.localRotation = Quaternion.Euler(0, -x.CornerAngle, 0);
+                    if (tmpTrans != null)
+                    {
+                        tmpTrans.transform.localRotation = Quaternion.Euler(0, -x.CornerAngle, 0);
+                    }
                 }
                 x.FrameList.ForEach(delegate (CCBase frame) {
                     Frame tframe = frame as Frame;
@@ -249,7 +252,10 @@ namespace Assets.Scripts.Views
                 if (x != null)
                 {
                     Transform tmpTrans = x.AttachObject.transform.Find("SideCorner");
-                    tmpTrans.transform.localRotation = Quaternion.identity;
+                    if (tmpTrans != null)
+                    {
+                        tmpTrans.transform.localRotation = Quaternion.identity;
+                    }
                 }
                 x.FrameList.ForEach(delegate (CCBase frame) {
                     Frame tframe = frame as Frame;
