@@ -145,9 +145,13 @@ class UpdateCommand : ICmd
     {
         if (_paramterObj.type == CommandType.Update_Frame)
         {
-            // Frame undo writes to param.Frame as it is, with no ReleationMap lookup beforehand,
-            // unlike the bar and leaf branches.
+            // A frame rebuilt since has lost its AttachObject, so the live one is looked up by
+            // TargetID, as Execute does.
             var param = (_paramterObj as UIFrameParameter);
+            if (param.Frame.AttachObject == null)
+            {
+                param.Frame = VirtualCCHelper.ReleationMap[param.TargetID] as Frame;
+            }
             // Roles are swapped on undo: CurrentData becomes the Pre value and PreData becomes the
             // live value.
             param.Frame.WallHeightMMPre = param.CurrentData.WallHeightMM;
