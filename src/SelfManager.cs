@@ -276,7 +276,8 @@ public class SelfManager : MonoBehaviour
                 _fullLineMat = Resources.Load<Material>("Materials/FullLine");
 
             lineFrame.numCornerVertices = 90;
-            lineFrame.material = _fullLineMat;
+            // A FullLine of 0 keeps the half-line material that it set.
+            lineFrame.material = fullLine == 0 && _halfLineMat != null ? _halfLineMat : _fullLineMat;
             // Positions are read as local to the frame, although the property name suggests world
             // coordinates.
             lineFrame.useWorldSpace = false;
