@@ -219,6 +219,8 @@ namespace Tests
             Transform[] parts = beyondFrame.FrameBarList.Concat(Part<Frame>(5).FrameBarList).Append(Part<FrameA>(7).ArcBarOut).Select(x => x.AttachObject)
                 .Append(Part<Glass>(3).AttachObject).Append(Part<JoinBar>(4).AttachObject).Select(x => x.transform).ToArray();
             Vector3[] flat = parts.Select(x => x.position).ToArray();
+            ArcBar arc = Part<FrameA>(7).ArcBarOut;
+            Vector3[] outline = arc.LineVertices;
             Play.Do("click ShowMode/LoadCorner");
             Assert.Equal(90f, beyond.rotation.eulerAngles.y, 1);
             Assert.All(parts, x => Assert.Equal(90f, x.rotation.eulerAngles.y, 1));
@@ -239,6 +241,8 @@ namespace Tests
                     Assert.True(Vector3.Distance(expected, parts[i].position) < 0.001f, expected + " " + parts[i].position);
                     Assert.Equal(three ? 90f : 0f, parts[i].rotation.eulerAngles.y, 1);
                 }
+                // The arch's outline traces the same arc in both modes.
+                Assert.All(arc.LineVertices.Zip(outline), x => Assert.True(Vector2.Distance(x.First, x.Second) < 0.001f, x.First + " " + x.Second));
                 // A double click in 3D moves the model to the point clicked; back in 2D (the next round) the parts are where they were drawn.
                 Transform root = VirtualCCHelper.RootGroupObject.transform;
                 for (int i = 0; three && i < 5 && root.position == Vector3.zero; i++)

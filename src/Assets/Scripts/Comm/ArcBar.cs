@@ -1029,9 +1029,9 @@ namespace Assets.Scripts.Comm
                     LineVertices[index++] = _vertices[j + 3];
                     LineVertices[index++] = _vertices[j + 2];
                 }
-                j += 4;
+                j += 24;
             }
-            for (int i = segments - 1, j = _vertices.Length - 4; i >= 0; i--, j -= 4) {
+            for (int i = segments - 1, j = _vertices.Length - 24; i >= 0; i--, j -= 24) {
                 LineVertices[index++] = _vertices[j];
             }
 
@@ -1192,9 +1192,9 @@ namespace Assets.Scripts.Comm
                     LineVertices[index++] = _vertices[j + 3];
                     LineVertices[index++] = _vertices[j + 2];
                 }
-                j += 4;
+                j += 24;
             }
-            for (int i = segments - 1, j = _vertices.Length - 4; i >= 0; i--, j -= 4) {
+            for (int i = segments - 1, j = _vertices.Length - 24; i >= 0; i--, j -= 24) {
                 LineVertices[index++] = _vertices[j];
             }
 
@@ -1354,9 +1354,9 @@ namespace Assets.Scripts.Comm
                         LineVertices[index++] = _vertices[j + 3];
                         LineVertices[index++] = _vertices[j + 2];
                     }
-                    j += 4;
+                    j += 24;
                 }
-                for (int i = segments - 1, j = _vertices.Length - 4; i >= 0; i--, j -= 4) {
+                for (int i = segments - 1, j = _vertices.Length - 24; i >= 0; i--, j -= 24) {
                     LineVertices[index++] = _vertices[j];
                 }
 
@@ -1506,9 +1506,9 @@ namespace Assets.Scripts.Comm
                         LineVertices[index++] = _vertices[j + 3];
                         LineVertices[index++] = _vertices[j + 2];
                     }
-                    j += 4;
+                    j += 24;
                 }
-                for (int i = segments - 1, j = _vertices.Length - 4; i >= 0; i--, j -= 4) {
+                for (int i = segments - 1, j = _vertices.Length - 24; i >= 0; i--, j -= 24) {
                     LineVertices[index++] = _vertices[j];
                 }
 
