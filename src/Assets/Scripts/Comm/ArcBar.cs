@@ -1562,6 +1562,11 @@ namespace Assets.Scripts.Comm
         }
 
         public override void CalVertices3D() {
+            // Cal3D has no builder for the irregular (FrameUC) bar, so it keeps the flat mesh that
+            // CalVertices2D has just built instead of vertices left at zero.
+            if (arcBarType == ArcBarType.FrameUC) {
+                return;
+            }
 
             int segments = 40;
             // The solid uses the same 40 segments as the flat build, so the angular steps match
