@@ -86,9 +86,9 @@ namespace Assets.Scripts.Views
             gameObject.transform.localScale = Vector3.one;
             gameObject.GetComponentInChildren<Text>().text = info;
 
-            // Every message starts its own 5 s timer, so an earlier timer can blank a newer title
-            // before its 5 s are up.
-            StartCoroutine(CloseTextMessage());
+            // Each message restarts the 5 s timer, so an earlier timer does not blank a newer title.
+            StopCoroutine("CloseTextMessage");
+            StartCoroutine("CloseTextMessage");
         }
 
         IEnumerator CloseTextMessage()
