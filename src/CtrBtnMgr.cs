@@ -39,9 +39,12 @@ public class CtrBtnMgr : MonoBehaviour
         }
         if (resetConfirmManager != null)
         {
-            // The scene is reloaded only when the confirm dialog reports true.
-            resetConfirmManager.OnResetConfirm += value =>
+            // The scene is reloaded only when the confirm dialog reports true. The handler takes
+            // itself off at the answer, so a dialog cancelled and opened again runs one.
+            System.Action<bool> onResetConfirm = null;
+            onResetConfirm = value =>
             {
+                resetConfirmManager.OnResetConfirm -= onResetConfirm;
                 if (value)
                 {
                     // 刷新时取消加载
@@ -52,6 +55,7 @@ public class CtrBtnMgr : MonoBehaviour
                     SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
                 }
             };
+            resetConfirmManager.OnResetConfirm += onResetConfirm;
         }
     }
 
