@@ -1673,7 +1673,10 @@ namespace Assets.Scripts.Comm
             }
             MeshFilter meshFilter = AttachObject.GetComponent<MeshFilter>();
             // A new Mesh is created on every recalculation and assigned to the filter. The
-            // previous mesh object is not reused.
+            // previous mesh object is destroyed.
+            if (meshFilter.sharedMesh != null) {
+                UnityEngine.Object.Destroy(meshFilter.sharedMesh);
+            }
             Mesh mesh = new Mesh();
             mesh.vertices = _vertices;
             mesh.triangles = _triangles;
