@@ -172,7 +172,7 @@ public class LoginIdentify : MonoBehaviour
             loginButton.interactable = false;
             try
             {
-                string url = string.Format(VirtualCCHelper.LoginToCC, _userField.text, _passwordField.text, "mobilecc");
+                string url = string.Format(VirtualCCHelper.LoginToCC, WWW.EscapeURL(_userField.text), WWW.EscapeURL(_passwordField.text), "mobilecc");
                 ObservableWWW.Get(url).CatchIgnore<string, UniRx.WWWErrorException>
                     ((UniRx.WWWErrorException ex) =>
                      {

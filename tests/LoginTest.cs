@@ -120,6 +120,14 @@ namespace Tests
             Assert.Equal("shop123", PlayerPrefs.GetString("password"));
             Engine.Run(0.5f);
             Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+
+            // A password with characters that mean something in a URL signs in as well.
+            var users = server.Store.Table("users");
+            users[0]["password"] = "shop#1&2";
+            server.Store.Save("users", users);
+            Play.SignOut();
+            SignIn("shop", "shop#1&2", () => Popup() != null);
+            Assert.Equal("提醒: 当前账户已过期,请及时续费", Popup());
         }
 
         [Fact]
