@@ -296,7 +296,7 @@ public class LoginIdentify : MonoBehaviour
     /// </summary>
     private void OnRequestUserFinished(HTTPRequest originalRequest, HTTPResponse response)
     {
-        if (response.IsSuccess)
+        if (response != null && response.IsSuccess)
         {
             var temInfo = System.Text.Encoding.UTF8.GetString(response.Data);
             UcenterUser user = JsonConvert.DeserializeObject<UcenterUser>(temInfo);

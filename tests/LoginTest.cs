@@ -44,9 +44,9 @@ namespace Tests
             return popup == null ? null : popup.label.text;
         }
 
-        private void SignIn(string name, string password, Func<bool> until, Action seed = null)
+        private void SignIn(string name, string password, Func<bool> until, Action seed = null, string to = null)
         {
-            Play.Start(0, hosts, seed: seed ?? SavedServer);
+            Play.Start(0, to ?? hosts, seed: seed ?? SavedServer);
             Play.Do("type LoginBtn/User " + name);
             Play.Do("type LoginBtn/Password " + password);
             Assert.Equal("", Play.Do("click Login/LoginBtn"));
@@ -128,6 +128,12 @@ namespace Tests
             Play.SignOut();
             SignIn("shop", "shop#1&2", () => Popup() != null);
             Assert.Equal("提醒: 当前账户已过期,请及时续费", Popup());
+
+            // With the user centre unreachable the token request gets no response, and the validity check still runs.
+            Play.SignOut();
+            SignIn("shop", "shop#1&2", () => Popup() != null, to: hosts.Split(',')[0]);
+            Assert.Equal("提醒: 当前账户已过期,请及时续费", Popup());
+            Assert.Equal("", VirtualCCHelper.Access_token);
         }
 
         [Fact]
