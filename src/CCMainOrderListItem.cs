@@ -91,9 +91,8 @@ public class CCMainOrderListItem : MonoBehaviour
 
     private void OnCheckResult(HTTPRequest request, HTTPResponse response)
     {
-        // response can be null when the request fails or times out, which makes this line throw
-        // outside the try block.
-        if (response.IsSuccess)
+        // response is null when the request fails or times out, and the label is left as it is.
+        if (response != null && response.IsSuccess)
         {
             try
             {
@@ -127,7 +126,7 @@ public class CCMainOrderListItem : MonoBehaviour
 
     private void OnRequestConfirFinished(HTTPRequest request, HTTPResponse response)
     {
-        if (response.IsSuccess)
+        if (response != null && response.IsSuccess)
         {
             try
             {
@@ -173,7 +172,7 @@ public class CCMainOrderListItem : MonoBehaviour
 
     private void OnRequestStatusFinished(HTTPRequest request, HTTPResponse response)
     {
-        if (response.IsSuccess)
+        if (response != null && response.IsSuccess)
         {
             try
             {

@@ -251,6 +251,15 @@ namespace Tests
                 UnityEngine.Object.FindObjectOfType<ConfirmationsMgr>().pathList);
             Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
             Assert.Empty(Engine.Find("myorderListViewGameObject"));
+
+            // With the server down the rows' requests get no response, which they take as a failure.
+            server.Stop();
+            Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");
+            Assert.True(Play.Until(() => Engine.Find("Item-0/StatusBtn").Count == 1));
+            Play.Do("click Item-0/StatusBtn");
+            Play.Do("click Item-0/ConfirmBtn");
+            Assert.True(Play.Until(() => Engine.Log.Count(x => x.Contains("OrderFromForKS") && x.Contains("failed")) == 3));
+            Assert.DoesNotContain(Engine.Log, x => x.Contains("NullReferenceException"));
         }
 
         // The price button shows for the boss role, which the shop account's sign-in sets.
