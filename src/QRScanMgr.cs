@@ -38,11 +38,11 @@ public class QRScanMgr : MonoBehaviour
 
 	private void Init()
 	{
-		if(m_webCameraTexture == null)
+		// With no camera the texture stays null: Play then fails inside StartScanQRCode's try, and the close button still works.
+		if(m_webCameraTexture == null && WebCamTexture.devices.Length > 0)
         {
 			//获取摄像头图像帧然后在raw image中播放
 			WebCamDevice[] devices = WebCamTexture.devices;
-			// Indexing the first device throws when no camera exists; Start has no guard for it.
 			string devicesName = devices[0].name;
 			m_webCameraTexture = new WebCamTexture(devicesName, 400, 300);
 			qrRawImage.texture = m_webCameraTexture;
@@ -75,7 +75,8 @@ public class QRScanMgr : MonoBehaviour
 	{
 		Decoding = false;
 		StopCoroutine("DecodingQRCode");
-		m_webCameraTexture.Stop();
+		if (m_webCameraTexture != null)
+			m_webCameraTexture.Stop();
 	}
 
 	public void ReDecode()

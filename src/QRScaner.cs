@@ -129,7 +129,8 @@ public class QRScaner : MonoBehaviour
     {
         Decoding = false;
         StopCoroutine("DecodingQRCode");
-        m_webCameraTexture.Stop();
+        if (m_webCameraTexture != null)
+            m_webCameraTexture.Stop();
     }
 
     public void ReDecode()

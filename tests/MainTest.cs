@@ -339,6 +339,14 @@ namespace Tests
             Assert.Equal(copy, VirtualCCHelper.JsonFileName);
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "CCData"));
             Assert.Contains(copy, Config("ProjectCategoryJson"));
+
+            // With no camera the scan view closes again.
+            Settings.Webcam = null;
+            Play.Do("scene 1");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-0").Count == 1));
+            Play.Do("call GUI CCMainView.onOpenCameraClicked");
+            Play.Do("call qrSaner QRScaner.DoExit");
+            Assert.False(View<CCMainView>().CameraObject.activeSelf);
         }
 
         // A KJL export: a 1500 x 1200 frame, a vertical mullion at 750 in two pieces meeting at 600, glass in the right
@@ -366,6 +374,13 @@ namespace Tests
             Play.Do("click remoteDataMgr/closeBtn");
             Play.Do("call GUI CCMainView.DoLoadRemoteData");
             Play.Do("wait 0.1");
+            // With no camera the scan opens and its close button closes it.
+            Settings.Webcam = null;
+            Play.Do("click remoteDataMgr/scanBtn");
+            Play.Do("wait 0.1");
+            Play.Do("click QRScan(Clone)/closeBtn");
+            Play.Do("wait 0.1");
+            Assert.Empty(Engine.Find("QRScan(Clone)"));
             // A named host: the code's own HEAD request (HttpWebRequest) reaches the server through the default proxy.
             Play.Do("type remoteDataMgr/inputField http://cdn.example/kjl/design1.json");
             Play.Do("click remoteDataMgr/loadBtn");
