@@ -37,8 +37,8 @@ public class QRScaner : MonoBehaviour
             qrRawImage.gameObject.transform.rotation = Quaternion.Euler(180f, 0, 0);
         }
         WebCamDevice[] devices = WebCamTexture.devices;
-        // With no camera the texture stays null, so StartScanQRCode's Play call throws and its
-        // message is shown in the info text.
+        // With no camera the texture stays null, so StartScanQRCode's Play call throws, its
+        // message is shown in the info text and no decoding starts.
         if (devices.Length > 0)
         {
             string devicesName = devices[0].name;
@@ -118,6 +118,7 @@ public class QRScaner : MonoBehaviour
         {
             info = GetComponentInChildren<Text>();
             info.text = ex.Message.ToString();
+            return;
         }
         // Started by name so StopScanQRCode can stop it with StopCoroutine by the same name.
         StartCoroutine("DecodingQRCode");
