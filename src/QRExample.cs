@@ -38,7 +38,7 @@ public class QRExample : MonoBehaviour
         // The coroutine resumes only after the request finishes or hits the 3 second timeout set
         // above.
         yield return StartCoroutine(request);
-        if (request.Response.IsSuccess)
+        if (request.Response != null && request.Response.IsSuccess)
         {
             string json = request.Response.DataAsText;
             // Only design_name is kept; each name becomes one QR image written under the
