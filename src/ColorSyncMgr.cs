@@ -39,7 +39,7 @@ public class ColorSyncMgr : MonoBehaviour
     {
         HTTPRequest req = VirtualCCHelper.Request_AdminAccessToken((reqAdminAccessToken, resAdminAccessToken) =>
         {
-            if (!resAdminAccessToken.IsSuccess)
+            if (resAdminAccessToken == null || !resAdminAccessToken.IsSuccess)
             {
                 Debug.LogError("生态圈 管理员获取AccessToken失败");
                 return;
@@ -64,7 +64,7 @@ public class ColorSyncMgr : MonoBehaviour
 
             HTTPRequest reqSpace = VirtualCCHelper.Request_AllSpaceInfo(_domainIDs, (reqSpaceInfo, resSpaceInfo) =>
             {
-                if (!resSpaceInfo.IsSuccess)
+                if (resSpaceInfo == null || !resSpaceInfo.IsSuccess)
                 {
                     Debug.LogError("生态圈获取空间信息错误");
                     return;
@@ -102,7 +102,7 @@ public class ColorSyncMgr : MonoBehaviour
     private void OnRequestDomainIDFinished(HTTPRequest originalRequest, HTTPResponse response)
     {
         // A failed response is dropped with no log and no retry.
-        if (response.IsSuccess)
+        if (response != null && response.IsSuccess)
         {
             var jsonString = System.Text.Encoding.UTF8.GetString(response.Data);
             UcenterDomain ucenterDomains = JsonConvert.DeserializeObject<UcenterDomain>(jsonString);
@@ -139,7 +139,7 @@ public class ColorSyncMgr : MonoBehaviour
 
     private void OnRequestColorFinished(HTTPRequest originalRequest, HTTPResponse response)
     {
-        if (response.IsSuccess)
+        if (response != null && response.IsSuccess)
         {
             JsonERPColor jsonERPColorData = JsonConvert.DeserializeObject<JsonERPColor>(System.Text.Encoding.UTF8.GetString(response.Data));
             if (jsonERPColorData != null)
