@@ -88,5 +88,6 @@ public class CCChildOrderItem : MonoBehaviour
         {
             spriteImage.texture = www.texture;
         }
+        www.Dispose();
     }
 }
