@@ -1170,7 +1170,10 @@ namespace Assets.Scripts.Comm
 
                 request.Timeout = 1 * 1000;
 
-                return (int)((HttpWebResponse)request.GetResponse()).StatusCode == (int)200;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    return (int)response.StatusCode == (int)200;
+                }
             }
             catch (Exception ex)
             {
