@@ -72,8 +72,7 @@ namespace Assets.Scripts.Comm
         }
         /// <summary>
         /// Uploads the local file under the given key, then returns a GET URL signed to expire one
-        /// hour from now. On failure the exception text is returned in place of the URL, so callers
-        /// must tell the two apart.
+        /// hour from now. On failure null is returned in place of the URL.
         /// </summary>
         public string UploadFile(string file, string key)
         {
@@ -97,7 +96,7 @@ namespace Assets.Scripts.Comm
             {
 
                 Console.WriteLine("Check object Exist failed. {0}", ex.Message);
-                return ex.ToString();
+                return null;
             }
 
 

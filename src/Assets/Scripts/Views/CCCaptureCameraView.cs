@@ -664,8 +664,8 @@ namespace Assets.Scripts.Views
             else
             {
                 string ossPathS = ossApi.UploadFile(largefullPath, key);
-                // A failed upload answers the exception text in place of the URL.
-                if (ossPathS.StartsWith("http"))
+                // A failed upload answers null in place of the URL.
+                if (ossPathS != null)
                 {
                     ossPath.Add(ossPathS);
                 }
