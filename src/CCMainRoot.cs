@@ -236,9 +236,8 @@ public class CCMainRoot : ContextView
                 productCategoryInfoCC.Id = 100;
                 productCategoryInfoCC.ParentId = 0;
                 productCategoryInfoCC.Name = "FactoryMaps";
-                // Inserting at index 1 assumes the list has at least one entry. An empty list
-                // throws ArgumentOutOfRangeException here.
-                VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Insert(1, productCategoryInfoCC);
+                // Inserted second, or first when the list is empty.
+                VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Insert(Math.Min(1, VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Count), productCategoryInfoCC);
                 VirtualCCHelper.ProductCategoryInfoData.SyncProductCategory();
 
             }

@@ -122,6 +122,11 @@ namespace Tests
             Assert.Equal("FactoryMaps", VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList[1].Name);
             Assert.True(File.Exists(VirtualCCHelper.ConfigFolderPath + "SettingJson"));
             Assert.Equal("李四", VirtualCCHelper.currentProjectCategory.Name);
+            // A category file with no categories gets the factory library alone.
+            File.WriteAllText(VirtualCCHelper.ConfigFolderPath + "CategoryJson", "{\"ProductCategoryInfoList\":[]}");
+            FreshData();
+            Play.Do("scene 1");
+            Assert.Equal("FactoryMaps", VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Single().Name);
         }
 
         [Fact]
