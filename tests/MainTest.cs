@@ -198,17 +198,21 @@ namespace Tests
         }
 
         // The send-order button stays off for the default space: its handler is called behind the gate.
-        // With twoDesigns, the library map is imported first and takes the same product.
+        // The library map is imported first; only the selected designs are ordered: the design, and with
+        // twoDesigns the library map too, which takes the same product.
         private CCUISaveView OpenOrder(bool signIn = false, bool twoDesigns = false)
         {
             StartMain(signIn);
-            if (twoDesigns)
-            {
-                ImportMap();
-            }
+            ImportMap();
             Assert.True(Play.Until(() => VirtualCCHelper.LoadProductFlag));
             Assert.False(View<CCMainView>().sendOrderBtn.interactable);
+            Play.Do("call ProjectDB/TargetGroup/Item-0 CCProjectItemView.onSelectedPanelClicked");
+            if (twoDesigns)
+            {
+                Play.Do("call ProjectDB/TargetGroup/Item-1 CCProjectItemView.onSelectedPanelClicked");
+            }
             Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
+            Assert.Equal(twoDesigns ? 2 : 1, View<CCUISaveView>().selectedMapInfos.Count);
             Play.Do("call orderUIGameObject/TargetGroup/Item-0 CCOrderDetailItemView.onProductSelected 0");
             if (twoDesigns)
             {

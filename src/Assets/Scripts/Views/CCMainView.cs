@@ -432,12 +432,11 @@ namespace Assets.Scripts.Views
             {
                 var selectedMapInfos = new List<MCCMapInfo>();
 
-                VirtualCCHelper.currentProjectCategory.productList.ForEach(x =>
+                VirtualCCHelper.currentProjectCategory.productList.Where(x => x.selected).ToList().ForEach(x =>
                 {
 
-                    // A design counts as sendable if it has no local order with the same name, or
-                    // if that order's status is anything other than SendSuccess. Selection state
-                    // is not checked here, so every unsent design in the project qualifies.
+                    // A selected design counts as sendable if it has no local order with the same
+                    // name, or if that order's status is anything other than SendSuccess.
                     var item2 = VirtualCCHelper.OrderDB.LocalOrderList.Where(item => item.OrderName == x.MapName).FirstOrDefault();
                     if (item2 != null)
                     {
