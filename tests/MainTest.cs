@@ -261,6 +261,19 @@ namespace Tests
             Play.Do("call myorderListViewGameObject CCMainOrderListView.onBackButtonClicked");
             Assert.Empty(Engine.Find("myorderListViewGameObject"));
 
+            // A later order of a copy of the library map, for another customer: the first order keeps its own.
+            Play.Do("call ProjectDB/TargetGroup/Item-1 CCProjectItemView.onMoreButtonClicked");
+            Play.Do("call ProjectDB/TargetGroup/Item-1 CCProjectItemView.onCopyButton1Clicked");
+            Assert.True(Play.Until(() => Engine.Find("ProjectDB/TargetGroup/Item-2").Count == 1));
+            Play.Do("call ProjectDB/TargetGroup/Item-2 CCProjectItemView.onSelectedPanelClicked");
+            Play.Do("call GUI CCMainView.onSendOrderButtonClicked");
+            Play.Do("wait 0.1");
+            Play.Do("call orderUIGameObject/TargetGroup/Item-0 CCOrderDetailItemView.onProductSelected 0");
+            Play.Do("type orderUIGameObject/CustomNameObject 王五");
+            Play.Do("click orderUIGameObject/SendBtnObj");
+            Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Count == 2), string.Join("\n", Engine.Log));
+            Assert.Equal("李四", order.customerOrderData.customer_name);
+
             // With the server down the rows' requests get no response, which they take as a failure.
             server.Stop();
             Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");

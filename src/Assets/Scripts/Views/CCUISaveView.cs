@@ -339,11 +339,9 @@ namespace Assets.Scripts.Views
 
             string orderName = inputFieldCustomName.text + "-" + String.Format("{0:yyyy-MMdd-HHmmss}", DateTime.Now);
 
-            if (VirtualCCHelper.CustomerOrderData==null)
-            {
-                VirtualCCHelper.CustomerOrderData = new CustomerOrderData();
-               
-            }
+            // Each send gets its own header, which its local orders keep, so a later send changes
+            // none of them.
+            VirtualCCHelper.CustomerOrderData = new CustomerOrderData();
             // Each send takes the next value of the shared orderID counter, so two sends from this
             // screen never reuse an id within one session.
             VirtualCCHelper.CustomerOrderData.id = VirtualCCHelper.orderID++;
