@@ -181,6 +181,14 @@ namespace Tests
             Assert.Equal("李四-2026-1213-100001", copy);
             Assert.Contains(copy, Config("ProjectCategoryJson"));
             Assert.True(File.Exists(VirtualCCHelper.JsonFolderPath + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/" + copy + "WHData"));
+            // A move target picked and then cancelled is not kept: OK in the next opening, with no pick, moves nothing.
+            Play.Do("call ProjectDB/TargetGroup/Item-0 CCProjectItemView.onMoreButtonClicked");
+            Play.Do("call ProjectDB/TargetGroup/Item-0 CCProjectItemView.onMoveToButton1Clicked");
+            Play.Do("call moveToViewGameObject/TargetGroup/Item-1 CCProjectLeftMgrItemView.onItemButtonClicked");
+            Play.Do("call moveToViewGameObject CCMainMoveToView.onCancelButtonClicked");
+            Play.Do("call ProjectDB/TargetGroup/Item-0 CCProjectItemView.onMoveToButton1Clicked");
+            Play.Do("call moveToViewGameObject CCMainMoveToView.onOkButtonClicked");
+            Assert.Equal("李四-2026-1213-100000", VirtualCCHelper.currentProjectCategory.productList[0].MapName);
             Play.Do("wait 0.1");
             Play.Do("click ProjectDB/TargetGroup/Item-1");
             Assert.Equal(copy, VirtualCCHelper.JsonFileName);

@@ -53,9 +53,10 @@ namespace Assets.Scripts.Views
             this.dialogBgGameObject.SetActive(true);
             this.moveToDialogGameObject.SetActive(true);
 
-            // The target list is rebuilt on every open, so the chosen target from an earlier open
-            // stays in preProjectCategoryInfo or preProductCategoryInfo until another item is
-            // clicked.
+            // The target list is rebuilt on every open with nothing picked, so OK moves nothing
+            // until a target of this open is clicked.
+            preProjectCategoryInfo = null;
+            preProductCategoryInfo = null;
             InitProduce();
         }
 
