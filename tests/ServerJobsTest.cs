@@ -79,6 +79,13 @@ namespace Tests
             Play.Do("call RootGroupObject CCCenterView.SaveCC");
             Assert.True(Play.Until(() => GameObject.Find("DrawInfoCenter")?.GetComponent<Assets.Scripts.Views.CCDrawInfoCenterView>().contents.text == "网络异常：上传图库失败", 60), string.Join("\n", Engine.Log));
             Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+
+            // A start with the server down: the library has no remote list, and a delete removes the selected map here.
+            VirtualCCHelper.RemoteData = null;
+            Play.Do("scene 3");
+            VirtualCCHelper.FactoryMaps.productList.Single().selected = true;
+            Assert.Equal("", Play.Do("call FactoryMapDB CCFactoryMapDBView.DoDelete"));
+            Assert.Empty(VirtualCCHelper.FactoryMaps.productList);
         }
     }
 }

@@ -365,8 +365,8 @@ namespace Assets.Scripts.Views
 
                     var designName = productList[i].MapName;
                     // Only maps present in the remote list trigger a server delete; local-only
-                    // maps are just removed.
-                    var mobileIndex = VirtualCCHelper.RemoteData.FindIndex(item => item.design_name == designName);
+                    // maps, and every map while no remote list has loaded, are just removed.
+                    var mobileIndex = VirtualCCHelper.RemoteData != null ? VirtualCCHelper.RemoteData.FindIndex(item => item.design_name == designName) : -1;
                     if (mobileIndex >= 0)
                     {
                         var mobileItem = VirtualCCHelper.RemoteData[mobileIndex];
