@@ -32,6 +32,8 @@ namespace Assets.Scripts.Views
         int currentColorCount = 0;
         int totalColorCount = 0;
         private GameObject loadAsync;
+        // Set while LoadServerData waits for the list; hiding the panel stops that wait.
+        private bool loading;
         public Signal LoadSignal = new Signal();
         public Signal<string> InfoSignal = new Signal<string>(); 
 
@@ -49,13 +51,30 @@ namespace Assets.Scripts.Views
 
         /// <summary>
         /// Both coroutines start in the same frame; RefreshPanel yields one frame first but does
-        /// not wait for LoadServerData, so it may draw the previous data.
+        /// not wait for LoadServerData, so it may draw the previous data until the list arrives.
         /// </summary>
         internal void Init()
         {
             StartCoroutine(LoadServerData());
             loadAsync = GameObject.Find("LoadMain"); 
             StartCoroutine(RefreshPanel());
+        }
+
+        /// <summary>
+        /// The load that Init starts stops when the panel is hidden (the project mode at start); once
+        /// Init has run (loadAsync), it starts again when the panel shows with no remote list yet.
+        /// </summary>
+        void OnEnable()
+        {
+            if (loadAsync != null && !loading && VirtualCCHelper.RemoteData == null)
+            {
+                StartCoroutine(LoadServerData());
+            }
+        }
+
+        void OnDisable()
+        {
+            loading = false;
         }
 
         void Update()
@@ -71,14 +90,16 @@ namespace Assets.Scripts.Views
 
         /// <summary>
         /// Times out after 3 seconds. On success the local product list is rebuilt entirely from
-        /// the server list; local entries not on the server are dropped.
+        /// the server list; local entries not on the server are dropped, and the panel is drawn again.
         /// </summary>
         internal IEnumerator LoadServerData()
         {
             var request = new HTTPRequest(new Uri(VirtualCCHelper.GetDesignMobileURL));
             request.Timeout = TimeSpan.FromSeconds(3.0f);
             request.Send();
+            loading = true;
             yield return StartCoroutine(request);
+            loading = false;
 
             if (request.Response != null && request.Response.IsSuccess)
             {
@@ -106,6 +127,7 @@ namespace Assets.Scripts.Views
 
 					VirtualCCHelper.FactoryMaps.SyncFactoryMaps();
                 }
+                StartCoroutine(RefreshPanel());
             }
             else
             {
@@ -133,7 +155,7 @@ namespace Assets.Scripts.Views
             GC.Collect();
 
 
-            // When no remote list has loaded yet, the panel stays empty.
+            // When no remote list has loaded yet, the panel stays empty until it arrives.
             if (VirtualCCHelper.RemoteData == null)
                 yield break;
             Debug.Log("远端图库: 开始下载");
