@@ -14,13 +14,14 @@ namespace Assets.Scripts.Views
         public CCInfoCenterView() { }
 
         /// <summary>
-        /// Assumes one Button in the children; the first found is wired to close.
+        /// Assumes one Button in the children; the first found, inactive ones included since the
+        /// popup is hidden first, is wired to close.
         /// </summary>
         internal void Init()
         {
             this.gameObject.SetActive(false);
 
-            Button btn = GetComponentInChildren<Button>();
+            Button btn = GetComponentInChildren<Button>(true);
 
             btn.onClick.AddListener(DoClose);
         }
