@@ -67,9 +67,9 @@ namespace Assets.Scripts.Views
         {
             InputField value = this.filterStrGameObject.GetComponent<InputField>();
             VirtualCCHelper.filterStr = value.text;
-            // Resets the tree item highlight; the stored object is expected to have a
-            // TreeViewButton child.
-            if (preGameObject != null)
+            // Resets the tree item highlight; a category row (no TreeViewButton child) keeps its
+            // highlight, as the text filter applies within its category.
+            if (preGameObject != null && preGameObject.transform.Find("TreeViewButton") != null)
             {
                 preGameObject.transform.Find("TreeViewButton").GetComponent<Image>().color = new Color(1, 1, 1);
             }
@@ -80,7 +80,7 @@ namespace Assets.Scripts.Views
 
         public void onShowAllButtonClicked()
         {
-            if (preGameObject != null)
+            if (preGameObject != null && preGameObject.transform.Find("TreeViewButton") != null)
             {
                 preGameObject.transform.Find("TreeViewButton").GetComponent<Image>().color = new Color(1, 1, 1);
             }

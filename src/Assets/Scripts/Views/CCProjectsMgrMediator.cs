@@ -107,7 +107,9 @@ namespace Assets.Scripts.Views
             var inputObj = filterStrGameObject.GetComponent<InputField>();
             VirtualCCHelper.filterStr = inputObj.text;
             //重置左侧选中状态
-            if (preGameObject != null)
+            // Only a tree item has a TreeViewButton; a project row keeps its highlight, as the filter
+            // applies within its project.
+            if (preGameObject != null && preGameObject.transform.Find("TreeViewButton") != null)
             {
                 preGameObject.transform.Find("TreeViewButton").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
             }
@@ -117,7 +119,7 @@ namespace Assets.Scripts.Views
 
         public void onShowAllButtonClicked()
         {
-            if (preGameObject != null)
+            if (preGameObject != null && preGameObject.transform.Find("TreeViewButton") != null)
             {
                 preGameObject.transform.Find("TreeViewButton").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
             }
