@@ -298,8 +298,8 @@ namespace Assets.Scripts.Views
 
         /// <summary>
         /// Returns refName with a numeric suffix that no file in dir has. "Plan" gives "Plan-1";
-        /// "Plan-3" gives "Plan-4" or higher. A name containing '-' whose last part is not a number
-        /// makes int.Parse throw.
+        /// "Plan-3" gives "Plan-4" or higher; "Plan-A", whose last part is not a number, gives
+        /// "Plan-A-1".
         /// </summary>
         private string getAvailableName(string dir, string refName)
         {
@@ -307,9 +307,8 @@ namespace Assets.Scripts.Views
             int count = 0;
 
             string[] splits = refName.Split('-');
-            if (splits.Count() > 1)
+            if (splits.Count() > 1 && int.TryParse(splits.Last(), out count))
             {
-                count = int.Parse(splits.Last());
                 newName = refName.Substring(0, refName.LastIndexOf('-') + 1);
             }
             else

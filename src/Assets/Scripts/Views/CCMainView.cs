@@ -879,13 +879,11 @@ namespace Assets.Scripts.Views
                 var nameTag = "";
                 int num = 0;
 
-                // A name with at least one '-' must end in an integer, because int.Parse of the
-                // last segment throws FormatException otherwise. For example
+                // A name whose last '-' segment is an integer counts on from it. For example
                 // "Room-2019-0108-143339" splits off "143339" and the search starts from 143340.
                 var temp = refName.Split('-');
-                if (temp.Count() > 1)
+                if (temp.Count() > 1 && int.TryParse(temp.Last(), out num))
                 {
-                    num = int.Parse(temp.Last());
                     // The tag keeps everything up to and including the last '-', so only the
                     // trailing number changes: "A-B-7" gives the tag "A-B-" and tries "A-B-8",
                     // "A-B-9" and so on.
@@ -893,8 +891,8 @@ namespace Assets.Scripts.Views
                 }
                 else
                 {
-                    // A name with no '-' gets "-" appended and starts counting at 1, so "Door"
-                    // becomes "Door-1", then "Door-2" if that exists too.
+                    // A name with no '-', or not ending in an integer, gets "-" appended and starts
+                    // counting at 1, so "Door" becomes "Door-1", then "Door-2" if that exists too.
                     nameTag = refName + "-";
                 }
 
