@@ -15,8 +15,8 @@ namespace Assets.Scripts.Views
         }
 
         /// <summary>
-        /// Shows the notice and hides it after showTime seconds. Earlier pending hides are not
-        /// cancelled, so a second notice can be closed by the first one's timer.
+        /// Shows the notice and hides it after showTime seconds. An earlier pending hide is
+        /// cancelled, so a second notice stays for its own time.
         /// </summary>
         public void showDialog(string title,string content, float showTime)
         {
@@ -25,6 +25,7 @@ namespace Assets.Scripts.Views
             this.titleTextGameObject.GetComponent<Text>().text = title;
             this.contentTextGameObject.GetComponent<Text>().text = content;
 
+            CancelInvoke("hideDialog");
             Invoke("hideDialog", showTime);
         }
 
