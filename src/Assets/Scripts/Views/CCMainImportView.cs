@@ -86,6 +86,11 @@ namespace Assets.Scripts.Views
 
         public void onOkButtonClicked()
         {
+            // With no category, nothing can be selected: the dialog stays open, as below.
+            if (currentProductCategory == null)
+            {
+                return;
+            }
             var mapInfos = new List<MCCMapInfo>();
             // Selection flags are cleared as each map is collected, so the next time the dialog
             // opens nothing starts selected.
