@@ -1005,7 +1005,7 @@ namespace Assets.Scripts.Views
                 string refMapName = mapInfo.MapName;
                 string subDirName = VirtualCCHelper.currentProjectCategory.getSubDirName();
 
-                // Unlike the bulk copy, the single-item copy reads from the project subfolder,
+                // As the bulk copy does, the single-item copy reads from the project subfolder,
                 // where project designs are stored.
                 string refFilePath = VirtualCCHelper.JsonFolderPath + subDirName + "/" + refMapName;
                 string availableName = getAvailableName(VirtualCCHelper.JsonFolderPath + subDirName + "/", mapInfo.MapName);
