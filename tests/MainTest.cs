@@ -282,13 +282,14 @@ namespace Tests
             Assert.True(Play.Until(() => VirtualCCHelper.MainOrderDB.LocalMainOrderList.Count == 2), string.Join("\n", Engine.Log));
             Assert.Equal("李四", order.customerOrderData.customer_name);
 
-            // With the server down the rows' requests get no response, which they take as a failure.
+            // With the server down the rows' requests get no response, which they take as a failure: the two rows' image
+            // checks, then a row's status and confirmation.
             server.Stop();
             Play.Do("call mineViewGameObject CCMineView.onMyMainOrderButtonClicked");
             Assert.True(Play.Until(() => Engine.Find("Item-0/StatusBtn").Count == 1));
             Play.Do("click Item-0/StatusBtn");
             Play.Do("click Item-0/ConfirmBtn");
-            Assert.True(Play.Until(() => Engine.Log.Count(x => x.Contains("OrderFromForKS") && x.Contains("failed")) == 3));
+            Assert.True(Play.Until(() => Engine.Log.Count(x => x.Contains("OrderFromForKS") && x.Contains("failed")) == 4));
             Assert.DoesNotContain(Engine.Log, x => x.Contains("NullReferenceException"));
         }
 
