@@ -32,8 +32,6 @@ namespace Assets.Scripts.Views
         int currentColorCount = 0;
         int totalColorCount = 0;
         private GameObject loadAsync;
-        // Set while LoadServerData waits for the list; hiding the panel stops that wait.
-        private bool loading;
         public Signal LoadSignal = new Signal();
         public Signal<string> InfoSignal = new Signal<string>(); 
 
@@ -66,15 +64,10 @@ namespace Assets.Scripts.Views
         /// </summary>
         void OnEnable()
         {
-            if (loadAsync != null && !loading && VirtualCCHelper.RemoteData == null)
+            if (loadAsync != null && VirtualCCHelper.RemoteData == null)
             {
                 StartCoroutine(LoadServerData());
             }
-        }
-
-        void OnDisable()
-        {
-            loading = false;
         }
 
         void Update()
@@ -97,9 +90,7 @@ namespace Assets.Scripts.Views
             var request = new HTTPRequest(new Uri(VirtualCCHelper.GetDesignMobileURL));
             request.Timeout = TimeSpan.FromSeconds(3.0f);
             request.Send();
-            loading = true;
             yield return StartCoroutine(request);
-            loading = false;
 
             if (request.Response != null && request.Response.IsSuccess)
             {
