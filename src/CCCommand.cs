@@ -859,7 +859,7 @@ class UpdateCmd_Frame : ICmd
     {
         if (_paramterObj.type == CommandType.Update_Frame)
         {
-            var param = (_paramterObj as UIFrameParameter);
+            var param = _paramterObj;
             // A frame that is null, for example after loading from JSON, and a frame that has lost
             // its AttachObject are both looked up again by TargetID.
             if (param.Frame == null)
@@ -889,7 +889,7 @@ class UpdateCmd_Frame : ICmd
     {
         if (_paramterObj.type == CommandType.Update_Frame)
         {
-            var param = (_paramterObj as UIFrameParameter);
+            var param = _paramterObj;
 
             // Undo repeats the same lookups, because the frame may have been rebuilt after Execute
             // ran.
