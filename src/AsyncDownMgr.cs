@@ -115,8 +115,7 @@ public class AsyncDownMgr : MonoBehaviour
         // The name is the last segment of the unescaped URL, so ".../My%20File.zip" gives "My
         // File.zip".
         string[] tempArr = WWW.UnEscapeURL(_url).Split('/');
-        string fileName = tempArr[tempArr.Length - 1];
-        return fileName;
+        return tempArr[tempArr.Length - 1];
     }
 
     public IEnumerator AsynLoadingData(AsyncDownHttpPackage package)

@@ -135,8 +135,7 @@ public class HttpAsynMap : MonoBehaviour
     string GetFileName(string _url)
     {
         string[] sp = WWW.UnEscapeURL(_url).Split('/');
-        string fileName = sp[sp.Length - 1];
-        return fileName;
+        return sp[sp.Length - 1];
     }
 
     /// <summary>
