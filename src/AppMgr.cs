@@ -33,8 +33,8 @@ public class AppMgr : MonoBehaviour
         AndroidJavaObject pm = jo.Call<AndroidJavaObject>("getPackageManager");
 
         AndroidJavaObject appL = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
-        int num = appL.Call<int>("size");
-        for (int i = 0; i < num; i++)
+        int packageCount = appL.Call<int>("size");
+        for (int i = 0; i < packageCount; i++)
         {
             AndroidJavaObject cur = appL.Call<AndroidJavaObject>("get", i);
             string pkg = cur.Get<string>("packageName");
