@@ -109,12 +109,12 @@ public class ColorSyncMgr : MonoBehaviour
 
             // Joins the keys of data with commas inside one pair of double quotes. For example,
             // keys d1 and d2 give "d1,d2" with the quotes included.
-            string urls = "\"" + string.Join(",", ucenterDomains.data.ToList().Select(element => element.Key).ToList().ToArray()) + "\"";
+            string domainIDs = "\"" + string.Join(",", ucenterDomains.data.ToList().Select(element => element.Key).ToList().ToArray()) + "\"";
           
-            Debug.Log("domainIDs:" + urls);
+            Debug.Log("domainIDs:" + domainIDs);
 
             // 根据组态网址获取DomainID
-            GetAllRegisterInfo(urls, (bool value) =>
+            GetAllRegisterInfo(domainIDs, (bool value) =>
             {
                 if (!value) return;
 
