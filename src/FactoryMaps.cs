@@ -25,11 +25,11 @@ public class FactoryMaps
         // Saves the shared VirtualCCHelper.FactoryMaps, not this instance.
         if (VirtualCCHelper.FactoryMaps != null)
         {
-            string jsoLocalERPColorData = JsonUtility.ToJson(VirtualCCHelper.FactoryMaps);
-            string pathMCCLocalERPColorData = VirtualCCHelper.ConfigFolderPath + VirtualCCHelper.LocalFactoryMapsFileName;
+            string jsonFactoryMaps = JsonUtility.ToJson(VirtualCCHelper.FactoryMaps);
+            string pathFactoryMaps = VirtualCCHelper.ConfigFolderPath + VirtualCCHelper.LocalFactoryMapsFileName;
             // FileMode.Create replaces the whole file on each sync.
-            FileStream fs = new FileStream(pathMCCLocalERPColorData, FileMode.Create);
-            byte[] data = System.Text.Encoding.UTF8.GetBytes(jsoLocalERPColorData);
+            FileStream fs = new FileStream(pathFactoryMaps, FileMode.Create);
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(jsonFactoryMaps);
             fs.Write(data, 0, data.Length);
             if (fs != null)
             {
