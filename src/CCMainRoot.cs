@@ -232,12 +232,12 @@ public class CCMainRoot : ContextView
 
             if (VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Count(item => item.Name.Equals("FactoryMaps")) <= 0)
             {
-                MCCProductCategoryInfo productCategoryInfoCC = new MCCProductCategoryInfo();
-                productCategoryInfoCC.Id = 100;
-                productCategoryInfoCC.ParentId = 0;
-                productCategoryInfoCC.Name = "FactoryMaps";
+                MCCProductCategoryInfo productCategoryInfoFactory = new MCCProductCategoryInfo();
+                productCategoryInfoFactory.Id = 100;
+                productCategoryInfoFactory.ParentId = 0;
+                productCategoryInfoFactory.Name = "FactoryMaps";
                 // Inserted second, or first when the list is empty.
-                VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Insert(Math.Min(1, VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Count), productCategoryInfoCC);
+                VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Insert(Math.Min(1, VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList.Count), productCategoryInfoFactory);
                 VirtualCCHelper.ProductCategoryInfoData.SyncProductCategory();
 
             }
