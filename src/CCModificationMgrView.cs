@@ -347,9 +347,9 @@ public class CCModificationMgrView : View {
                     if (joinBar != null) {
                         ModiJoinBar.SetActive(true);
                         ModiJoinBar.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiJoinBar.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
-                        CCUIJoinBarView ccFrame = ModiJoinBar.GetComponent<CCUIJoinBarView>();
-                        ccFrame.SetJoinBar(joinBar);
-                        ccFrame.Refresh();
+                        CCUIJoinBarView ccJoinBarView = ModiJoinBar.GetComponent<CCUIJoinBarView>();
+                        ccJoinBarView.SetJoinBar(joinBar);
+                        ccJoinBarView.Refresh();
                         backGround.SetActive(true);
                     }
                 }
@@ -363,9 +363,9 @@ public class CCModificationMgrView : View {
                     if (cornerBarGroup != null) {
                         ModiCornerBarGroup.SetActive(true);
                         ModiCornerBarGroup.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiCornerBarGroup.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
-                        CCUICornerBarGroupView ccFrame = ModiCornerBarGroup.GetComponent<CCUICornerBarGroupView>();
-                        ccFrame.SetCornerBarGroup(cornerBarGroup);
-                        ccFrame.Refresh();
+                        CCUICornerBarGroupView ccCornerBarGroupView = ModiCornerBarGroup.GetComponent<CCUICornerBarGroupView>();
+                        ccCornerBarGroupView.SetCornerBarGroup(cornerBarGroup);
+                        ccCornerBarGroupView.Refresh();
                         backGround.SetActive(true);
                     }
                 }
@@ -780,11 +780,11 @@ public class CCModificationMgrView : View {
 
             ModiBarAncillary.SetActive(true);
             ModiBarAncillary.transform.GetComponent<RectTransform>().DOMoveX(Screen.width - ModiBarAncillary.GetComponent<RectTransform>().sizeDelta.x * 0.5f, 0.5f).OnComplete(() => { });
-            CCUIBarAncillaryView ccFrame = ModiBarAncillary.GetComponent<CCUIBarAncillaryView>();
+            CCUIBarAncillaryView ccBarAncillaryView = ModiBarAncillary.GetComponent<CCUIBarAncillaryView>();
             // The owning frame is passed with the group so the panel can apply edits in that
             // frame's context.
-            ccFrame.SetBarGroup(barAncillaryGroup,ccbase);
-            ccFrame.Refresh();
+            ccBarAncillaryView.SetBarGroup(barAncillaryGroup,ccbase);
+            ccBarAncillaryView.Refresh();
             backGround.SetActive(true);
 
 
