@@ -49,8 +49,7 @@ public class RSA {
             // false selects PKCS#1 v1.5 padding, which caps the input at key bytes minus 11. With
             // a 2048-bit key that is 245 bytes, or 122 UTF-16 characters.
             byte[] encryptedData = RSAEncrypt(data, rsa.ExportParameters(false), false);
-            string ccc = Convert.ToBase64String(encryptedData);
-            return ccc;
+            return Convert.ToBase64String(encryptedData);
         }
         catch (Exception e)
         {
