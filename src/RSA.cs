@@ -27,8 +27,8 @@ public class RSA {
             RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
             rsa.FromXmlString(privateKey);
             byte[] buffer = Convert.FromBase64String(base64code);
-            byte[] encryptedData = RSADecrypt(buffer, rsa.ExportParameters(true), false);
-            return unicodeEncoding.GetString(encryptedData);
+            byte[] decryptedData = RSADecrypt(buffer, rsa.ExportParameters(true), false);
+            return unicodeEncoding.GetString(decryptedData);
         }
         catch (Exception e)
         {
