@@ -23,8 +23,6 @@ public class SocketChild_Sync : MonoBehaviour
 		if(m_clientSocket==null)
 			return;
 
-		string message = m_playMessage;
-	
-		m_clientSocket.SendMessage(message);
+		m_clientSocket.SendMessage(m_playMessage);
 	}
 }
