@@ -23,9 +23,7 @@ public class WebSocketSimple:MonoBehaviour
             if (_wabData.MsgQueue.Count > 0)
             {
                 var data = _wabData.MsgQueue.Dequeue();
-                var jdata = JsonUtility.ToJson(data);
-
-                Debug.Log(jdata);
+                Debug.Log(JsonUtility.ToJson(data));
             }
         
     }
