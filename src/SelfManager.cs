@@ -265,10 +265,10 @@ public class SelfManager : MonoBehaviour
             // Outline lines take no part in lighting or shadows.
             mLineFrame.shadowCastingMode = ShadowCastingMode.Off;
             LineRenderer lineFrame = mLineFrame;
-            AnimationCurve objcurve2 = new AnimationCurve();
-            objcurve2.AddKey(0, 0.5f);
-            objcurve2.AddKey(1, 0.5f);
-            lineFrame.widthCurve = objcurve2;
+            AnimationCurve widthCurve = new AnimationCurve();
+            widthCurve.AddKey(0, 0.5f);
+            widthCurve.AddKey(1, 0.5f);
+            lineFrame.widthCurve = widthCurve;
             lineFrame.widthMultiplier = VirtualCCHelper.LinerWidth;
 
             //设置材质
