@@ -264,39 +264,38 @@ public class SelfManager : MonoBehaviour
             mLineFrame.receiveShadows = false;
             // Outline lines take no part in lighting or shadows.
             mLineFrame.shadowCastingMode = ShadowCastingMode.Off;
-            LineRenderer lineFrame = mLineFrame;
             AnimationCurve widthCurve = new AnimationCurve();
             widthCurve.AddKey(0, 0.5f);
             widthCurve.AddKey(1, 0.5f);
-            lineFrame.widthCurve = widthCurve;
-            lineFrame.widthMultiplier = VirtualCCHelper.LinerWidth;
+            mLineFrame.widthCurve = widthCurve;
+            mLineFrame.widthMultiplier = VirtualCCHelper.LinerWidth;
 
             //设置材质
             if (_fullLineMat == null)
                 _fullLineMat = Resources.Load<Material>("Materials/FullLine");
 
-            lineFrame.numCornerVertices = 90;
+            mLineFrame.numCornerVertices = 90;
             // A FullLine of 0 keeps the half-line material that it set.
-            lineFrame.material = fullLine == 0 && _halfLineMat != null ? _halfLineMat : _fullLineMat;
+            mLineFrame.material = fullLine == 0 && _halfLineMat != null ? _halfLineMat : _fullLineMat;
             // Positions are read as local to the frame, although the property name suggests world
             // coordinates.
-            lineFrame.useWorldSpace = false;
-            lineFrame.sortingOrder = 1;
-            if (lineFrame.positionCount == 3)
+            mLineFrame.useWorldSpace = false;
+            mLineFrame.sortingOrder = 1;
+            if (mLineFrame.positionCount == 3)
             {
-                lineFrame.loop = false;
+                mLineFrame.loop = false;
             }
-            else if (lineFrame.positionCount == 4)
+            else if (mLineFrame.positionCount == 4)
             {
-                lineFrame.loop = false;
+                mLineFrame.loop = false;
             }
-            else if (lineFrame.positionCount == 6)
+            else if (mLineFrame.positionCount == 6)
             {
-                lineFrame.loop = false;
+                mLineFrame.loop = false;
             }
             else
             {
-                lineFrame.loop = false;
+                mLineFrame.loop = false;
             }
         }
         catch (Exception ex)
