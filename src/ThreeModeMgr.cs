@@ -10,9 +10,9 @@ using DestMath.SWrap;
 public class ThreeModeMgr : MonoBehaviour {
 
     private Camera cameraTarget;
-    private float t1;
+    private float lastClickTime;
 
-    private float t2;
+    private float clickTime;
     // 场景放置的位置：三维双击把根节点移到点中处，二维时放回，部件、标注与工具取的点一致
     private Vector3 home;
     // Use this for initialization
@@ -27,8 +27,8 @@ public class ThreeModeMgr : MonoBehaviour {
         {
             if (Input.GetMouseButtonDown(0))
             {
-                this.t2 = Time.realtimeSinceStartup;
-                if (t2 - t1 < 0.2f)
+                this.clickTime = Time.realtimeSinceStartup;
+                if (clickTime - lastClickTime < 0.2f)
                 {
                     var ray = this.cameraTarget.ScreenPointToRay(Input.mousePosition);
                     RaycastHit hit;
@@ -38,7 +38,7 @@ public class ThreeModeMgr : MonoBehaviour {
                         this.transform.DOMove(hit.point, 0.5f);
                     }
                 }
-                t1 = t2;
+                lastClickTime = clickTime;
             }
         }
 	}
