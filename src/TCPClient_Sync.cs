@@ -89,7 +89,7 @@ public class TCPClient_Sync
 		if (!socketEnable)
 			return;
 		// First heartbeat after 2 s, then every 8 s, each on a new thread.
-		m_tmrCount = new Timer(new TimerCallback(TimeCallTT), null, 2000, 8000);
+		m_tmrCount = new Timer(new TimerCallback(TimeCall), null, 2000, 8000);
 	}
 	public void CloseTime()
 	{
@@ -150,7 +150,7 @@ public class TCPClient_Sync
 	#endregion
 
 	#region 心跳包
-	private void TimeCallTT(object myobject)
+	private void TimeCall(object myobject)
 	{
 		var threatBeat= new Thread(new ThreadStart(DelegateSendHeartBeat));
 		threatBeat.Start();
