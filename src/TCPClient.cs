@@ -81,7 +81,7 @@ public class TCPClient
 	}
 	#endregion
 	//心跳
-	private void TimeCall(object myobject)
+	private void TimeCall(object state)
 	{
 		Thread threatBeat = new Thread(new ThreadStart(DelegateSendHeartBeat));
 		threatBeat.Start();

@@ -150,7 +150,7 @@ public class TCPClient_Sync
 	#endregion
 
 	#region 心跳包
-	private void TimeCall(object myobject)
+	private void TimeCall(object state)
 	{
 		var threatBeat= new Thread(new ThreadStart(DelegateSendHeartBeat));
 		threatBeat.Start();

@@ -108,7 +108,7 @@ public class UDPClient
         this.udpClient.Close();
     }
 
-    private void TimeCall(object myobject) {
+    private void TimeCall(object state) {
         Thread th = new Thread(DelegateSendHeartBeat);
         th.Start();
     }
