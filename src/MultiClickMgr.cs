@@ -15,9 +15,9 @@ public class MultiClickMgr : MonoBehaviour
         isChinese = VirtualCCHelper.LocalLanguage == "Chinese";
         if (setLanguage == null)
         {
-            GameObject obj = GameObject.Find("I2Languages");
-            if (obj != null)
-                setLanguage = obj.GetComponent<SetLanguage>();
+            GameObject i2Languages = GameObject.Find("I2Languages");
+            if (i2Languages != null)
+                setLanguage = i2Languages.GetComponent<SetLanguage>();
         }
         setLanguage._Language = VirtualCCHelper.LocalLanguage;
         setLanguage.ApplyLanguage();
@@ -36,9 +36,9 @@ public class MultiClickMgr : MonoBehaviour
     {
         if (setLanguage == null)
         {
-            GameObject obj = GameObject.Find("I2Languages");
-            if (obj != null)
-                setLanguage = obj.GetComponent<SetLanguage>();
+            GameObject i2Languages = GameObject.Find("I2Languages");
+            if (i2Languages != null)
+                setLanguage = i2Languages.GetComponent<SetLanguage>();
         }
         if (isChinese)
         {
