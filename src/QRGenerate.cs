@@ -32,9 +32,9 @@ public class QRGenerate : MonoBehaviour
             // cache folder exists.
             if (_instance == null)
             {
-                GameObject obj = new GameObject("QRGenerateMgr");
-                _instance = obj.AddComponent<QRGenerate>();
-                DontDestroyOnLoad(obj);
+                GameObject host = new GameObject("QRGenerateMgr");
+                _instance = host.AddComponent<QRGenerate>();
+                DontDestroyOnLoad(host);
                 _instance.Init();
             }
             return _instance;
