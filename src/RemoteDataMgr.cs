@@ -22,8 +22,8 @@ public class RemoteDataMgr : MonoBehaviour
 
     void DoScan()
     {
-        UnityEngine.Object obj = Resources.Load("Prefab/Comm/QRScan", typeof(GameObject));
-        GameObject item = Instantiate(obj) as GameObject;
+        UnityEngine.Object prefab = Resources.Load("Prefab/Comm/QRScan", typeof(GameObject));
+        GameObject item = Instantiate(prefab) as GameObject;
         QRScanMgr scanMgr = item.GetComponent<QRScanMgr>();
         scanMgr.OnDecodeCall += value =>
         {
