@@ -99,8 +99,8 @@ public class QRScanMgr : MonoBehaviour
 		while (Decoding)
 		{
 			yield return new WaitForSeconds(m_delayTime);
-			Color32[] m_colorData = m_webCameraTexture.GetPixels32();
-			var data = m_barcodeRender.Decode(m_colorData, m_webCameraTexture.width, m_webCameraTexture.height);
+			Color32[] colorData = m_webCameraTexture.GetPixels32();
+			var data = m_barcodeRender.Decode(colorData, m_webCameraTexture.width, m_webCameraTexture.height);
 			if (data != null)
 			{
 				scanResult = data.Text;

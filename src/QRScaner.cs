@@ -156,8 +156,8 @@ public class QRScaner : MonoBehaviour
             yield return new WaitForSeconds(m_delayTime);
             // Pixels are read at the texture's current size, which may differ from the 400 by 300
             // requested.
-            Color32[] m_colorData = m_webCameraTexture.GetPixels32();
-            var data = m_barcodeRender.Decode(m_colorData, m_webCameraTexture.width, m_webCameraTexture.height);
+            Color32[] colorData = m_webCameraTexture.GetPixels32();
+            var data = m_barcodeRender.Decode(colorData, m_webCameraTexture.width, m_webCameraTexture.height);
             if (data != null)
             {
                 scanResult = data.Text;
