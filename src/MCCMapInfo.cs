@@ -75,8 +75,8 @@ public class MCCMapInfo
         string filePathL = fileFolderPath + MapName + "L.png";
         string filePathCCData = fileFolderPath + MapName + "CCData";
         string filePathWHData = fileFolderPath + MapName + "WHData";
-        FileInfo t = new FileInfo(filePathJson);
-        t.Delete();
+        FileInfo tJson = new FileInfo(filePathJson);
+        tJson.Delete();
         FileInfo tJPG = new FileInfo(filePathJPG);
         tJPG.Delete();
         FileInfo tL = new FileInfo(filePathL);
