@@ -117,7 +117,7 @@ public class QRScaner : MonoBehaviour
         catch (System.Exception ex)
         {
             info = GetComponentInChildren<Text>();
-            info.text = ex.Message.ToString();
+            info.text = ex.Message;
             return;
         }
         // Started by name so StopScanQRCode can stop it with StopCoroutine by the same name.
