@@ -95,82 +95,82 @@ namespace Assets.Scripts.Views
                 // MaxHeight, FrameTR the triangle height, FrameSA and FrameCA the arc height.
                 if (item.Value.TypeName == "FrameBEW")
                 {
-                    Comm.FrameBEW i1 = item.Value as Comm.FrameBEW;
-                    if (i1.P1M.x < MinX)
+                    Comm.FrameBEW frame = item.Value as Comm.FrameBEW;
+                    if (frame.P1M.x < MinX)
                     {
-                        MinX = i1.P1M.x;
+                        MinX = frame.P1M.x;
                     }
-                    if (i1.P1M.y < MinY)
+                    if (frame.P1M.y < MinY)
                     {
-                        MinY = i1.P1M.y;
+                        MinY = frame.P1M.y;
                     }
-                    if (i1.P1M.x + i1.BEWWidthM > MaxX)
+                    if (frame.P1M.x + frame.BEWWidthM > MaxX)
                     {
-                        MaxX = i1.P1M.x + i1.BEWWidthM;
+                        MaxX = frame.P1M.x + frame.BEWWidthM;
                     }
-                    if (i1.P1M.y + i1.MaxHeight > MaxY)
+                    if (frame.P1M.y + frame.MaxHeight > MaxY)
                     {
-                        MaxY = i1.P1M.y + i1.MaxHeight;
+                        MaxY = frame.P1M.y + frame.MaxHeight;
                     }
                 }
                 if (item.Value.TypeName == "FrameTR")
                 {
-                    Comm.FrameTR i1 = item.Value as Comm.FrameTR;
-                    if (i1.P1M.x < MinX)
+                    Comm.FrameTR frame = item.Value as Comm.FrameTR;
+                    if (frame.P1M.x < MinX)
                     {
-                        MinX = i1.P1M.x;
+                        MinX = frame.P1M.x;
                     }
-                    if (i1.P1M.y < MinY)
+                    if (frame.P1M.y < MinY)
                     {
-                        MinY = i1.P1M.y;
+                        MinY = frame.P1M.y;
                     }
-                    if (i1.P1M.x + i1.WidthM > MaxX)
+                    if (frame.P1M.x + frame.WidthM > MaxX)
                     {
-                        MaxX = i1.P1M.x + i1.WidthM;
+                        MaxX = frame.P1M.x + frame.WidthM;
                     }
-                    if (i1.P1M.y + i1.HeightM + i1.TriagnelHeightM > MaxY)
+                    if (frame.P1M.y + frame.HeightM + frame.TriagnelHeightM > MaxY)
                     {
-                        MaxY = i1.P1M.y + i1.HeightM + i1.TriagnelHeightM;
+                        MaxY = frame.P1M.y + frame.HeightM + frame.TriagnelHeightM;
                     }
                 }
                 if (item.Value.TypeName == "FrameSA")
                 {
-                    Comm.FrameSA i1 = item.Value as Comm.FrameSA;
-                    if (i1.P1M.x < MinX)
+                    Comm.FrameSA frame = item.Value as Comm.FrameSA;
+                    if (frame.P1M.x < MinX)
                     {
-                        MinX = i1.P1M.x;
+                        MinX = frame.P1M.x;
                     }
-                    if (i1.P1M.y < MinY)
+                    if (frame.P1M.y < MinY)
                     {
-                        MinY = i1.P1M.y;
+                        MinY = frame.P1M.y;
                     }
-                    if (i1.P1M.x + i1.WidthM > MaxX)
+                    if (frame.P1M.x + frame.WidthM > MaxX)
                     {
-                        MaxX = i1.P1M.x + i1.WidthM;
+                        MaxX = frame.P1M.x + frame.WidthM;
                     }
-                    if (i1.P1M.y + i1.HeightM + i1.ArcHeightM > MaxY)
+                    if (frame.P1M.y + frame.HeightM + frame.ArcHeightM > MaxY)
                     {
-                        MaxY = i1.P1M.y + i1.HeightM + i1.ArcHeightM;
+                        MaxY = frame.P1M.y + frame.HeightM + frame.ArcHeightM;
                     }
                 }
                 if (item.Value.TypeName == "FrameCA")
                 {
-                    Comm.FrameCA i1 = item.Value as Comm.FrameCA;
-                    if (i1.P1M.x < MinX)
+                    Comm.FrameCA frame = item.Value as Comm.FrameCA;
+                    if (frame.P1M.x < MinX)
                     {
-                        MinX = i1.P1M.x;
+                        MinX = frame.P1M.x;
                     }
-                    if (i1.P1M.y < MinY)
+                    if (frame.P1M.y < MinY)
                     {
-                        MinY = i1.P1M.y;
+                        MinY = frame.P1M.y;
                     }
-                    if (i1.P1M.x + i1.WidthM > MaxX)
+                    if (frame.P1M.x + frame.WidthM > MaxX)
                     {
-                        MaxX = i1.P1M.x + i1.WidthM;
+                        MaxX = frame.P1M.x + frame.WidthM;
                     }
-                    if (i1.P1M.y + i1.HeightM + i1.ArcHeightM > MaxY)
+                    if (frame.P1M.y + frame.HeightM + frame.ArcHeightM > MaxY)
                     {
-                        MaxY = i1.P1M.y + i1.HeightM + i1.ArcHeightM;
+                        MaxY = frame.P1M.y + frame.HeightM + frame.ArcHeightM;
                     }
                 }
             }
