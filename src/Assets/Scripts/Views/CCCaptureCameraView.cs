@@ -372,8 +372,8 @@ namespace Assets.Scripts.Views
         /// </summary>
         private void UpdateAllText(GameObject _obj, bool _value)
         {
-            TextMesh lr = _obj.GetComponentInChildren<TextMesh>();
-            if (lr != null)
+            TextMesh textMesh = _obj.GetComponentInChildren<TextMesh>();
+            if (textMesh != null)
             {
                 MeshRenderer mr = _obj.GetComponent<MeshRenderer>();
                 if (mr != null)
