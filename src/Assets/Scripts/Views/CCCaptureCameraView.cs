@@ -617,22 +617,22 @@ namespace Assets.Scripts.Views
                     return;
                 }
                 string JsonString2 = JsonUtility.ToJson(jsonGaldeVexData);
-                string tostring = Comm.VirtualCCHelper.TargetScheme + WWW.EscapeURL(JsonString2);
+                string url = Comm.VirtualCCHelper.TargetScheme + WWW.EscapeURL(JsonString2);
                 if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
                 {
-                    Application.OpenURL(tostring);
+                    Application.OpenURL(url);
                 }
                 else if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    Application.OpenURL(tostring);
+                    Application.OpenURL(url);
                 }
                 else if (Application.platform == RuntimePlatform.Android)
                 {
-                    Application.OpenURL(tostring);
+                    Application.OpenURL(url);
                 }
                 else
                 {
-                    Application.OpenURL(tostring);
+                    Application.OpenURL(url);
                 }
             }
             catch (Exception err)
