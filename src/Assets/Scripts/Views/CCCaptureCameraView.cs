@@ -616,8 +616,8 @@ namespace Assets.Scripts.Views
                 {
                     return;
                 }
-                string JsonString2 = JsonUtility.ToJson(jsonGaldeVexData);
-                string url = Comm.VirtualCCHelper.TargetScheme + WWW.EscapeURL(JsonString2);
+                string envelopeJson = JsonUtility.ToJson(jsonGaldeVexData);
+                string url = Comm.VirtualCCHelper.TargetScheme + WWW.EscapeURL(envelopeJson);
                 if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
                 {
                     Application.OpenURL(url);
