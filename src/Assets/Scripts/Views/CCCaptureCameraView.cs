@@ -648,7 +648,7 @@ namespace Assets.Scripts.Views
         private void SetUI()
         {
             indicator.text = ((int)currentAmout).ToString() + "%";
-            process.fillAmount = (float)currentAmout / 100;
+            process.fillAmount = currentAmout / 100;
         }
 
         /// <summary>
