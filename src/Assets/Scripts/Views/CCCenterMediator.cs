@@ -63,14 +63,14 @@ namespace Assets.Scripts.Views
         /// <summary>
         /// Passes the view's info text on to the shared info signal.
         /// </summary>
-        private void DoInfo(string obj)
+        private void DoInfo(string info)
         {
-            ms_Main_Info.Dispatch(obj);
+            ms_Main_Info.Dispatch(info);
         }
 
-        private void DoMessageSignal(string obj)
+        private void DoMessageSignal(string message)
         {
-            ms_Message.Dispatch(obj);
+            ms_Message.Dispatch(message);
         }
 
         private void DoLoadModel()
