@@ -410,20 +410,20 @@ namespace Assets.Scripts.Views
         private void InitOrder(MCCMapInfo mapInfo)
         {
            
-            MCCOrderInfo o = new MCCOrderInfo();
-            o.mapId = mapInfo.MapID;
-            o.OrderName =mapInfo.MapName;
-            o.OrderStatus = CCOrderStatus.UnSend;
-            o.OrderTime =DateTime.Now.ToString();
-            o.customerOrderData =VirtualCCHelper.CustomerOrderData;
-            o.guid = mapInfo.GuidString;
+            MCCOrderInfo orderInfo = new MCCOrderInfo();
+            orderInfo.mapId = mapInfo.MapID;
+            orderInfo.OrderName =mapInfo.MapName;
+            orderInfo.OrderStatus = CCOrderStatus.UnSend;
+            orderInfo.OrderTime =DateTime.Now.ToString();
+            orderInfo.customerOrderData =VirtualCCHelper.CustomerOrderData;
+            orderInfo.guid = mapInfo.GuidString;
 
 
             // Contains uses the default equality of MCCOrderInfo; a freshly built object only
             // matches itself unless that type overrides Equals.
-            if (!VirtualCCHelper.OrderDB.LocalOrderList.Contains(o))
+            if (!VirtualCCHelper.OrderDB.LocalOrderList.Contains(orderInfo))
             {
-                VirtualCCHelper.OrderDB.LocalOrderList.Add(o);
+                VirtualCCHelper.OrderDB.LocalOrderList.Add(orderInfo);
             }
 
             // The new order is written to disk at once, so it survives even if the send never
