@@ -433,8 +433,8 @@ namespace Assets.Scripts.Views
         private string LoadFile(string fullPath)
         {
 
-            FileInfo t = new FileInfo(fullPath);
-            if (!t.Exists)
+            FileInfo fileInfo = new FileInfo(fullPath);
+            if (!fileInfo.Exists)
             {
                 // A missing design file yields the text "error", and that text is sent as the
                 // design's JsonContent.
@@ -451,8 +451,8 @@ namespace Assets.Scripts.Views
         }
         private byte[] LoadImage(string fullPath)
         {
-            FileInfo t = new FileInfo(fullPath);
-            if (!t.Exists)
+            FileInfo fileInfo = new FileInfo(fullPath);
+            if (!fileInfo.Exists)
             {
                 
                 // A missing image gives null, so ContentImage for that design stays null.
