@@ -286,8 +286,7 @@ namespace Assets.Scripts.Views
                 string filePath_image = VirtualCCHelper.JsonFolderPath + "/"
                                     + VirtualCCHelper.currentProjectCategory.getSubDirName() + "/"
                                     + item.MapName + ".png";
-                byte[] bt = LoadImage(filePath_image); 
-                customerDesignData.ContentImage = bt;
+                customerDesignData.ContentImage = LoadImage(filePath_image);
                 customerDesignList.Add(customerDesignData);
 
                 if (selectedMapInfosDic.ContainsKey(item))
