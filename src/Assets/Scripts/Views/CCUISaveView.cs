@@ -460,12 +460,12 @@ namespace Assets.Scripts.Views
 
             FileStream fs = new FileStream(fullPath, FileMode.Open, FileAccess.Read);
             fs.Seek(0, SeekOrigin.Begin);
-            byte[] bt = new byte[fs.Length];
-            fs.Read(bt, 0, (int)fs.Length);
+            byte[] bytes = new byte[fs.Length];
+            fs.Read(bytes, 0, (int)fs.Length);
             fs.Close();
             fs.Dispose();
             fs = null;
-            return bt;
+            return bytes;
         }
 
         private void SendJson(List<MCCMapInfo> needSendMapInfos)
