@@ -254,28 +254,28 @@ namespace Assets.Scripts.Views
                     ProductInfoKS PK = selectedMapInfosDic[item];
                     customerDesignData.name = PK.Name;
                     customerDesignData.script_id = PK.Id;
-                    foreach (var item2 in PK.OrderFormats)
+                    foreach (var orderFormat in PK.OrderFormats)
                     {
                         Dictionary<int, string> pairs = new Dictionary<int, string>();
-                        pairs.Add(item2.id, item2.value);
+                        pairs.Add(orderFormat.id, orderFormat.value);
                         cc_customer_design_attr cc_Customer_Design_Attr = new cc_customer_design_attr();
-                        cc_Customer_Design_Attr.Id = item2.id;
-                        cc_Customer_Design_Attr.label = item2.label;
-                        cc_Customer_Design_Attr.name = item2.name;
-                        if (item2.label.CompareTo("樘数")==0)
+                        cc_Customer_Design_Attr.Id = orderFormat.id;
+                        cc_Customer_Design_Attr.label = orderFormat.label;
+                        cc_Customer_Design_Attr.name = orderFormat.name;
+                        if (orderFormat.label.CompareTo("樘数")==0)
                         {
                             cc_Customer_Design_Attr.value = customerDesignData.count.ToString();
                         }
                         else
                         {
-                            cc_Customer_Design_Attr.value = item2.value;
+                            cc_Customer_Design_Attr.value = orderFormat.value;
                         }
-                        if (item2.label.CompareTo("总宽")==0)
+                        if (orderFormat.label.CompareTo("总宽")==0)
                         {
-                            customerDesignData.width = double.Parse(item2.value);
-                        }else if (item2.label.CompareTo("总高") == 0)
+                            customerDesignData.width = double.Parse(orderFormat.value);
+                        }else if (orderFormat.label.CompareTo("总高") == 0)
                         {
-                            customerDesignData.height = double.Parse(item2.value);
+                            customerDesignData.height = double.Parse(orderFormat.value);
                         }
                         customerDesignData.DesignAttrList.Add(cc_Customer_Design_Attr);
                     }
@@ -499,32 +499,32 @@ namespace Assets.Scripts.Views
                     ProductInfoKS PK = selectedMapInfosDic[item];
                     customerDesignData.name = PK.Name;
                     customerDesignData.script_id = PK.Id;
-                    foreach (var item2 in PK.OrderFormats)
+                    foreach (var orderFormat in PK.OrderFormats)
                     {
                         Dictionary<int,string> pairs = new Dictionary<int, string>();
-                        pairs.Add(item2.id, item2.value);
+                        pairs.Add(orderFormat.id, orderFormat.value);
                         cc_customer_design_attr cc_Customer_Design_Attr = new cc_customer_design_attr();
-                        cc_Customer_Design_Attr.Id = item2.id;
-                        cc_Customer_Design_Attr.label = item2.label;
-                        cc_Customer_Design_Attr.name = item2.name;
+                        cc_Customer_Design_Attr.Id = orderFormat.id;
+                        cc_Customer_Design_Attr.label = orderFormat.label;
+                        cc_Customer_Design_Attr.name = orderFormat.name;
                         // The count attribute always takes the edited count instead of the
                         // product's stored value, so the attribute list and the count field agree.
-                        if (item2.label.CompareTo("樘数") == 0)
+                        if (orderFormat.label.CompareTo("樘数") == 0)
                         {
                             cc_Customer_Design_Attr.value = customerDesignData.count.ToString();
                         }
                         else
                         {
-                            cc_Customer_Design_Attr.value = item2.value;
+                            cc_Customer_Design_Attr.value = orderFormat.value;
                         }
                         // double.Parse throws on a non-numeric value and ends the whole send.
-                        if (item2.label.CompareTo("总宽") == 0)
+                        if (orderFormat.label.CompareTo("总宽") == 0)
                         {
-                            customerDesignData.width = double.Parse(item2.value);
+                            customerDesignData.width = double.Parse(orderFormat.value);
                         }
-                        else if (item2.label.CompareTo("总高") == 0)
+                        else if (orderFormat.label.CompareTo("总高") == 0)
                         {
-                            customerDesignData.height = double.Parse(item2.value);
+                            customerDesignData.height = double.Parse(orderFormat.value);
                         }
                         customerDesignData.DesignAttrList.Add(cc_Customer_Design_Attr);
                     }
@@ -659,29 +659,29 @@ namespace Assets.Scripts.Views
                     ProductInfoKS PK = selectedMapInfosDic[item];
                     customerDesignData.name = PK.Name;
                     customerDesignData.script_id = PK.Id;
-                    foreach (var item2 in PK.OrderFormats)
+                    foreach (var orderFormat in PK.OrderFormats)
                     {
                         Dictionary<int, string> pairs = new Dictionary<int, string>();
-                        pairs.Add(item2.id, item2.value);
+                        pairs.Add(orderFormat.id, orderFormat.value);
                         cc_customer_design_attr cc_Customer_Design_Attr = new cc_customer_design_attr();
-                        cc_Customer_Design_Attr.Id = item2.id;
-                        cc_Customer_Design_Attr.label = item2.label;
-                        cc_Customer_Design_Attr.name = item2.name;
-                        if (item2.label.CompareTo("樘数") == 0)
+                        cc_Customer_Design_Attr.Id = orderFormat.id;
+                        cc_Customer_Design_Attr.label = orderFormat.label;
+                        cc_Customer_Design_Attr.name = orderFormat.name;
+                        if (orderFormat.label.CompareTo("樘数") == 0)
                         {
                             cc_Customer_Design_Attr.value = customerDesignData.count.ToString();
                         }
                         else
                         {
-                            cc_Customer_Design_Attr.value = item2.value;
+                            cc_Customer_Design_Attr.value = orderFormat.value;
                         }
-                        if (item2.label.CompareTo("总宽") == 0)
+                        if (orderFormat.label.CompareTo("总宽") == 0)
                         {
-                            customerDesignData.width = double.Parse(item2.value);
+                            customerDesignData.width = double.Parse(orderFormat.value);
                         }
-                        else if (item2.label.CompareTo("总高") == 0)
+                        else if (orderFormat.label.CompareTo("总高") == 0)
                         {
-                            customerDesignData.height = double.Parse(item2.value);
+                            customerDesignData.height = double.Parse(orderFormat.value);
                         }
                         customerDesignData.DesignAttrList.Add(cc_Customer_Design_Attr);
                     }
