@@ -562,10 +562,10 @@ namespace Assets.Scripts.Views
             // The posted body carries every design in one order with a single CustomerOrderData
             // header.
             customerOrderMapper.CustomerDesignList = customerDesignList;
-            string jsonData2 = JsonUtility.ToJson(customerOrderMapper);
-            Debug.Log("send json=" + jsonData2);
+            string orderJson = JsonUtility.ToJson(customerOrderMapper);
+            Debug.Log("send json=" + orderJson);
 
-            byte[] postBytes = Encoding.UTF8.GetBytes(jsonData2);
+            byte[] postBytes = Encoding.UTF8.GetBytes(orderJson);
 
             this.httpClient.BeginPostHttpContent(VirtualCCHelper.JsonServerURL, postBytes, delegate (string result)
             {
@@ -711,8 +711,8 @@ namespace Assets.Scripts.Views
                 }
             }
             customerOrderMapper.CustomerDesignList = customerDesignList;
-            string jsonData2 = JsonUtility.ToJson(customerOrderMapper);
-            byte[] postBytes = Encoding.UTF8.GetBytes(jsonData2);
+            string orderJson = JsonUtility.ToJson(customerOrderMapper);
+            byte[] postBytes = Encoding.UTF8.GetBytes(orderJson);
             this.httpClient.BeginPostHttpContent(VirtualCCHelper.JsonServerFactoryURL, postBytes, delegate (string result)
             {
                 Debug.Log("Result:" + result);
