@@ -131,10 +131,10 @@ namespace Assets.Scripts.Views
             InitProduce();
         }
 
-        private void DoValueChanged(bool arg0)
+        private void DoValueChanged(bool saveToLocal)
         {
-            Debug.Log("Save To Local DB :" + arg0);
-            VirtualCCHelper.SaveToLocalDB = arg0;
+            Debug.Log("Save To Local DB :" + saveToLocal);
+            VirtualCCHelper.SaveToLocalDB = saveToLocal;
         }
 
         private void DoUserSelectCancel()
