@@ -172,11 +172,11 @@ namespace Assets.Scripts.Views
             }
             foreach (UserInfo item in VirtualCCHelper.UserDB.UserList)
             {
-                GameObject obj = UnityEngine.Object.Instantiate(userPrefab) as GameObject;
-                obj.transform.SetParent(this.UserGroup.transform);
-                obj.transform.localScale = Vector3.one;
+                GameObject userItem = UnityEngine.Object.Instantiate(userPrefab) as GameObject;
+                userItem.transform.SetParent(this.UserGroup.transform);
+                userItem.transform.localScale = Vector3.one;
 
-                var _button = obj.GetComponent<Button>();
+                var _button = userItem.GetComponent<Button>();
                 _button.onClick.AddListener(delegate ()
                 {                
                     // The stored value is the user's Id, yet UpdateUserInfo uses it as a list
@@ -184,7 +184,7 @@ namespace Assets.Scripts.Views
                     DoSelect(_button,item.Id);
                 });
 
-                foreach (Transform child in obj.transform)
+                foreach (Transform child in userItem.transform)
                 {
                     if (child.gameObject.name == "ID")
                     {
