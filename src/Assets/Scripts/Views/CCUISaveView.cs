@@ -952,12 +952,12 @@ namespace Assets.Scripts.Views
             int seq = 0;
             foreach (MCCMapInfo mapInfo in this.selectedMapInfos)
             {
-                GameObject obj = UnityEngine.Object.Instantiate(_itemPrefab) as GameObject;
-                obj.name = "Item-" + seq;
-                obj.transform.SetParent(this.TargetGroup.transform);
-                obj.transform.localScale = Vector3.one;
+                GameObject detailItem = UnityEngine.Object.Instantiate(_itemPrefab) as GameObject;
+                detailItem.name = "Item-" + seq;
+                detailItem.transform.SetParent(this.TargetGroup.transform);
+                detailItem.transform.localScale = Vector3.one;
 
-                var orderDesignView = obj.GetComponent<CCOrderDetailItemView>();
+                var orderDesignView = detailItem.GetComponent<CCOrderDetailItemView>();
                 orderDesignView.onProductInfoKSChanged += (ProductInfoKS productInfoKS) =>
                 {
                     // Remove-then-Add keeps only the latest choice per design and avoids a
