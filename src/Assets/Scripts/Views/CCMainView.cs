@@ -160,18 +160,18 @@ namespace Assets.Scripts.Views
 
                             // The entry is cloned from the scanned source and then renamed, so it
                             // points at the copied files rather than the original ones.
-                            MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                            item1.MapName = availableName;
-                            item1.isProject = true;
-                            item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                            VirtualCCHelper.currentProjectCategory.productList.Add(item1);
+                            MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                            newMapInfo.MapName = availableName;
+                            newMapInfo.isProject = true;
+                            newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                            VirtualCCHelper.currentProjectCategory.productList.Add(newMapInfo);
                             // The in-memory list change is only persisted by this sync call;
                             // skipping it loses the new design on restart.
                             VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
 
                             // The new copy is made the current file before jumping to the editor
                             // scene, so the editor opens the copy rather than the source.
-                            VirtualCCHelper.JsonFileName = item1.MapName;
+                            VirtualCCHelper.JsonFileName = newMapInfo.MapName;
                          
 
                             var levelSelect = this.GetComponent<LevelSelect>();
@@ -261,11 +261,11 @@ namespace Assets.Scripts.Views
                         File.Copy(refFilePath + "CCData", newFilePath + "CCData");
                         File.Copy(refFilePath + "WHData", newFilePath + "WHData");
 
-                        MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                        item1.MapName = availableName;
-                        item1.isProject = true;
-                        item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                        VirtualCCHelper.currentProjectCategory.productList.Add(item1);
+                        MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                        newMapInfo.MapName = availableName;
+                        newMapInfo.isProject = true;
+                        newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                        VirtualCCHelper.currentProjectCategory.productList.Add(newMapInfo);
                         VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
  
 
@@ -559,11 +559,11 @@ namespace Assets.Scripts.Views
                         File.Copy(refFilePath + "CCData", newFilePath + "CCData");
                         File.Copy(refFilePath + "WHData", newFilePath + "WHData");
 
-                        MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                        item1.MapName = availableName;
-                        item1.isProject = true;
-                        item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                        VirtualCCHelper.currentProjectCategory.productList.Add(item1);
+                        MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                        newMapInfo.MapName = availableName;
+                        newMapInfo.isProject = true;
+                        newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                        VirtualCCHelper.currentProjectCategory.productList.Add(newMapInfo);
                     }
 
                     // The whole batch is synced once after the loop. A File.Copy exception
@@ -784,11 +784,11 @@ namespace Assets.Scripts.Views
                         File.Copy(refFilePath + "CCData", newFilePath + "CCData");
                         File.Copy(refFilePath + "WHData", newFilePath + "WHData");
 
-                        MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                        item1.MapName = availableName;
-                        item1.isProject = true;
-                        item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                        VirtualCCHelper.currentProjectCategory.productList.Add(item1); 
+                        MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                        newMapInfo.MapName = availableName;
+                        newMapInfo.isProject = true;
+                        newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                        VirtualCCHelper.currentProjectCategory.productList.Add(newMapInfo); 
                     }
 
                     //重置选择
@@ -840,11 +840,11 @@ namespace Assets.Scripts.Views
                         File.Copy(refFilePath + "CCData", newFilePath + "CCData");
                         File.Copy(refFilePath + "WHData", newFilePath + "WHData");
 
-                        MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                        item1.MapName = availableName;
-                        item1.isProject = false;
-                        item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                        VirtualCCHelper.currentProductCategory.productList.Add(item1);
+                        MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                        newMapInfo.MapName = availableName;
+                        newMapInfo.isProject = false;
+                        newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                        VirtualCCHelper.currentProductCategory.productList.Add(newMapInfo);
                        
                     }
 
@@ -1025,11 +1025,11 @@ namespace Assets.Scripts.Views
                 File.Copy(refFilePath + "CCData", newFilePath + "CCData");
                 File.Copy(refFilePath + "WHData", newFilePath + "WHData");
 
-                MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                item1.MapName = availableName;
-                item1.isProject = true;
-                item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                VirtualCCHelper.currentProjectCategory.productList.Add(item1);
+                MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                newMapInfo.MapName = availableName;
+                newMapInfo.isProject = true;
+                newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                VirtualCCHelper.currentProjectCategory.productList.Add(newMapInfo);
                 VirtualCCHelper.ProjectCategoryInfoData.SyncProjectCategory();
 
 
@@ -1052,11 +1052,11 @@ namespace Assets.Scripts.Views
                 File.Copy(refFilePath + "CCData", newFilePath + "CCData");
                 File.Copy(refFilePath + "WHData", newFilePath + "WHData");
 
-                MCCMapInfo item1 = new MCCMapInfo(mapInfo);
-                item1.MapName = availableName;
-                item1.isProject = false;
-                item1.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
-                VirtualCCHelper.currentProductCategory.productList.Add(item1);
+                MCCMapInfo newMapInfo = new MCCMapInfo(mapInfo);
+                newMapInfo.MapName = availableName;
+                newMapInfo.isProject = false;
+                newMapInfo.dateTime = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+                VirtualCCHelper.currentProductCategory.productList.Add(newMapInfo);
                 VirtualCCHelper.ProductCategoryInfoData.SyncProductCategory();
 
                 mapInfo.selected = false;
