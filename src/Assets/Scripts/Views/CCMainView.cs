@@ -437,10 +437,10 @@ namespace Assets.Scripts.Views
 
                     // A selected design counts as sendable if it has no local order with the same
                     // name, or if that order's status is anything other than SendSuccess.
-                    var item2 = VirtualCCHelper.OrderDB.LocalOrderList.Where(item => item.OrderName == x.MapName).FirstOrDefault();
-                    if (item2 != null)
+                    var localOrder = VirtualCCHelper.OrderDB.LocalOrderList.Where(item => item.OrderName == x.MapName).FirstOrDefault();
+                    if (localOrder != null)
                     {
-                        if (item2.OrderStatus != CCOrderStatus.SendSuccess)
+                        if (localOrder.OrderStatus != CCOrderStatus.SendSuccess)
                         {
                             selectedMapInfos.Add(x);
                         }
@@ -461,10 +461,10 @@ namespace Assets.Scripts.Views
                     // unsent designs, so retList always equals selectedMapInfos.
                     foreach (var mapInfo in selectedMapInfos)
                     {
-                        var item2 = VirtualCCHelper.OrderDB.LocalOrderList.Where(x => x.OrderName == mapInfo.MapName).FirstOrDefault();
-                        if (item2 != null)
+                        var localOrder = VirtualCCHelper.OrderDB.LocalOrderList.Where(x => x.OrderName == mapInfo.MapName).FirstOrDefault();
+                        if (localOrder != null)
                         {
-                            if (item2.OrderStatus != CCOrderStatus.SendSuccess)
+                            if (localOrder.OrderStatus != CCOrderStatus.SendSuccess)
                             {
                                 retList.Add(mapInfo);
                             }
