@@ -354,15 +354,15 @@ namespace Assets.Scripts.Views
                 // swallowed, so the remaining items still get built.
                 try
                 {
-                    GameObject obj = Instantiate(_showItemPrefab) as GameObject;
-                    obj.name = "Item-" + x.MapName;
+                    GameObject showItem = Instantiate(_showItemPrefab) as GameObject;
+                    showItem.name = "Item-" + x.MapName;
 
-                    obj.transform.SetParent(ShowObjectGroup.transform);
+                    showItem.transform.SetParent(ShowObjectGroup.transform);
                     // SetParent keeps world scale by default, which can leave a non-unit local
                     // scale under a scaled canvas, so the scale is reset here.
-                    obj.transform.localScale = Vector3.one;
+                    showItem.transform.localScale = Vector3.one;
 
-                    RawImage showImage = obj.transform.GetChild(0).GetComponent<RawImage>();
+                    RawImage showImage = showItem.transform.GetChild(0).GetComponent<RawImage>();
 
                     // Each thumbnail loads asynchronously. The item shows without a texture until
                     // the load finishes, and stays blank if the file is missing.
