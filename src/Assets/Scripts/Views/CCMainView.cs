@@ -881,8 +881,8 @@ namespace Assets.Scripts.Views
 
                 // A name whose last '-' segment is an integer counts on from it. For example
                 // "Room-2019-0108-143339" splits off "143339" and the search starts from 143340.
-                var temp = refName.Split('-');
-                if (temp.Count() > 1 && int.TryParse(temp.Last(), out num))
+                var nameParts = refName.Split('-');
+                if (nameParts.Count() > 1 && int.TryParse(nameParts.Last(), out num))
                 {
                     // The tag keeps everything up to and including the last '-', so only the
                     // trailing number changes: "A-B-7" gives the tag "A-B-" and tries "A-B-8",
