@@ -877,12 +877,12 @@ namespace Assets.Scripts.Views
             if (File.Exists(dir + refName))
             {
                 var nameTag = "";
-                int num = 0;
+                int suffix = 0;
 
                 // A name whose last '-' segment is an integer counts on from it. For example
                 // "Room-2019-0108-143339" splits off "143339" and the search starts from 143340.
                 var nameParts = refName.Split('-');
-                if (nameParts.Count() > 1 && int.TryParse(nameParts.Last(), out num))
+                if (nameParts.Count() > 1 && int.TryParse(nameParts.Last(), out suffix))
                 {
                     // The tag keeps everything up to and including the last '-', so only the
                     // trailing number changes: "A-B-7" gives the tag "A-B-" and tries "A-B-8",
@@ -901,8 +901,8 @@ namespace Assets.Scripts.Views
                 // refName itself, and the loop runs until a free name turns up on disk.
                 do
                 {
-                    num++;
-                    newName = nameTag + num; 
+                    suffix++;
+                    newName = nameTag + suffix; 
                 }
                 while (File.Exists(dir + newName));
 
