@@ -1123,8 +1123,8 @@ namespace Assets.Scripts.Views
 
                 String api_file_path = VirtualCCHelper.ConfigFolderPath + VirtualCCHelper.LocalMapFileName;
                 FileStream fileStream = new FileStream(api_file_path, FileMode.Create);
-                byte[] bytes1 = System.Text.Encoding.UTF8.GetBytes(jsonString);
-                fileStream.Write(bytes1, 0, bytes1.Length);
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(jsonString);
+                fileStream.Write(bytes, 0, bytes.Length);
 
                 if (fileStream != null)
                 {
