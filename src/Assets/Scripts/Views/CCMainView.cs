@@ -1121,8 +1121,8 @@ namespace Assets.Scripts.Views
                 // truncates any previous file. If Write throws, the stream is left unclosed.
                 string jsonString = JsonUtility.ToJson(VirtualCCHelper.MapDB);
 
-                String api_file_path = VirtualCCHelper.ConfigFolderPath + VirtualCCHelper.LocalMapFileName;
-                FileStream fileStream = new FileStream(api_file_path, FileMode.Create);
+                String mapFilePath = VirtualCCHelper.ConfigFolderPath + VirtualCCHelper.LocalMapFileName;
+                FileStream fileStream = new FileStream(mapFilePath, FileMode.Create);
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(jsonString);
                 fileStream.Write(bytes, 0, bytes.Length);
 
