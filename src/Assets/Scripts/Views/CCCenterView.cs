@@ -1199,8 +1199,8 @@ namespace Assets.Scripts.Views
             List<int> afterCmdIdList = GetCurrentReleationCmdList(_boTree, true);
 
             // Union removes indices that appear in both lists, so no command is undone twice.
-            List<int> co = beforeCmdIdList.Union(afterCmdIdList).ToList().OrderByDescending(x => x).ToList();
-            co.ForEach(x =>
+            List<int> allCmdIdList = beforeCmdIdList.Union(afterCmdIdList).ToList().OrderByDescending(x => x).ToList();
+            allCmdIdList.ForEach(x =>
             {
                 ICmd _ticmd = undoList[x] as ICmd;
                 int id = _ticmd.GetCmdID();
@@ -1239,7 +1239,7 @@ namespace Assets.Scripts.Views
             List<int> beforeCmdIdList = GetCmdList(_boTreeList, false);
             List<int> afterCmdIdList = GetCurrentReleationCmdList(_contionRelIDList, true);
 
-            List<int> co = beforeCmdIdList.Union(afterCmdIdList).ToList().OrderBy(x => x).ToList();
+            List<int> allCmdIdList = beforeCmdIdList.Union(afterCmdIdList).ToList().OrderBy(x => x).ToList();
 
             List<int> eraseUpdateCmdList = afterCmdIdList.OrderByDescending(x => x).ToList();
             eraseUpdateCmdList.ForEach(x =>
@@ -1255,7 +1255,7 @@ namespace Assets.Scripts.Views
                 }
             });
 
-            co.ForEach(ReExecuteCmd);
+            allCmdIdList.ForEach(ReExecuteCmd);
         }
 
         /// <summary>
