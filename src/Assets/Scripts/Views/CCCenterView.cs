@@ -1548,10 +1548,10 @@ namespace Assets.Scripts.Views
                         }
                         else
                         {
-                            string filenameString1 = VirtualCCHelper.JsonFileName;
-                            SavePhotographWidthHeight(dataFilePath, filenameString1);
-                            SaveCCData(dataFilePath, filenameString1);
-                            SavePhotograph(dataFilePath, filenameString1);
+                            string filenameString = VirtualCCHelper.JsonFileName;
+                            SavePhotographWidthHeight(dataFilePath, filenameString);
+                            SaveCCData(dataFilePath, filenameString);
+                            SavePhotograph(dataFilePath, filenameString);
                         }
                     }
                 }
@@ -1579,11 +1579,11 @@ namespace Assets.Scripts.Views
                         }
                         else
                         {
-                            string dataFilePath1 = VirtualCCHelper.JsonFolderPath;
-                            string filenameString1 = VirtualCCHelper.JsonFileName;
-                            SavePhotographWidthHeight(dataFilePath1, filenameString1);
-                            SaveCCData(dataFilePath1, filenameString1);
-                            SavePhotograph(dataFilePath1, filenameString1);
+                            string dataFilePath = VirtualCCHelper.JsonFolderPath;
+                            string filenameString = VirtualCCHelper.JsonFileName;
+                            SavePhotographWidthHeight(dataFilePath, filenameString);
+                            SaveCCData(dataFilePath, filenameString);
+                            SavePhotograph(dataFilePath, filenameString);
 
                         }
                     }
