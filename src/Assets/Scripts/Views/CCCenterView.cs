@@ -2484,10 +2484,9 @@ namespace Assets.Scripts.Views
         {
             if (!VirtualCCHelper.SaveToLocalDB) return;
             SaveCapture(_path, _fileName);
-            string fileName = _fileName;
             // The log file has no suffix, and Load opens JsonFolderPath + JsonFileName with no
             // suffix to match.
-            string combineUrl = _path + fileName;
+            string combineUrl = _path + _fileName;
             FileStream fs = new FileStream(combineUrl, FileMode.Create);
             string str = string.Empty;
             for (int i = 0; i < undoList.Count; i++)
