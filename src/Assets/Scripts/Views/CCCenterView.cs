@@ -2499,8 +2499,8 @@ namespace Assets.Scripts.Views
                 }
             }
             // An empty undoList writes an empty log.
-            byte[] b = Encoding.UTF8.GetBytes(str);
-            fs.Write(b, 0, b.Length);
+            byte[] bytes = Encoding.UTF8.GetBytes(str);
+            fs.Write(bytes, 0, bytes.Length);
             if (fs != null)
             {
                 fs.Close();
@@ -2521,10 +2521,10 @@ namespace Assets.Scripts.Views
             //框框宽高位置信息
             DrawPictureParameter _drawPara = GetDrawWidthHeight();
             string whInfo = JsonUtility.ToJson(_drawPara);
-            byte[] b1 = Encoding.UTF8.GetBytes(whInfo);
+            byte[] bytes = Encoding.UTF8.GetBytes(whInfo);
             string fileName = _path + _fileName + "WHData";
             FileStream fs1 = new FileStream(fileName, FileMode.Create);
-            fs1.Write(b1, 0, b1.Length);
+            fs1.Write(bytes, 0, bytes.Length);
             if (fs1 != null)
             {
                 fs1.Close();
@@ -3505,8 +3505,8 @@ namespace Assets.Scripts.Views
                     strObj += "\n";
                 }
             }
-            byte[] b = Encoding.UTF8.GetBytes(strObj);
-            fs.Write(b, 0, b.Length);
+            byte[] bytes = Encoding.UTF8.GetBytes(strObj);
+            fs.Write(bytes, 0, bytes.Length);
             if (fs != null)
             {
                 fs.Close();
