@@ -2523,11 +2523,11 @@ namespace Assets.Scripts.Views
             string whInfo = JsonUtility.ToJson(_drawPara);
             byte[] bytes = Encoding.UTF8.GetBytes(whInfo);
             string fileName = _path + _fileName + "WHData";
-            FileStream fs1 = new FileStream(fileName, FileMode.Create);
-            fs1.Write(bytes, 0, bytes.Length);
-            if (fs1 != null)
+            FileStream fs = new FileStream(fileName, FileMode.Create);
+            fs.Write(bytes, 0, bytes.Length);
+            if (fs != null)
             {
-                fs1.Close();
+                fs.Close();
             }
         }
 
