@@ -2065,11 +2065,11 @@ namespace Assets.Scripts.Views
                                 item.FrameList.ForEach(fram =>
                                 {
                                     jsonFrame.LeftGuidGroup.Add(fram.GuidString);
-                                    BaseJsonFrame temRight = null;
-                                    CCBaseList.TryGetValue(fram, out temRight);
-                                    if (temRight != null)
+                                    BaseJsonFrame neighbourJsonFrame = null;
+                                    CCBaseList.TryGetValue(fram, out neighbourJsonFrame);
+                                    if (neighbourJsonFrame != null)
                                     {
-                                        temRight.RightGuidGroup.Add(_frm.GuidString);
+                                        neighbourJsonFrame.RightGuidGroup.Add(_frm.GuidString);
                                     }
                                 });
                             });
@@ -2079,11 +2079,11 @@ namespace Assets.Scripts.Views
                                 item.FrameList.ForEach(fram =>
                                 {
                                     jsonFrame.LeftGuidGroup.Add(fram.GuidString);
-                                    BaseJsonFrame temRight = null;
-                                    CCBaseList.TryGetValue(fram, out temRight);
-                                    if (temRight != null)
+                                    BaseJsonFrame neighbourJsonFrame = null;
+                                    CCBaseList.TryGetValue(fram, out neighbourJsonFrame);
+                                    if (neighbourJsonFrame != null)
                                     {
-                                        temRight.RightGuidGroup.Add(_frm.GuidString);
+                                        neighbourJsonFrame.RightGuidGroup.Add(_frm.GuidString);
                                     }
                                 });
                             });
@@ -2093,11 +2093,11 @@ namespace Assets.Scripts.Views
                                 item.FrameList.ForEach(fram =>
                                 {
                                     jsonFrame.RightGuidGroup.Add(fram.GuidString);
-                                    BaseJsonFrame temRight = null;
-                                    CCBaseList.TryGetValue(fram, out temRight);
-                                    if (temRight != null)
+                                    BaseJsonFrame neighbourJsonFrame = null;
+                                    CCBaseList.TryGetValue(fram, out neighbourJsonFrame);
+                                    if (neighbourJsonFrame != null)
                                     {
-                                        temRight.LeftGuidGroup.Add(_frm.GuidString);
+                                        neighbourJsonFrame.LeftGuidGroup.Add(_frm.GuidString);
                                     }
                                 });
                             });
@@ -2107,11 +2107,11 @@ namespace Assets.Scripts.Views
                                 item.FrameList.ForEach(fram =>
                                 {
                                     jsonFrame.RightGuidGroup.Add(fram.GuidString);
-                                    BaseJsonFrame temRight = null;
-                                    CCBaseList.TryGetValue(fram, out temRight);
-                                    if (temRight != null)
+                                    BaseJsonFrame neighbourJsonFrame = null;
+                                    CCBaseList.TryGetValue(fram, out neighbourJsonFrame);
+                                    if (neighbourJsonFrame != null)
                                     {
-                                        temRight.LeftGuidGroup.Add(_frm.GuidString);
+                                        neighbourJsonFrame.LeftGuidGroup.Add(_frm.GuidString);
                                     }
                                 });
                             });
@@ -2121,11 +2121,11 @@ namespace Assets.Scripts.Views
                                 item.FrameList.ForEach(fram =>
                                 {
                                     jsonFrame.UpGuidGroup.Add(fram.GuidString);
-                                    BaseJsonFrame temRight = null;
-                                    CCBaseList.TryGetValue(fram, out temRight);
-                                    if (temRight != null)
+                                    BaseJsonFrame neighbourJsonFrame = null;
+                                    CCBaseList.TryGetValue(fram, out neighbourJsonFrame);
+                                    if (neighbourJsonFrame != null)
                                     {
-                                        temRight.DownGuidGroup.Add(_frm.GuidString);
+                                        neighbourJsonFrame.DownGuidGroup.Add(_frm.GuidString);
                                     }
                                 });
                             });
@@ -2135,11 +2135,11 @@ namespace Assets.Scripts.Views
                                 item.FrameList.ForEach(fram =>
                                 {
                                     jsonFrame.UpGuidGroup.Add(fram.GuidString);
-                                    BaseJsonFrame temRight = null;
-                                    CCBaseList.TryGetValue(fram, out temRight);
-                                    if (temRight != null)
+                                    BaseJsonFrame neighbourJsonFrame = null;
+                                    CCBaseList.TryGetValue(fram, out neighbourJsonFrame);
+                                    if (neighbourJsonFrame != null)
                                     {
-                                        temRight.DownGuidGroup.Add(_frm.GuidString);
+                                        neighbourJsonFrame.DownGuidGroup.Add(_frm.GuidString);
                                     }
                                 });
                             });
