@@ -3342,17 +3342,17 @@ namespace Assets.Scripts.Views
                         ICmd createLeafCmd = new CreateCmd_GlassLeaf(index++, leafPara);
                         createCmdArray.Add(createLeafCmd);
 
-                        UIGlassLeafParameter param1 = new UIGlassLeafParameter();
-                        param1.type = CommandType.Update_GlassLeaf;
-                        param1.GlassLeaf = null;
-                        param1.PreData._angle = 0;
-                        param1.PreData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.Leaves[j].openWay);
-                        param1.PreData._frameJoinType = bsonFrame.Leaves[j].barJoinType;
-                        param1.CurrentData._angle = 0;
-                        param1.CurrentData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.Leaves[j].openWay);
-                        param1.CurrentData._frameJoinType = bsonFrame.Leaves[j].barJoinType;
-                        param1.TargetID = index - 1;
-                        ICmd transLeafCmd = new UpdateCmd_GlassLeaf(index++, param1);
+                        UIGlassLeafParameter partParam = new UIGlassLeafParameter();
+                        partParam.type = CommandType.Update_GlassLeaf;
+                        partParam.GlassLeaf = null;
+                        partParam.PreData._angle = 0;
+                        partParam.PreData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.Leaves[j].openWay);
+                        partParam.PreData._frameJoinType = bsonFrame.Leaves[j].barJoinType;
+                        partParam.CurrentData._angle = 0;
+                        partParam.CurrentData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.Leaves[j].openWay);
+                        partParam.CurrentData._frameJoinType = bsonFrame.Leaves[j].barJoinType;
+                        partParam.TargetID = index - 1;
+                        ICmd transLeafCmd = new UpdateCmd_GlassLeaf(index++, partParam);
                         createCmdArray.Add(transLeafCmd);
                     }
 
@@ -3363,18 +3363,18 @@ namespace Assets.Scripts.Views
                         ICmd createLeafCmd = new CreateCmd_GlassLeaf(index++, leafPara);
                         createCmdArray.Add(createLeafCmd);
 
-                        UIGlassLeafParameter param1 = new UIGlassLeafParameter();
-                        param1.type = CommandType.Update_GlassLeaf;
-                        param1.GlassLeaf = null;
-                        param1.PreData._angle = 0;
-                        param1.PreData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.ScreenLeaves[j].openWay);
-                        param1.PreData._frameJoinType = bsonFrame.ScreenLeaves[j].barJoinType;
-                        param1.CurrentData._angle = 0;
-                        param1.CurrentData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.ScreenLeaves[j].openWay);
-                        param1.CurrentData._frameJoinType = bsonFrame.ScreenLeaves[j].barJoinType;
-                        param1.TargetID = index - 1;
+                        UIGlassLeafParameter partParam = new UIGlassLeafParameter();
+                        partParam.type = CommandType.Update_GlassLeaf;
+                        partParam.GlassLeaf = null;
+                        partParam.PreData._angle = 0;
+                        partParam.PreData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.ScreenLeaves[j].openWay);
+                        partParam.PreData._frameJoinType = bsonFrame.ScreenLeaves[j].barJoinType;
+                        partParam.CurrentData._angle = 0;
+                        partParam.CurrentData._leafOpenWay = (LeafOpenWay)VirtualCCHelper.CCToMCCLeafOpenWay(bsonFrame.ScreenLeaves[j].openWay);
+                        partParam.CurrentData._frameJoinType = bsonFrame.ScreenLeaves[j].barJoinType;
+                        partParam.TargetID = index - 1;
 
-                        ICmd transLeafCmd = new UpdateCmd_GlassLeaf(index++, param1);
+                        ICmd transLeafCmd = new UpdateCmd_GlassLeaf(index++, partParam);
                         createCmdArray.Add(transLeafCmd);
                     }
 
@@ -3385,17 +3385,17 @@ namespace Assets.Scripts.Views
                         ICmd createLeafCmd = new CreateCmd_DoubleGlassLeaf(index++, leafPara);
                         createCmdArray.Add(createLeafCmd);
 
-                        UIDoubleLeafParameter param1 = new UIDoubleLeafParameter();
-                        param1.type = CommandType.Update_DoubleLeaf;
-                        param1.DoubleLeaf = null;
-                        param1.PreData._angle = 0;
-                        param1.PreData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleLeaves[j].openMethod;
-                        param1.PreData._frameJoinType = bsonFrame.DoubleLeaves[j].barJoinType;
-                        param1.CurrentData._angle = 0;
-                        param1.CurrentData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleLeaves[j].openMethod;
-                        param1.CurrentData._frameJoinType = bsonFrame.DoubleLeaves[j].barJoinType;
-                        param1.TargetID = index - 1;
-                        ICmd transLeafCmd = new UpdateCmd_DoubleLeaf(index++, param1);
+                        UIDoubleLeafParameter partParam = new UIDoubleLeafParameter();
+                        partParam.type = CommandType.Update_DoubleLeaf;
+                        partParam.DoubleLeaf = null;
+                        partParam.PreData._angle = 0;
+                        partParam.PreData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleLeaves[j].openMethod;
+                        partParam.PreData._frameJoinType = bsonFrame.DoubleLeaves[j].barJoinType;
+                        partParam.CurrentData._angle = 0;
+                        partParam.CurrentData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleLeaves[j].openMethod;
+                        partParam.CurrentData._frameJoinType = bsonFrame.DoubleLeaves[j].barJoinType;
+                        partParam.TargetID = index - 1;
+                        ICmd transLeafCmd = new UpdateCmd_DoubleLeaf(index++, partParam);
                         createCmdArray.Add(transLeafCmd);
                     }
                     for (int j = 0; j < bsonFrame.DoubleScreenLeaves.Count; j++)
@@ -3405,18 +3405,18 @@ namespace Assets.Scripts.Views
                         ICmd createLeafCmd = new CreateCmd_DoubleScreenLeaf(index++, leafPara);
                         createCmdArray.Add(createLeafCmd);
 
-                        UIDoubleLeafParameter param1 = new UIDoubleLeafParameter();
-                        param1.type = CommandType.Update_DoubleLeaf;
-                        param1.DoubleLeaf = null;
-                        param1.PreData._angle = 0;
-                        param1.PreData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleScreenLeaves[j].openMethod;
-                        param1.PreData._frameJoinType = bsonFrame.DoubleScreenLeaves[j].barJoinType;
-                        param1.CurrentData._angle = 0;
-                        param1.CurrentData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleScreenLeaves[j].openMethod;
-                        param1.CurrentData._frameJoinType = bsonFrame.DoubleScreenLeaves[j].barJoinType;
-                        param1.TargetID = index - 1;
+                        UIDoubleLeafParameter partParam = new UIDoubleLeafParameter();
+                        partParam.type = CommandType.Update_DoubleLeaf;
+                        partParam.DoubleLeaf = null;
+                        partParam.PreData._angle = 0;
+                        partParam.PreData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleScreenLeaves[j].openMethod;
+                        partParam.PreData._frameJoinType = bsonFrame.DoubleScreenLeaves[j].barJoinType;
+                        partParam.CurrentData._angle = 0;
+                        partParam.CurrentData._leafOpenMethod = (LeafOpenMethod)bsonFrame.DoubleScreenLeaves[j].openMethod;
+                        partParam.CurrentData._frameJoinType = bsonFrame.DoubleScreenLeaves[j].barJoinType;
+                        partParam.TargetID = index - 1;
 
-                        ICmd transLeafCmd = new UpdateCmd_DoubleLeaf(index++, param1);
+                        ICmd transLeafCmd = new UpdateCmd_DoubleLeaf(index++, partParam);
                         createCmdArray.Add(transLeafCmd);
                     }
                     for (int j = 0; j < bsonFrame.Sashs.Count; j++)
@@ -3426,20 +3426,20 @@ namespace Assets.Scripts.Views
                         ICmd createLeafCmd = new CreateCmd_Sashs(index++, leafPara);
                         createCmdArray.Add(createLeafCmd);
 
-                        UIBaseSashParameter param1 = new UIBaseSashParameter();
-                        param1.type = CommandType.Update_Sash;
-                        param1.BaseSash = null;
-                        param1.PreData.count = bsonFrame.Sashs[j].count;
-                        param1.PreData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.Sashs[j].openPath);
-                        param1.PreData.frameJoinType = bsonFrame.Sashs[j].barJoinType;
+                        UIBaseSashParameter partParam = new UIBaseSashParameter();
+                        partParam.type = CommandType.Update_Sash;
+                        partParam.BaseSash = null;
+                        partParam.PreData.count = bsonFrame.Sashs[j].count;
+                        partParam.PreData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.Sashs[j].openPath);
+                        partParam.PreData.frameJoinType = bsonFrame.Sashs[j].barJoinType;
                         // The open way is not stored for sashes, so InwardLeft is always used.
-                        param1.PreData.leafOpenWay = LeafOpenWay.InwardLeft;
-                        param1.CurrentData.count = bsonFrame.Sashs[j].count;
-                        param1.CurrentData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.Sashs[j].openPath);
-                        param1.CurrentData.frameJoinType = bsonFrame.Sashs[j].barJoinType;
-                        param1.CurrentData.leafOpenWay = LeafOpenWay.InwardLeft;
-                        param1.TargetID = index - 1;
-                        ICmd transLeafCmd = new UpdateCmd_Sash(index++, param1);
+                        partParam.PreData.leafOpenWay = LeafOpenWay.InwardLeft;
+                        partParam.CurrentData.count = bsonFrame.Sashs[j].count;
+                        partParam.CurrentData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.Sashs[j].openPath);
+                        partParam.CurrentData.frameJoinType = bsonFrame.Sashs[j].barJoinType;
+                        partParam.CurrentData.leafOpenWay = LeafOpenWay.InwardLeft;
+                        partParam.TargetID = index - 1;
+                        ICmd transLeafCmd = new UpdateCmd_Sash(index++, partParam);
                         createCmdArray.Add(transLeafCmd);
                     }
                     for (int j = 0; j < bsonFrame.ScreenSashs.Count; j++)
@@ -3449,19 +3449,19 @@ namespace Assets.Scripts.Views
                         ICmd createLeafCmd = new CreateCmd_Sashs(index++, leafPara);
                         createCmdArray.Add(createLeafCmd);
 
-                        UIBaseSashParameter param1 = new UIBaseSashParameter();
-                        param1.type = CommandType.Update_Sash;
-                        param1.BaseSash = null;
-                        param1.PreData.count = bsonFrame.ScreenSashs[j].count;
-                        param1.PreData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.ScreenSashs[j].openPath);
-                        param1.PreData.frameJoinType = bsonFrame.ScreenSashs[j].barJoinType;
-                        param1.PreData.leafOpenWay = LeafOpenWay.InwardLeft;
-                        param1.CurrentData.count = bsonFrame.ScreenSashs[j].count;
-                        param1.CurrentData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.ScreenSashs[j].openPath);
-                        param1.CurrentData.frameJoinType = bsonFrame.ScreenSashs[j].barJoinType;
-                        param1.CurrentData.leafOpenWay = LeafOpenWay.InwardLeft;
-                        param1.TargetID = index - 1;
-                        ICmd transLeafCmd = new UpdateCmd_Sash(index++, param1);
+                        UIBaseSashParameter partParam = new UIBaseSashParameter();
+                        partParam.type = CommandType.Update_Sash;
+                        partParam.BaseSash = null;
+                        partParam.PreData.count = bsonFrame.ScreenSashs[j].count;
+                        partParam.PreData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.ScreenSashs[j].openPath);
+                        partParam.PreData.frameJoinType = bsonFrame.ScreenSashs[j].barJoinType;
+                        partParam.PreData.leafOpenWay = LeafOpenWay.InwardLeft;
+                        partParam.CurrentData.count = bsonFrame.ScreenSashs[j].count;
+                        partParam.CurrentData.pathWayType = VirtualCCHelper.CCToMCCSashPathWay(bsonFrame.ScreenSashs[j].openPath);
+                        partParam.CurrentData.frameJoinType = bsonFrame.ScreenSashs[j].barJoinType;
+                        partParam.CurrentData.leafOpenWay = LeafOpenWay.InwardLeft;
+                        partParam.TargetID = index - 1;
+                        ICmd transLeafCmd = new UpdateCmd_Sash(index++, partParam);
                         createCmdArray.Add(transLeafCmd);
                     }
                     for (int j = 0; j < bsonFrame.FoldLeafs.Count; j++)
@@ -3471,22 +3471,22 @@ namespace Assets.Scripts.Views
                         ICmd createFoldLeafCmd = new CreateCmd_FoldLeaf(index++, foldLeafPara);
                         createCmdArray.Add(createFoldLeafCmd);
 
-                        UIFoldLeafParameter param1 = new UIFoldLeafParameter();
-                        param1.type = CommandType.Update_FoldLeaf;
-                        param1.FoldLeaf = null;
-                        param1.PreData.leftCount = bsonFrame.FoldLeafs[j].leftCount;
-                        param1.PreData.rightCount = bsonFrame.FoldLeafs[j].rightCount;
+                        UIFoldLeafParameter partParam = new UIFoldLeafParameter();
+                        partParam.type = CommandType.Update_FoldLeaf;
+                        partParam.FoldLeaf = null;
+                        partParam.PreData.leftCount = bsonFrame.FoldLeafs[j].leftCount;
+                        partParam.PreData.rightCount = bsonFrame.FoldLeafs[j].rightCount;
                         // Stored fold leaves carry no joint-bar flag, so it is always false.
-                        param1.PreData.existJointBar = false;
-                        param1.PreData.barJoinType = bsonFrame.FoldLeafs[j].barJoinType;
-                        param1.PreData.leafOpenMethod = (LeafOpenMethod)bsonFrame.FoldLeafs[j].openMethod;
-                        param1.CurrentData.leftCount = bsonFrame.FoldLeafs[j].leftCount;
-                        param1.CurrentData.rightCount = bsonFrame.FoldLeafs[j].rightCount;
-                        param1.CurrentData.existJointBar = false;
-                        param1.CurrentData.barJoinType = bsonFrame.FoldLeafs[j].barJoinType;
-                        param1.CurrentData.leafOpenMethod = (LeafOpenMethod)bsonFrame.FoldLeafs[j].openMethod;
-                        param1.TargetID = index - 1;
-                        ICmd transFoldLeafCmd = new UpdateCmd_FoldLeaf(index++, param1);
+                        partParam.PreData.existJointBar = false;
+                        partParam.PreData.barJoinType = bsonFrame.FoldLeafs[j].barJoinType;
+                        partParam.PreData.leafOpenMethod = (LeafOpenMethod)bsonFrame.FoldLeafs[j].openMethod;
+                        partParam.CurrentData.leftCount = bsonFrame.FoldLeafs[j].leftCount;
+                        partParam.CurrentData.rightCount = bsonFrame.FoldLeafs[j].rightCount;
+                        partParam.CurrentData.existJointBar = false;
+                        partParam.CurrentData.barJoinType = bsonFrame.FoldLeafs[j].barJoinType;
+                        partParam.CurrentData.leafOpenMethod = (LeafOpenMethod)bsonFrame.FoldLeafs[j].openMethod;
+                        partParam.TargetID = index - 1;
+                        ICmd transFoldLeafCmd = new UpdateCmd_FoldLeaf(index++, partParam);
                         createCmdArray.Add(transFoldLeafCmd);
 
                     }
