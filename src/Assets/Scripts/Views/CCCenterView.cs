@@ -3301,10 +3301,10 @@ namespace Assets.Scripts.Views
                         // bar whose two x values are within epsilon is vertical, and any other bar
                         // is horizontal. It is created at its midpoint, so that point has to land
                         // inside the right cell.
-                        Vector2 cV21 = bsonFrame.Mullions[j].p1 * 0.001f;
-                        Vector2 cV22 = bsonFrame.Mullions[j].p2 * 0.001f;
-                        Vector2 cV2 = 0.5f * (cV21 + cV22);
-                        if (Math.Abs(cV21.x - cV22.x) < VirtualCCHelper.FloatEpsilon)
+                        Vector2 p1M = bsonFrame.Mullions[j].p1 * 0.001f;
+                        Vector2 p2M = bsonFrame.Mullions[j].p2 * 0.001f;
+                        Vector2 cV2 = 0.5f * (p1M + p2M);
+                        if (Math.Abs(p1M.x - p2M.x) < VirtualCCHelper.FloatEpsilon)
                         {
                             // i is the frame's position in the file, used as the owner. That
                             // matches the frame's ID only while every earlier entry converted to
