@@ -3535,8 +3535,8 @@ namespace Assets.Scripts.Views
                 ParamModelItem _model = rootObj.ParamModel.FirstOrDefault();
                 // The import is dropped when the first model has no direct sub-model with "窗框" in
                 // its name.
-                ParamModelItem _lightIngleFrameObj = _model.subModels.Find(item => item.modelName.Contains("窗框"));
-                if (_lightIngleFrameObj == null)
+                ParamModelItem _frameSubModel = _model.subModels.Find(item => item.modelName.Contains("窗框"));
+                if (_frameSubModel == null)
                 {
                     Debug.LogError("当前Json不含边框数据");
                     return;
