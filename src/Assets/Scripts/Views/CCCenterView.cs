@@ -3707,13 +3707,13 @@ namespace Assets.Scripts.Views
                 Vector2 posMM = GetCenterPos(target);
                 Vector2 posM = 0.001f * posMM;
 
-                FlyScreenParameter glassParameter = new FlyScreenParameter();
-                glassParameter.type = CommandType.Create_FlyScreen;
-                glassParameter.OwnID = 0;
-                glassParameter.OwnFrame = targetFrame;
-                glassParameter.MousePos = Input.mousePosition;
-                glassParameter.WorldPos = posM;
-                DoCommandCtr(glassParameter);
+                FlyScreenParameter flyScreenParameter = new FlyScreenParameter();
+                flyScreenParameter.type = CommandType.Create_FlyScreen;
+                flyScreenParameter.OwnID = 0;
+                flyScreenParameter.OwnFrame = targetFrame;
+                flyScreenParameter.MousePos = Input.mousePosition;
+                flyScreenParameter.WorldPos = posM;
+                DoCommandCtr(flyScreenParameter);
                 yield return new WaitForSeconds(delayTime);
             }
             //扇处理
