@@ -4057,7 +4057,7 @@ namespace Assets.Scripts.Views
                     double targetWidth = GetWidth(targetItem);
                     double targetX1, targetX2, targetY1, targetY2;
                     GetSidePoint(targetItem, out targetX1, out targetX2, out targetY1, out targetY2);
-                    bool flag = true;
+                    bool touchesNone = true;
                     for (int j = src.Count - 1; j >= 0; j--)
                     {
                         if (i != j)
@@ -4075,11 +4075,11 @@ namespace Assets.Scripts.Views
                             // tolerance.
                             if (minDis <= 0.5 * targetWidth + 0.00001)
                             {
-                                flag = false;
+                                touchesNone = false;
                             }
                         }
                     }
-                    if (flag)
+                    if (touchesNone)
                     {
                         des.Add(targetItem);
                         src.RemoveAt(i);
