@@ -4027,14 +4027,14 @@ namespace Assets.Scripts.Views
         /// </summary>
         private void RotateToXZ(ParamModelItem item, Quaternion rotQuation)
         {
-            Vector3 tempV3 = new Vector3((float)item.absposition.x,
+            Vector3 swappedPos = new Vector3((float)item.absposition.x,
                 (float)item.absposition.z, (float)item.absposition.y);
-            Vector3 tempV3_ = rotQuation * tempV3;
+            Vector3 rotatedPos = rotQuation * swappedPos;
             item.absposition = new ParamVector3()
             {
-                x = tempV3_.x,
-                y = tempV3_.z,
-                z = tempV3_.y
+                x = rotatedPos.x,
+                y = rotatedPos.z,
+                z = rotatedPos.y
             };
         }
 
