@@ -4132,9 +4132,7 @@ namespace Assets.Scripts.Views
         /// </summary>
         private double LineSpace(double x1, double y1, double x2, double y2)
         {
-            double lineLength = 0;
-            lineLength = Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
-            return lineLength;
+            return Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
         }
         /// <summary>
         /// 计算点到线段的三种情况距离
