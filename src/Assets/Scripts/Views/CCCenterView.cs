@@ -4267,9 +4267,9 @@ namespace Assets.Scripts.Views
         {
             ICmd _ticmd = undoList[x] as ICmd;
 
-            int newid = _ticmd.GetCmdID();
+            int cmdId = _ticmd.GetCmdID();
 
-            if (newid >= 100 && newid < 200) //creatCmds
+            if (cmdId >= 100 && cmdId < 200) //creatCmds
             {
                 // x is used both as a command index and as an object ID here.
                 List<int> conReIDList = VirtualCCHelper.GetContionReleationID(VirtualCCHelper.GetBoTree(x));
@@ -4283,7 +4283,7 @@ namespace Assets.Scripts.Views
                     _ticmd.Execute();
                 }
             }
-            else if (newid >= 500 && newid < 600) //updateCmds  
+            else if (cmdId >= 500 && cmdId < 600) //updateCmds  
             {
                 _ticmd.Execute();
                 UpdateFrame(_ticmd.GetCCBase());
