@@ -4273,12 +4273,12 @@ namespace Assets.Scripts.Views
             {
                 // x is used both as a command index and as an object ID here.
                 List<int> conReIDList = VirtualCCHelper.GetContionReleationID(VirtualCCHelper.GetBoTree(x));
-                List<int> newList = VirtualCCHelper.ReleationMap.Select(item => item.Key).ToList();
-                if (conReIDList == null && !newList.Contains(x))
+                List<int> liveIDList = VirtualCCHelper.ReleationMap.Select(item => item.Key).ToList();
+                if (conReIDList == null && !liveIDList.Contains(x))
                 {
                     _ticmd.Execute();
                 }
-                else if (conReIDList != null && conReIDList.All(newList.Contains) && !newList.Contains(x))
+                else if (conReIDList != null && conReIDList.All(liveIDList.Contains) && !liveIDList.Contains(x))
                 {
                     _ticmd.Execute();
                 }
