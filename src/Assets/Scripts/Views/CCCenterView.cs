@@ -1202,17 +1202,17 @@ namespace Assets.Scripts.Views
             List<int> allCmdIdList = beforeCmdIdList.Union(afterCmdIdList).ToList().OrderByDescending(x => x).ToList();
             allCmdIdList.ForEach(x =>
             {
-                ICmd _ticmd = undoList[x] as ICmd;
-                int id = _ticmd.GetCmdID();
+                ICmd cmd = undoList[x] as ICmd;
+                int id = cmd.GetCmdID();
                 // Command IDs 500–599 are updates and 100–199 are creates. Other ranges, such as
                 // deletes, are left alone here.
                 if (id >= 500 && id < 600) //updateCmds  
                 {
-                    _ticmd.Undo();
+                    cmd.Undo();
                 }
                 else if (id >= 100 && id < 200)//CreateCmds 
                 {
-                    _ticmd.Undo();
+                    cmd.Undo();
                 }
             });
 
@@ -1220,11 +1220,11 @@ namespace Assets.Scripts.Views
             List<int> downCmdIdList = afterCmdIdList.OrderBy(x => x).ToList();
             downCmdIdList.ForEach(x =>
             {
-                ICmd _ticmd = undoList[x] as ICmd;
-                int id = _ticmd.GetCmdID();
+                ICmd cmd = undoList[x] as ICmd;
+                int id = cmd.GetCmdID();
                 if (id >= 500 && id < 600) //updateCmds  
                 {
-                    _ticmd.Execute();
+                    cmd.Execute();
                 }
             });
         }
@@ -1244,14 +1244,14 @@ namespace Assets.Scripts.Views
             List<int> eraseUpdateCmdList = afterCmdIdList.OrderByDescending(x => x).ToList();
             eraseUpdateCmdList.ForEach(x =>
             {
-                ICmd _ticmd = undoList[x] as ICmd;
-                int id = _ticmd.GetCmdID();
+                ICmd cmd = undoList[x] as ICmd;
+                int id = cmd.GetCmdID();
                 if (id >= 500 && id < 600) //updateCmds  
                 {
                     // As Undo does: the neighbours the update moved go back first, ReExecuteCmd moves them again
                     if (id != 522)
-                        UndoUpdateFrame(_ticmd.GetCCBase());
-                    _ticmd.Undo();
+                        UndoUpdateFrame(cmd.GetCCBase());
+                    cmd.Undo();
                 }
             });
 
@@ -1272,9 +1272,9 @@ namespace Assets.Scripts.Views
             //从下标Min开始迭代，目标id被list包含则该命令归属
             for (int i = idList.Min(); i < undoList.Count; i++)
             {
-                ICmd _ticmd = undoList[i] as ICmd;
+                ICmd cmd = undoList[i] as ICmd;
                 // A negative target means the command has no single target.
-                if (_ticmd.GetTargetID() >= 0 && idList.Contains(_ticmd.GetTargetID()) && !cmdList.Contains(i))
+                if (cmd.GetTargetID() >= 0 && idList.Contains(cmd.GetTargetID()) && !cmdList.Contains(i))
                 {
                     cmdList.Add(i);
                 }
@@ -1301,8 +1301,8 @@ namespace Assets.Scripts.Views
             List<int> targetIDList = _conRelList;
             for (int i = 0; i < undoList.Count; i++)
             {
-                ICmd _ticmd = undoList[i] as ICmd;
-                if (_ticmd.GetTargetID() >= 0 && targetIDList.Contains(_ticmd.GetTargetID()) && !cmdList.Contains(i))
+                ICmd cmd = undoList[i] as ICmd;
+                if (cmd.GetTargetID() >= 0 && targetIDList.Contains(cmd.GetTargetID()) && !cmdList.Contains(i))
                 {
                     cmdList.Add(i);
                 }
@@ -4265,9 +4265,9 @@ namespace Assets.Scripts.Views
         /// </summary>
         private void ReExecuteCmd(int x)
         {
-            ICmd _ticmd = undoList[x] as ICmd;
+            ICmd cmd = undoList[x] as ICmd;
 
-            int cmdId = _ticmd.GetCmdID();
+            int cmdId = cmd.GetCmdID();
 
             if (cmdId >= 100 && cmdId < 200) //creatCmds
             {
@@ -4276,17 +4276,17 @@ namespace Assets.Scripts.Views
                 List<int> liveIDList = VirtualCCHelper.ReleationMap.Select(item => item.Key).ToList();
                 if (conReIDList == null && !liveIDList.Contains(x))
                 {
-                    _ticmd.Execute();
+                    cmd.Execute();
                 }
                 else if (conReIDList != null && conReIDList.All(liveIDList.Contains) && !liveIDList.Contains(x))
                 {
-                    _ticmd.Execute();
+                    cmd.Execute();
                 }
             }
             else if (cmdId >= 500 && cmdId < 600) //updateCmds  
             {
-                _ticmd.Execute();
-                UpdateFrame(_ticmd.GetCCBase());
+                cmd.Execute();
+                UpdateFrame(cmd.GetCCBase());
             }
         }
         /// <summary>
