@@ -2486,8 +2486,8 @@ namespace Assets.Scripts.Views
             SaveCapture(_path, _fileName);
             // The log file has no suffix, and Load opens JsonFolderPath + JsonFileName with no
             // suffix to match.
-            string combineUrl = _path + _fileName;
-            FileStream fs = new FileStream(combineUrl, FileMode.Create);
+            string logFilePath = _path + _fileName;
+            FileStream fs = new FileStream(logFilePath, FileMode.Create);
             string str = string.Empty;
             for (int i = 0; i < undoList.Count; i++)
             {
@@ -3493,8 +3493,8 @@ namespace Assets.Scripts.Views
                 }
 
             }
-            string combineUrl = path + "CCData1";
-            FileStream fs = new FileStream(combineUrl, FileMode.Create);
+            string logFilePath = path + "CCData1";
+            FileStream fs = new FileStream(logFilePath, FileMode.Create);
             string strObj = string.Empty;
             for (int i = 0; i < createCmdArray.Count; i++)
             {
