@@ -39,9 +39,9 @@ namespace Assets.Scripts.Views
         /// <summary>
         /// The integer from the view is passed through unchanged.
         /// </summary>
-        void DoClearData(int i)
+        void DoClearData(int value)
         {
-            ms_Main_ClearDate.Dispatch(i);
+            ms_Main_ClearDate.Dispatch(value);
         }
     }
 }
