@@ -30,13 +30,13 @@ namespace Assets.Scripts.Views
         }
 
         // Shared with CCUIFrameCAAncillaryView.
-        internal static void Show(FrameCA frame, InputField wallHeight, InputField input)
+        internal static void Show(FrameCA frame, InputField wallHeight, InputField arcHeight)
         {
             wallHeight.text = frame.WallHeightMM.ToString();
-            input.text = frame.ArcHeightMM.ToString();
+            arcHeight.text = frame.ArcHeightMM.ToString();
         }
 
-        internal static UIFrameCAParameter Build(FrameCA frame, InputField wallHeight, InputField input)
+        internal static UIFrameCAParameter Build(FrameCA frame, InputField wallHeight, InputField arcHeight)
         {
             UIFrameCAParameter para = new UIFrameCAParameter { type = CommandType.Update_FrameCA, FrameCA = frame, TargetID = frame.OwnID };
             para.PreData = new UIFrameCAParaDetile
@@ -46,7 +46,7 @@ namespace Assets.Scripts.Views
             };
             para.CurrentData = para.PreData;
             para.CurrentData.WallHeightMM = Number(wallHeight);
-            para.CurrentData.ArcHeightMM = Number(input);
+            para.CurrentData.ArcHeightMM = Number(arcHeight);
             return para;
         }
     }

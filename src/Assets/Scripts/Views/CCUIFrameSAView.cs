@@ -30,13 +30,13 @@ namespace Assets.Scripts.Views
         }
 
         // Shared with CCUIFrameSAAncillaryView.
-        internal static void Show(FrameSA frame, InputField wallHeight, InputField input)
+        internal static void Show(FrameSA frame, InputField wallHeight, InputField arcHeight)
         {
             wallHeight.text = frame.WallHeightMM.ToString();
-            input.text = frame.ArcHeightMM.ToString();
+            arcHeight.text = frame.ArcHeightMM.ToString();
         }
 
-        internal static UIFrameSAParameter Build(FrameSA frame, InputField wallHeight, InputField input)
+        internal static UIFrameSAParameter Build(FrameSA frame, InputField wallHeight, InputField arcHeight)
         {
             UIFrameSAParameter para = new UIFrameSAParameter { type = CommandType.Update_FrameSA, FrameSA = frame, TargetID = frame.OwnID };
             para.PreData = new UIFrameSAParaDetile
@@ -46,7 +46,7 @@ namespace Assets.Scripts.Views
             };
             para.CurrentData = para.PreData;
             para.CurrentData.WallHeightMM = Number(wallHeight);
-            para.CurrentData.ArcHeightMM = Number(input);
+            para.CurrentData.ArcHeightMM = Number(arcHeight);
             return para;
         }
     }

@@ -30,13 +30,13 @@ namespace Assets.Scripts.Views
         }
 
         // Shared with CCUIFrameTRAncillaryView.
-        internal static void Show(FrameTR frame, InputField wallHeight, InputField input)
+        internal static void Show(FrameTR frame, InputField wallHeight, InputField triangleHeight)
         {
             wallHeight.text = frame.WallHeightMM.ToString();
-            input.text = frame.TriagnelHeightMM.ToString();
+            triangleHeight.text = frame.TriagnelHeightMM.ToString();
         }
 
-        internal static UIFrameTRParameter Build(FrameTR frame, InputField wallHeight, InputField input)
+        internal static UIFrameTRParameter Build(FrameTR frame, InputField wallHeight, InputField triangleHeight)
         {
             UIFrameTRParameter para = new UIFrameTRParameter { type = CommandType.Update_FrameTR, FrameTR = frame, TargetID = frame.OwnID };
             para.PreData = new UIFrameTRParaDetile
@@ -46,7 +46,7 @@ namespace Assets.Scripts.Views
             };
             para.CurrentData = para.PreData;
             para.CurrentData.WallHeightMM = Number(wallHeight);
-            para.CurrentData.TriagnelHeightMM = Number(input);
+            para.CurrentData.TriagnelHeightMM = Number(triangleHeight);
             return para;
         }
     }
