@@ -106,9 +106,7 @@ namespace Assets.Scripts.Views
                                     // ScreenToWorldPoint lands on the frame's plane; e.g. camera
                                     // at z -10 and frame at 0 gives 10.
                                     tmpPos.z = System.Math.Abs(tmpFrame.AttachObject.transform.position.z - Camera.main.gameObject.transform.position.z);
-                                    Vector3 tmppppts = Camera.main.ScreenToWorldPoint(tmpPos);
-
-                                    tmpParameter.WorldPos = tmppppts;
+                                    tmpParameter.WorldPos = Camera.main.ScreenToWorldPoint(tmpPos);
                                 }
                             }
                         }

@@ -83,9 +83,7 @@ namespace Assets.Scripts.Views
                                 // Uses the camera-to-frame z distance so the world point lies on
                                 // the frame's plane.
                                 tmpPos.z = Math.Abs(tmpFrame.AttachObject.transform.position.z - Camera.main.gameObject.transform.position.z);
-                                Vector3 tmppppts = Camera.main.ScreenToWorldPoint(tmpPos);
-
-                                tmpParameter.WorldPos = tmppppts;
+                                tmpParameter.WorldPos = Camera.main.ScreenToWorldPoint(tmpPos);
                             }
                         }
                     }
