@@ -67,7 +67,7 @@ namespace Assets.Scripts.Views
                 Debug.Log("MapDBView  id:" + cataLogID);
                 ccServerGroupID = cataLogID;
 
-                StartCoroutine(RefreshPanelForCC((int)cataLogID));
+                StartCoroutine(RefreshPanelForCC(cataLogID));
             }
         }
 
