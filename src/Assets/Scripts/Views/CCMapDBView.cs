@@ -291,8 +291,7 @@ namespace Assets.Scripts.Views
         string GetFileName(string _url)
         {
             string[] results = WWW.UnEscapeURL(_url).Split(new char[] { '/' });
-            string filename = results[results.Length - 1];
-            return filename;
+            return results[results.Length - 1];
         }
 
         /// <summary>
