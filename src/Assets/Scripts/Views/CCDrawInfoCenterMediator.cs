@@ -26,9 +26,9 @@ namespace Assets.Scripts.Views
             ms_Draw_Info.AddListener(DoInfo);
         }
 
-        void DoInfo(string obj)
+        void DoInfo(string message)
         {
-            ccInfoCenterView.DoInfo(obj);
+            ccInfoCenterView.DoInfo(message);
         }
     }
 }

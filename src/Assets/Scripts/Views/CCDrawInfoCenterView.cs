@@ -22,13 +22,13 @@ namespace Assets.Scripts.Views
             btn.onClick.AddListener(DoClose);
         }
 
-        internal void DoInfo(string obj)
+        internal void DoInfo(string message)
         {
             // Activates before setting the text, so each new message reopens a closed pop-up and
             // replaces any earlier text.
             gameObject.SetActive(true);
 
-            contents.text = obj;
+            contents.text = message;
                
         }
 

@@ -40,9 +40,9 @@ namespace Assets.Scripts.Views
             ccMapDBView.InfoSignal.AddListener(DoInfo);
         }
 
-        private void DoInfo(string obj)
+        private void DoInfo(string message)
         {
-           ms_Main_Info.Dispatch(obj);
+           ms_Main_Info.Dispatch(message);
         }
 
         #region event handler

@@ -25,9 +25,9 @@ namespace Assets.Scripts.Views
         /// <summary>
         /// Each message replaces the previous text instead of adding to it.
         /// </summary>
-        private void DoInfo(string obj)
+        private void DoInfo(string message)
         {
-            ccInfoCenterView.DoInfo(obj);
+            ccInfoCenterView.DoInfo(message);
         }
     }
 }

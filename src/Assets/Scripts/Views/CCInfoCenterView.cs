@@ -26,11 +26,11 @@ namespace Assets.Scripts.Views
             btn.onClick.AddListener(DoClose);
         }
 
-        internal void DoInfo(string obj)
+        internal void DoInfo(string message)
         {
             this.gameObject.SetActive(true);
 
-            contents.text = obj;
+            contents.text = message;
         }
 
         public void DoClose()

@@ -20,9 +20,9 @@ namespace Assets.Scripts.Views
             ms_Message.AddListener(DoSendMessage);
         }
 
-        void DoSendMessage(string obj)
+        void DoSendMessage(string message)
         {
-            ccMessageCenterView.DoMessage(obj);
+            ccMessageCenterView.DoMessage(message);
         }
     }
 }
