@@ -80,11 +80,11 @@ namespace Assets.Scripts.Views
             MessageList.Add(info);
 
             // Each message adds a list item that is never removed, so history grows without bound.
-            GameObject gameObject = GameObject.Instantiate(_messageItemPrefab) as GameObject;
+            GameObject messageItem = GameObject.Instantiate(_messageItemPrefab) as GameObject;
 
-            gameObject.transform.SetParent(ItemGroup.transform);
-            gameObject.transform.localScale = Vector3.one;
-            gameObject.GetComponentInChildren<Text>().text = info;
+            messageItem.transform.SetParent(ItemGroup.transform);
+            messageItem.transform.localScale = Vector3.one;
+            messageItem.GetComponentInChildren<Text>().text = info;
 
             // Each message restarts the 5 s timer, so an earlier timer does not blank a newer title.
             StopCoroutine("CloseTextMessage");
