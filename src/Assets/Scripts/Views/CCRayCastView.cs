@@ -60,9 +60,9 @@ namespace Assets.Scripts.Views
         /// Real time of the previous single click; starts at zero, so the first click cannot count
         /// as a double click.
         /// </summary>
-        float t1;
+        float lastClickTime;
 
-        float t2;
+        float clickTime;
 
         void Update()
         {
@@ -84,11 +84,11 @@ namespace Assets.Scripts.Views
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
-                    t2 = Time.realtimeSinceStartup;
+                    clickTime = Time.realtimeSinceStartup;
 
                     // A second hit within 0.25 seconds, for example at 3.10 and 3.30, counts as a
                     // double click only if it lands on the part already selected.
-                    if (t2 - t1 < 0.25f)
+                    if (clickTime - lastClickTime < 0.25f)
                     {
                         // Resolve to the owning object the same way selection does, or a click on
                         // a child would never match CurrentGameObject.
@@ -104,7 +104,7 @@ namespace Assets.Scripts.Views
                     }
                     // Only a click that is not a double click restarts the timer, so a triple
                     // click gives a double click then a new single click.
-                    t1 = t2;
+                    lastClickTime = clickTime;
 
                     VirtualCCHelper.CurrentGameObject = hit.transform.gameObject;
                     // Clears every highlight under the root before marking the new selection, so
