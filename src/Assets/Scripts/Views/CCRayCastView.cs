@@ -92,11 +92,11 @@ namespace Assets.Scripts.Views
                     {
                         // Resolve to the owning object the same way selection does, or a click on
                         // a child would never match CurrentGameObject.
-                        GameObject dgameobject = hit.transform.gameObject;
-                        SelfManager ddselfManager = dgameobject.GetComponent<SelfManager>();
-                        if (ddselfManager != null)
-                            dgameobject = ddselfManager.OwnGameObject;
-                        if (VirtualCCHelper.CurrentGameObject == dgameobject)
+                        GameObject clickedObject = hit.transform.gameObject;
+                        SelfManager clickedSelfManager = clickedObject.GetComponent<SelfManager>();
+                        if (clickedSelfManager != null)
+                            clickedObject = clickedSelfManager.OwnGameObject;
+                        if (VirtualCCHelper.CurrentGameObject == clickedObject)
                         {
                             DoubleSignal.Dispatch();
                             return;
