@@ -110,14 +110,14 @@ namespace Assets.Scripts.Views
                     // Clears every highlight under the root before marking the new selection, so
                     // only one part is red at a time.
                     ResetGameObject(rootGameObject);
-                    GameObject gameObject = hit.transform.gameObject;
+                    GameObject selectedObject = hit.transform.gameObject;
                     SelfManager selfManager = VirtualCCHelper.CurrentGameObject.GetComponent<SelfManager>();
                     if (selfManager != null)
                     {
-                        gameObject = selfManager.OwnGameObject;
-                        VirtualCCHelper.CurrentGameObject = gameObject;
+                        selectedObject = selfManager.OwnGameObject;
+                        VirtualCCHelper.CurrentGameObject = selectedObject;
                     }
-                    SetGameObject(gameObject);
+                    SetGameObject(selectedObject);
                     // Clicks on these named value labels also request automatic editing of that
                     // value after the highlight is applied.
                     if (hit.transform.gameObject.name == "FrameHDownValue" || hit.transform.gameObject.name == "FrameVRightValue" || hit.transform.gameObject.name == "FrameHUpValue"
