@@ -139,9 +139,9 @@ namespace Assets.Scripts.Views
         /// Keeps a single highlighted button: the previous one returns to white and the clicked one
         /// turns yellow.
         /// </summary>
-        void DoBtnClick(GameObject gameObject)
+        void DoBtnClick(GameObject buttonObject)
         {
-            Image image = gameObject.GetComponent<Image>();
+            Image image = buttonObject.GetComponent<Image>();
 
             if (image != null)
             {
