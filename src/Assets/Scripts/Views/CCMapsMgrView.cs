@@ -163,7 +163,7 @@ namespace Assets.Scripts.Views
 
             // Counts every built row, server tree included, so the first ordinary row is
             // auto-selected only when it is the first row overall.
-            int i2 = 0;
+            int rowCount = 0;
             foreach (MCCProductCategoryInfo item in VirtualCCHelper.ProductCategoryInfoData.ProductCategoryInfoList)
             {
                 // Case-insensitive name match turns this category into the server library tree
@@ -182,7 +182,7 @@ namespace Assets.Scripts.Views
                     // whatever the category holds.
                     tree.Inject(treeViewModel.RootNode);
                     ccserver.GetComponentInChildren<Text>().text = item.Name;
-                    i2++;
+                    rowCount++;
                     continue;
                 }
                 // Local copy captured by the handlers below so each one keeps its own category.
@@ -275,7 +275,7 @@ namespace Assets.Scripts.Views
                 {
                     if (VirtualCCHelper.currentProductCategory == null)
                     {
-                        if (i2 == 0)
+                        if (rowCount == 0)
                         {
                             leftMgrItem.onItemButtonClicked();
                         }
@@ -295,12 +295,12 @@ namespace Assets.Scripts.Views
                     // Outside mode 0 the filter signal is sent once per ordinary row.
                     this.DataFilterSignal.Dispatch();
                 }
-                i2++;
+                rowCount++;
             }
 
             // With no rows at all, the filter signal is still sent once so the content view
             // updates.
-            if (i2 == 0)
+            if (rowCount == 0)
             {
                 this.DataFilterSignal.Dispatch();
             }
