@@ -93,15 +93,15 @@ namespace Assets.Scripts.Views
 
         public void onCreateButtonClicked()
         {
-            CCMainGetnameView CCMainGetnameView = getnameViewGameObject.GetComponent<CCMainGetnameView>();
+            CCMainGetnameView ccMainGetnameView = getnameViewGameObject.GetComponent<CCMainGetnameView>();
             // Chinese prompt text is shown as the dialog title; the second argument pre-fills the
             // input, empty for a new category.
-            CCMainGetnameView.showDialog("输入图库名称",string.Empty);
+            ccMainGetnameView.showDialog("输入图库名称",string.Empty);
 
             // Clears handlers left by earlier uses of this shared dialog, so one OK press runs
             // only this create action.
-            CCMainGetnameView.removeAllDelegate();
-            CCMainGetnameView.onOkButton += ((value) => { 
+            ccMainGetnameView.removeAllDelegate();
+            ccMainGetnameView.onOkButton += ((value) => { 
                 // New Id is the largest existing Id plus one, e.g. Ids 1, 4, 7 give 8; an empty
                 // list gives 1. Ids at or below zero are ignored by the scan.
                 int newId = 0;
