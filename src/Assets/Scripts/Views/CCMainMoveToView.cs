@@ -212,20 +212,20 @@ namespace Assets.Scripts.Views
                         File.Copy(mapPath + "WHData", mapPathDest + "WHData");
 
                         string file = mapPath;
-                        string file1 = mapPath + ".png";
-                        string file2 = mapPath + "L.png";
-                        string file3 = mapPath + "CCData";
-                        string file4 = mapPath + "WHData";
+                        string pngFile = mapPath + ".png";
+                        string largePngFile = mapPath + "L.png";
+                        string ccDataFile = mapPath + "CCData";
+                        string whDataFile = mapPath + "WHData";
                         FileInfo fileInfo = new FileInfo(file);
-                        FileInfo fileInfo1 = new FileInfo(file1);
-                        FileInfo fileInfo2 = new FileInfo(file2);
-                        FileInfo fileInfo3 = new FileInfo(file3);
-                        FileInfo fileInfo4 = new FileInfo(file4);
+                        FileInfo pngFileInfo = new FileInfo(pngFile);
+                        FileInfo largePngFileInfo = new FileInfo(largePngFile);
+                        FileInfo ccDataFileInfo = new FileInfo(ccDataFile);
+                        FileInfo whDataFileInfo = new FileInfo(whDataFile);
                         fileInfo.Delete();
-                        fileInfo1.Delete();
-                        fileInfo2.Delete();
-                        fileInfo3.Delete();
-                        fileInfo4.Delete();
+                        pngFileInfo.Delete();
+                        largePngFileInfo.Delete();
+                        ccDataFileInfo.Delete();
+                        whDataFileInfo.Delete();
 
 
                         // The entry is renamed and moved in memory only after its files are gone
@@ -266,20 +266,20 @@ namespace Assets.Scripts.Views
                         File.Copy(mapPath + "WHData", mapPathDest + "WHData");
 
                         string file = mapPath;
-                        string file1 = mapPath + ".png";
-                        string file2 = mapPath + "L.png";
-                        string file3 = mapPath + "CCData";
-                        string file4 = mapPath + "WHData";
+                        string pngFile = mapPath + ".png";
+                        string largePngFile = mapPath + "L.png";
+                        string ccDataFile = mapPath + "CCData";
+                        string whDataFile = mapPath + "WHData";
                         FileInfo fileInfo = new FileInfo(file);
-                        FileInfo fileInfo1 = new FileInfo(file1);
-                        FileInfo fileInfo2 = new FileInfo(file2);
-                        FileInfo fileInfo3 = new FileInfo(file3);
-                        FileInfo fileInfo4 = new FileInfo(file4);
+                        FileInfo pngFileInfo = new FileInfo(pngFile);
+                        FileInfo largePngFileInfo = new FileInfo(largePngFile);
+                        FileInfo ccDataFileInfo = new FileInfo(ccDataFile);
+                        FileInfo whDataFileInfo = new FileInfo(whDataFile);
                         fileInfo.Delete();
-                        fileInfo1.Delete();
-                        fileInfo2.Delete();
-                        fileInfo3.Delete();
-                        fileInfo4.Delete();
+                        pngFileInfo.Delete();
+                        largePngFileInfo.Delete();
+                        ccDataFileInfo.Delete();
+                        whDataFileInfo.Delete();
 
 
                         mapInfo.MapName = mapNameDest;
