@@ -118,10 +118,10 @@ namespace Assets.Scripts.Views
                         this.preGameObjectProject = leftMgrItem.itemButtonGameObject;
                         this.preGameObjectProject.GetComponent<Image>().color = new Color(0.99607843f, 0.48235294f, 0.30980393f, 1f);
 
-                        Text[] t = this.preGameObjectProject.GetComponentsInChildren<Text>();
-                        foreach (Text tt in t)
+                        Text[] texts = this.preGameObjectProject.GetComponentsInChildren<Text>();
+                        foreach (Text text in texts)
                         {
-                            tt.color = Color.white;
+                            text.color = Color.white;
                         }
 
                         this.preProjectCategoryInfo = projectCategoryInfo;
