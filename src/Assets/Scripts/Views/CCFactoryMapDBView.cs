@@ -29,8 +29,8 @@ namespace Assets.Scripts.Views
 
         string file;
         HttpAsynMap httpAsyn;
-        int currentColorCount = 0;
-        int totalColorCount = 0;
+        int loadedFileCount = 0;
+        int totalFileCount = 0;
         private GameObject loadAsync;
         public Signal LoadSignal = new Signal();
         public Signal<string> InfoSignal = new Signal<string>(); 
@@ -160,8 +160,8 @@ namespace Assets.Scripts.Views
             });
             // Counters track completion of this batch; OnLoaded logs once the count reaches the
             // total.
-            totalColorCount = urlList.Count;
-            currentColorCount = 0;
+            totalFileCount = urlList.Count;
+            loadedFileCount = 0;
             urlList.ForEach(item =>
             {
                 var asyn = AsyncDownMgr.GetInstance();
@@ -258,8 +258,8 @@ namespace Assets.Scripts.Views
                 {
                     VirtualCCHelper.AddDownFile(ref urlList, remoteFolder, WWW.EscapeURL(item.design_name));
                 });
-                totalColorCount = urlList.Count;
-                currentColorCount = 0;
+                totalFileCount = urlList.Count;
+                loadedFileCount = 0;
                 urlList.ForEach(item =>
                 {
                     HttpPackage package = new HttpPackage(item, OnLoaded);
@@ -322,8 +322,8 @@ namespace Assets.Scripts.Views
             }
             // The completion log fires at every callback once the count reaches the total, not
             // just once.
-            currentColorCount++;
-            if (currentColorCount >= totalColorCount)
+            loadedFileCount++;
+            if (loadedFileCount >= totalFileCount)
             {
                 Debug.Log("远端图库: 下载完全(DownLoad Success)");
             }

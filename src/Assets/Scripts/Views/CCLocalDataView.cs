@@ -287,8 +287,8 @@ namespace Assets.Scripts.Views
 
                     // The counters are reset before any download is queued, so progress is
                     // measured against this batch only.
-                    totalColorCount = urlList.Count;
-                    currentColorCount = 0;
+                    totalFileCount = urlList.Count;
+                    loadedFileCount = 0;
                     urlList.ForEach(item =>
                     {
                         HttpPackage httpPackage = new HttpPackage(item, OnLoaded);
@@ -304,8 +304,8 @@ namespace Assets.Scripts.Views
             }
         }
 
-        int currentColorCount = 0;
-        int totalColorCount = 0;
+        int loadedFileCount = 0;
+        int totalFileCount = 0;
         void OnLoaded(string _url, string _path)
         {
             // A zip archive is extracted into the folder that holds it: everything before the last
@@ -316,12 +316,12 @@ namespace Assets.Scripts.Views
                 string tarPath = _path.Substring(0, index);
                 ZipUtility.UnzipFile(_path, tarPath);
             }
-            currentColorCount++;
+            loadedFileCount++;
 
             // Integer progress, for example 3 of 8 files gives (int)37.5 = 37. It reaches 100 only
             // when every queued file has called back.
-            VirtualCCHelper.SyncServerLoadingValue = (int)(100f * ((float)currentColorCount / totalColorCount));
-            if (currentColorCount >= totalColorCount)
+            VirtualCCHelper.SyncServerLoadingValue = (int)(100f * ((float)loadedFileCount / totalFileCount));
+            if (loadedFileCount >= totalFileCount)
             {
                 Debug.Log("远端图库: 下载完全(DownLoad Success)");
                 VirtualCCHelper.SyncServerLoadingValue = 100;

@@ -34,8 +34,8 @@ namespace Assets.Scripts.Views
 
         private HttpAsynMap httpAsyn;
 
-        private int currentColorCount = 0;
-        private int totalColorCount = 0;
+        private int loadedFileCount = 0;
+        private int totalFileCount = 0;
 
         /// <summary>
         /// -1 until a catalogue is chosen, then reused by Refresh in server mode.
@@ -242,14 +242,14 @@ namespace Assets.Scripts.Views
         }
 
         /// <summary>
-        /// Counts finished downloads; with totalColorCount at 0 the first call already counts as
+        /// Counts finished downloads; with totalFileCount at 0 the first call already counts as
         /// done.
         /// </summary>
         void OnLoaded(string _url, string _path)
         {
             Debug.Log("OnLoaded   _url:" + _url + "     _path:" + _path);
-            currentColorCount++;
-            if (currentColorCount >= totalColorCount)
+            loadedFileCount++;
+            if (loadedFileCount >= totalFileCount)
             {
                 Debug.Log("DownLoad Success");
 
