@@ -362,7 +362,7 @@ namespace Assets.Scripts.Views
         public void DoDraw()
         {
             // Scene index 2 is the drawing scene loaded through Jump.
-            StartCoroutine(Jump(2));
+            StartCoroutine(Jump((int)GameScenes.FightCCEngine));
         }
 
         /// <summary>
