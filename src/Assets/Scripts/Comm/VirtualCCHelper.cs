@@ -1172,7 +1172,7 @@ namespace Assets.Scripts.Comm
 
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
-                    return (int)response.StatusCode == (int)200;
+                    return (int)response.StatusCode == 200;
                 }
             }
             catch (Exception ex)
