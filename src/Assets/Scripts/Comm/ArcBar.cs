@@ -63,7 +63,7 @@ namespace Assets.Scripts.Comm
             set {
                 // Setting the height in millimetres stores it rounded in metres, for example 1250
                 // becomes 1.25.
-                _arcHeightM = (float)(VirtualCCHelper.RoundM(value * 0.001f));
+                _arcHeightM = VirtualCCHelper.RoundM(value * 0.001f);
             }
         }
 
