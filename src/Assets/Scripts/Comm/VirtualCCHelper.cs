@@ -1220,50 +1220,50 @@ namespace Assets.Scripts.Comm
 
         public static void SetLeafRotation(GameObject target, LeafOpenWay leafOpenWay, int angle)
         {
-            Quaternion o = Quaternion.identity;
+            Quaternion rotation = Quaternion.identity;
 
             if (leafOpenWay == LeafOpenWay.InwardLeft)
             {
-                o = Quaternion.Euler(0.0f, angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.OutwardLeft)
             {
-                o = Quaternion.Euler(0.0f, -angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, -angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.InwardDown)
             {
-                o = Quaternion.Euler(-angle, 0.0f, 0.0f);
+                rotation = Quaternion.Euler(-angle, 0.0f, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.OutwardUp)
             {
-                o = Quaternion.Euler(-angle, 0.0f, 0.0f);
+                rotation = Quaternion.Euler(-angle, 0.0f, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.InwardLeftDown)
             {
-                o = Quaternion.Euler(0.0f, angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.OutwardLeftUp)
             {
-                o = Quaternion.Euler(0.0f, -angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, -angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.InwardRight)
             {
-                o = Quaternion.Euler(0.0f, -angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, -angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.OutwardRight)
             {
-                o = Quaternion.Euler(0.0f, angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.InwardRightDown)
             {
-                o = Quaternion.Euler(0.0f, -angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, -angle, 0.0f);
             }
             else if (leafOpenWay == LeafOpenWay.OutwardRightUp)
             {
-                o = Quaternion.Euler(0.0f, angle, 0.0f);
+                rotation = Quaternion.Euler(0.0f, angle, 0.0f);
             }
 
-            target.transform.localRotation = o;
+            target.transform.localRotation = rotation;
         }
 
         //转换开启方式
