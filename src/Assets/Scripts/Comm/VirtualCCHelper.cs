@@ -1416,9 +1416,9 @@ namespace Assets.Scripts.Comm
         {
             List<int> intBoTreeList = new List<int>();
 
-            BoTree<int> b = GetBoTree(boTree.Data);
+            BoTree<int> treeNode = GetBoTree(boTree.Data);
 
-            TraverseID(b, intBoTreeList);
+            TraverseID(treeNode, intBoTreeList);
 
             if (descending)
             {
@@ -1469,7 +1469,7 @@ namespace Assets.Scripts.Comm
 
             List<int> intBoTreeList = new List<int>();
 
-            BoTree<int> b = GetBoTree(boTree.Data);
+            BoTree<int> treeNode = GetBoTree(boTree.Data);
 
             TraverseContionID(boTree, intBoTreeList);
 
