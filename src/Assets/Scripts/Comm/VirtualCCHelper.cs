@@ -663,14 +663,12 @@ namespace Assets.Scripts.Comm
 
         public static float ConvertDegreesToRadians(double degrees)
         {
-            float radians = (float)((Math.PI / 180) * degrees);
-            return (radians);
+            return (float)((Math.PI / 180) * degrees);
         }
 
         public static float ConvertRadiansToDegrees(double Radians)
         {
-            float degrees = (float)(Radians / (Math.PI / 180));
-            return degrees;
+            return (float)(Radians / (Math.PI / 180));
         }
 
         public static Vector3 RoundM(Vector3 _value)
@@ -1185,9 +1183,8 @@ namespace Assets.Scripts.Comm
         public static string GetURLFileName(string _url)
         {
             string[] str = WWW.UnEscapeURL(_url).Split('/');
-            string strFileName = str[str.Length - 1];
 
-            return strFileName;
+            return str[str.Length - 1];
         }
 
         public static void UpdateTextSize(TextMesh _textMesh, InfoLabelType _infoLabelType)
@@ -1879,9 +1876,7 @@ namespace Assets.Scripts.Comm
             //防止赋值引用关系
             var productStr = JsonUtility.ToJson(productInfo);
 
-            ProductInfoKS productInfoKS = JsonUtility.FromJson<ProductInfoKS>(productStr);
-
-            return productInfoKS;
+            return JsonUtility.FromJson<ProductInfoKS>(productStr);
         }
 
         /// <summary>
