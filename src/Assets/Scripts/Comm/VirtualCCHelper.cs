@@ -1124,11 +1124,7 @@ namespace Assets.Scripts.Comm
 
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
-                string remoteFolder = VirtualCCHelper.FactorRemoteFolder;
-
-                string fileName = _fileName;
-
-                string urlName = string.Format("{0}/{1}/{2}.zip", OssApi.GetInstance().FileUrlPrefix, remoteFolder, fileName);
+                string urlName = string.Format("{0}/{1}/{2}.zip", OssApi.GetInstance().FileUrlPrefix, VirtualCCHelper.FactorRemoteFolder, _fileName);
                 DoesObjectRemoteExist = VirtualCCHelper.JudgeFileExist(urlName);
             }
             else
