@@ -23,7 +23,7 @@ namespace Assets.Scripts.Comm
         /// <summary>
         /// The default join type is Straight45.
         /// </summary>
-        public BarJoinType _barJoinType = (BarJoinType)BarJoinType.Straight45;
+        public BarJoinType _barJoinType = BarJoinType.Straight45;
 
         // 参考点（相对所属框左下角），决定所在格子
         public Vector2 CellPtM;
