@@ -114,15 +114,15 @@ namespace Assets.Scripts.Comm
         /// Blocks the calling thread until PutObjectCallback signals _event. Called on Unity's main
         /// thread, it freezes the frame until the upload ends.
         /// </summary>
-        public void AsyncPutObject(string file, string key, string i)
+        public void AsyncPutObject(string file, string key, string userParameter)
         {
             try
             {
                 ObjectMetadata metadata = new ObjectMetadata();
                 metadata.CacheControl = "No-Cache";
                 metadata.ContentType = "text/html";
-                // The value of i comes back as AsyncState and is passed to PutObjectCallbackEvent.
-                IAsyncResult asyncResult = client.BeginPutObject(Bucket, key, file, metadata, PutObjectCallback, (object)i);
+                // The value of userParameter comes back as AsyncState and is passed to PutObjectCallbackEvent.
+                IAsyncResult asyncResult = client.BeginPutObject(Bucket, key, file, metadata, PutObjectCallback, (object)userParameter);
                 _event.WaitOne();
             }
             catch (Exception ex)
