@@ -122,7 +122,7 @@ namespace Assets.Scripts.Comm
                 metadata.CacheControl = "No-Cache";
                 metadata.ContentType = "text/html";
                 // The value of userParameter comes back as AsyncState and is passed to PutObjectCallbackEvent.
-                IAsyncResult asyncResult = client.BeginPutObject(Bucket, key, file, metadata, PutObjectCallback, (object)userParameter);
+                IAsyncResult asyncResult = client.BeginPutObject(Bucket, key, file, metadata, PutObjectCallback, userParameter);
                 _event.WaitOne();
             }
             catch (Exception ex)
