@@ -1351,10 +1351,10 @@ namespace Assets.Scripts.Controllers
         {
             for (int i = 0; i < _value.ptList.Count; ++i)
             {
-                Vector2 tempVector2= _value.ptList[i];
+                Vector2 point= _value.ptList[i];
                 _value.ptList[i] = new Vector2(
-                    float.Parse(VirtualCCHelper.RoundM((tempVector2.x - minX) / MMToM(_setting.totalWidth)).ToString(VirtualCCHelper.MAccuracy)),
-                    float.Parse(VirtualCCHelper.RoundM(1 - tempVector2.y / MMToM(_setting.totalHeight)).ToString(VirtualCCHelper.MAccuracy)));
+                    float.Parse(VirtualCCHelper.RoundM((point.x - minX) / MMToM(_setting.totalWidth)).ToString(VirtualCCHelper.MAccuracy)),
+                    float.Parse(VirtualCCHelper.RoundM(1 - point.y / MMToM(_setting.totalHeight)).ToString(VirtualCCHelper.MAccuracy)));
             }
             return _value;
         }
