@@ -59,10 +59,9 @@ namespace Assets.Scripts.Controllers
             VirtualCCHelper.GetMinMaxXY(ref minX, ref maxX, ref minY, ref maxY);
             // All three widths start at 0. If no frame type is found, the setting is built with
             // zero widths.
-            float totalHeight = 0f;
-            float leftAndRightMullionWidthMM = totalHeight;
-            float mullionWidthMM = totalHeight;
-            float leafWidthMM = totalHeight;
+            float leftAndRightMullionWidthMM = 0f;
+            float mullionWidthMM = 0f;
+            float leafWidthMM = 0f;
             // Only the first frame found supplies the profile widths; break stops at it. For
             // multi-frame designs the values therefore depend on the map's iteration order.
             foreach (var temp in VirtualCCHelper.ReleationMap)
