@@ -1418,8 +1418,7 @@ namespace Assets.Scripts.Controllers
         private Vector2 TranSolraTro(Vector2 _value, JsonGaldeVexSetting _setting)
         {
 
-            _value = new Vector2(_value.x * 1000f, _setting.totalHeight - _value.y * 1000f);
-            return _value;
+            return new Vector2(_value.x * 1000f, _setting.totalHeight - _value.y * 1000f);
         }
     }
 }
