@@ -175,7 +175,7 @@ namespace Assets.Scripts.Views
                          
 
                             var levelSelect = this.GetComponent<LevelSelect>();
-                            levelSelect.JumpLevel(2);
+                            levelSelect.JumpLevel((int)GameScenes.FightCCEngine);
 
                         }
                     }
@@ -196,7 +196,7 @@ namespace Assets.Scripts.Views
                     {
                         MtaService.TrackEndPage("Exit_Main_ThinkerX");
                         var levelSelect = this.GetComponent<LevelSelect>();
-                        levelSelect.JumpLevel(2);
+                        levelSelect.JumpLevel((int)GameScenes.FightCCEngine);
                         remoteGameObject.SetActive(false);
                     }
                     else
@@ -600,7 +600,7 @@ namespace Assets.Scripts.Views
                 {
                     MtaService.TrackEndPage("Exit_Main_ThinkerX");
                     var levelSelect = this.GetComponent<LevelSelect>();
-                    levelSelect.JumpLevel(2);
+                    levelSelect.JumpLevel((int)GameScenes.FightCCEngine);
                 }
                 else
                 {
@@ -613,7 +613,7 @@ namespace Assets.Scripts.Views
                 {
                     MtaService.TrackEndPage("Exit_Main_ThinkerX");
                     var levelSelect = this.GetComponent<LevelSelect>();
-                    levelSelect.JumpLevel(2);
+                    levelSelect.JumpLevel((int)GameScenes.FightCCEngine);
                 }
                 else
                 {

@@ -124,7 +124,7 @@ namespace Assets.Scripts.Views
                 ccMainConfirmView.onOkButton += (() =>
                 {
                     // Logging out reloads scene index 0.
-                    SceneManager.LoadScene((int)Assets.Scripts.Comm.GameScenes.Login);
+                    SceneManager.LoadScene((int)Comm.GameScenes.Login);
                 });
 
             });
