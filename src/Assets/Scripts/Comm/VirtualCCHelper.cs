@@ -463,10 +463,10 @@ namespace Assets.Scripts.Comm
 
         public static bool IsSunHouse = false;
 
-        public static string FacotryName = "FactoryMaps";
+        public static string FactoryMapsName = "FactoryMaps";
 
         // 扫码时查找图纸的默认分类，即厂家图库
-        public static string DefaultProductName = FacotryName;
+        public static string DefaultProductName = FactoryMapsName;
 
         public static bool IsSend = false;
 

@@ -1485,9 +1485,9 @@ namespace Assets.Scripts.Views
                 // files.
                 if (VirtualCCHelper.JsonFileName == null)
                 {
-                    // For example, a factory name with a save at 14:05:09 on 17 Nov gives
-                    // "<name>-yyyy-1117-140509".
-                    fileName = VirtualCCHelper.FacotryName + "-" + String.Format("{0:yyyy-MMdd-HHmmss}", DateTime.Now);
+                    // For example, a save at 14:05:09 on 17 Nov gives
+                    // "FactoryMaps-yyyy-1117-140509".
+                    fileName = VirtualCCHelper.FactoryMapsName + "-" + String.Format("{0:yyyy-MMdd-HHmmss}", DateTime.Now);
                     //factory product 保存到本地记录
                     MCCMapInfo newMapInfo = new MCCMapInfo();
                     newMapInfo.MapName = fileName;
